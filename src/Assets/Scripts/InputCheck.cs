@@ -1,0 +1,12 @@
+using UnityEngine;
+
+public class InputCheck : MonoBehaviour
+{
+    void Start()
+    {
+    }
+
+    void Update()
+    {
+    }
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class BaseExcelData : ScriptableObject {
+	
+	public virtual void Init(){}
+
+	
+}

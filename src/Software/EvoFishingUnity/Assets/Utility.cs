@@ -1,0 +1,66 @@
+using UnityEngine;
+
+using System;
+
+
+public static class Utility
+{
+    //GUI等の表示の時に使う初期位置を取得するために必要
+    private static GameObject guiCamera = null;
+    private static tk2dCamera   guiCamera_Tk2dCamera = null;
+    private static Camera       guiCamera_Camera = null;
+
+    static Utility()
+    {
+        guiCamera = GameObject.Find ("GUICamera");
+        if (guiCamera != null)
+        {
+	        guiCamera_Tk2dCamera = guiCamera.GetComponent<tk2dCamera>();
+	        guiCamera_Camera = guiCamera.GetComponent<Camera>();
+        }
+	}
+ 
+	public static Vector2 GetResolutionScale()
+	{
+		Vector2	scaleRate;
+		scaleRate.x = guiCamera_Tk2dCamera.TargetResolution.x / guiCamera_Tk2dCamera.NativeResolution.x;
+		scaleRate.y = guiCamera_Tk2dCamera.TargetResolution.y / guiCamera_Tk2dCamera.NativeResolution.y;
+		return scaleRate;		
+	}
+
+
+	public static float Random(float min = 0.0f, float max = 100.0f)
+	{
+		UnityEngine.Random.InitState(DateTime.Now.Hour*60*60*1000 + DateTime.Now.Minute*60*1000 + DateTime.Now.Second*1000 + DateTime.Now.Millisecond);
+		return UnityEngine.Random.Range(min, max);
+	}
+	public static int Random(int min = 0, int max = 100)
+	{
+		UnityEngine.Random.InitState(DateTime.Now.Hour*60*60*1000 + DateTime.Now.Minute*60*1000 + DateTime.Now.Second*1000 + DateTime.Now.Millisecond);
+		return UnityEngine.Random.Range(min, max);
+	}
+	public static int[] MultipleRandom(int num = 2, int min = 0, int max = 100)
+	{
+		int[] nums = new int[max];
+		for (int i = 0; i < max; i++)
+		{
+			nums[i] = i;
+		}
+		
+		for (int i = nums.Length; 1 < i; i--)
+		{
+			int n = Utility.Random(0, i);
+			
+			int bak = nums[i-1];
+			nums[i-1] = nums[n];
+			nums[n] = bak;
+		}
+		
+		int[] ans = new int[num];
+		for (int i = 0; i < num; i++)
+		{
+			ans[i] = nums[i];
+		}
+		return ans;
+	}
+}
