@@ -27,6 +27,7 @@ public class Mission : MonoBehaviour{
     public enum CourseLength
     {
         Short,      // 短い
+        Middle = Short, // Shortの別名(20m)
         Long        // 長い
     }
 
@@ -34,6 +35,8 @@ public class Mission : MonoBehaviour{
     public enum CourseRule
     {
         Tournament,
+        Normal = Tournament,        // Tournamentの別名
+        ThreeMatch = Tournament,    // Tournamentの別名(勝ち抜き戦)
         PointMatch,         // ポイント制
         Num,
     }

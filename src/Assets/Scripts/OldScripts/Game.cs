@@ -259,8 +259,8 @@ public class Game : Singleton <Game> {
         SetStageUnlockFlg(Mission.CupType.Standard, 0);
         SetStageUnlockFlg(Mission.CupType.FlagHunt, 0);
 
-        Singleton<SoundManager>.Instance.BGMVolume = saveData.systemData.BGMVolume;
-        Singleton<SoundManager>.Instance.SEVolume = saveData.systemData.SEVolume;
+        Singleton<SoundManager>.Instance.BGMVolume = BGMVolume;
+        Singleton<SoundManager>.Instance.SEVolume = SEVolume;
         Save();
     }
 	

@@ -640,6 +640,12 @@ public class Player2 : MonoBehaviour
 		mStartAngle = transform.localEulerAngles.y;
 
 		mNewAngle = transform.localEulerAngles.y;
+
+		//フラッグハントの候補地を通過したかのフラグ
+		if (Game.Instance.SelectCupType == Mission.CupType.FlagHunt)
+		{
+			mCheckPointFlg = new bool[flagManager.GetCandidatePosNum()];
+		}
 	}
 
 	private void Update()
@@ -3464,6 +3470,15 @@ public class Player2 : MonoBehaviour
 		Model07 = 7,
 		ModelNum = 8,
 		NULL = -1,
+		Lisa = Model00,
+		Judy = Model01,
+		Cathy = Model02,
+		Natasha = Model03,
+		HongFa = Model04,
+		Alice = Model05,
+		Olga = Model06,
+		Salina = Model07,
+		Max = ModelNum,
 	}
 
 	public enum NPCAIType
@@ -3497,6 +3512,8 @@ public class Player2 : MonoBehaviour
 		JumpCatchEnd = 7,
 		RunningCatchEnd = 8,
 		Result = 9,
+		Run = Dush,		//走っている
+		Throw = JumpCatch,	//倒れている（飛び込み）
 	}
 
 	public enum TexNum

@@ -3,38 +3,10 @@ using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 
-using Player2;
 #if UNITY_IPHONE || UNITY_ANDROID
 using UnityEngine.Purchasing;
 using UnityEngine.Purchasing.Extension;
 #endif
-
-/// <summary>
-/// 各Purchase情報
-/// </summary>
-public class PurchaseInfo
-{
-    /// <summary> 商品ID </summary>
-    private string productID;
-    /// <summary> 商品ID </summary>
-    public string ProductID
-    {
-        get { return this.productID; }
-    }
-
-
-    /// <summary>
-    /// コンストラクタ
-    /// </summary>
-    public PurchaseInfo(string info)
-    {
-        this.productID = info;
-    }
-
-    public virtual void OnPurchased()
-    {
-    }
-}
 
 #if UNITY_IPHONE || UNITY_ANDROID
 /// <summary>

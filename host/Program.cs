@@ -1,0 +1,25 @@
+using System;
+using UnityEngine;
+
+namespace BeachFlags
+{
+	// The start: builds "Title" as Unity's first scene, then plays one input command a line.
+	public static class Program
+	{
+		public static void Main(string[] args)
+		{
+			for (int i = 0; i < args.Length; i++) {
+				if (args[i] == "--lang" && i + 1 < args.Length && args[++i] == "ja") {
+					Application.systemLanguage = SystemLanguage.Japanese;
+				}
+			}
+			Engine.SceneBuilder = SceneTable.Build;
+			Engine.LoadFirstScene("Title");
+			Engine.Frames(Commands.SettleFrames);
+
+			string line;
+			while ((line = Console.ReadLine()) != null && Commands.Run(line)) {
+			}
+		}
+	}
+}

@@ -1,0 +1,25 @@
+using System;
+using System.Collections.Generic;
+
+namespace BeachFlags
+{
+	// The scenes by name, as Unity's build settings list them: Engine.SceneBuilder.
+	public static class SceneTable
+	{
+		static readonly Dictionary<string, Action> scenes = new Dictionary<string, Action> {
+			{ "Title", TitleScene.Build },
+			{ "BeachMenu", BeachMenuScene.Build },
+		};
+
+		// Builds the scene of that name into the emptied world; false when there is no such scene.
+		public static bool Build(string name)
+		{
+			Action build;
+			if (name == null || !scenes.TryGetValue(name, out build)) {
+				return false;
+			}
+			build();
+			return true;
+		}
+	}
+}

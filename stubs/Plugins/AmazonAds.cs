@@ -1,0 +1,111 @@
+// Stand-in for the Amazon Mobile Ads plug-in (com.amazon.mas.cpt.ads): a floating banner that loads and shows at once.
+using System.Collections.Generic;
+using UnityEngine;
+
+namespace com.amazon.mas.cpt.ads
+{
+	public enum AdType
+	{
+		FLOATING,
+		INTERSTITIAL
+	}
+
+	public enum Dock
+	{
+		TOP,
+		BOTTOM
+	}
+
+	public enum HorizontalAlign
+	{
+		LEFT,
+		CENTER,
+		RIGHT
+	}
+
+	public enum AdFit
+	{
+		FIT_SCREEN_WIDTH,
+		FIT_AD_SIZE
+	}
+
+	public class Ad
+	{
+		public AdType AdType { get; set; }
+	}
+
+	public class Placement
+	{
+		public Dock Dock { get; set; }
+		public HorizontalAlign HorizontalAlign { get; set; }
+		public AdFit AdFit { get; set; }
+	}
+
+	// What LoadAndShowFloatingBannerAd answers.
+	public class LoadingStarted
+	{
+	}
+
+	public delegate void AdFailedToLoadDelegate(Ad ad);
+
+	public interface IAmazonMobileAds
+	{
+		void RegisterApplication();
+		Ad CreateFloatingBannerAd(Placement placement);
+		LoadingStarted LoadAndShowFloatingBannerAd(Ad ad);
+		void CloseFloatingBannerAd(Ad ad);
+		void AddAdFailedToLoadListener(AdFailedToLoadDelegate listener);
+	}
+
+	public class AmazonMobileAdsImpl : IAmazonMobileAds
+	{
+		private static AmazonMobileAdsImpl instance;
+
+		public static IAmazonMobileAds Instance
+		{
+			get
+			{
+				if (instance == null) {
+					instance = new AmazonMobileAdsImpl();
+				}
+				return instance;
+			}
+		}
+
+		// Listeners for failed loads; here every ad loads, so none is called.
+		private List<AdFailedToLoadDelegate> adFailedToLoadListeners = new List<AdFailedToLoadDelegate>();
+
+		private AmazonMobileAdsImpl()
+		{
+		}
+
+		public void RegisterApplication()
+		{
+			Debug.Log("Ad: amazon application registered");
+		}
+
+		public Ad CreateFloatingBannerAd(Placement placement)
+		{
+			Ad ad = new Ad();
+			ad.AdType = AdType.FLOATING;
+			Debug.Log("Ad: amazon banner created (" + placement.Dock + ", " + placement.HorizontalAlign + ")");
+			return ad;
+		}
+
+		public LoadingStarted LoadAndShowFloatingBannerAd(Ad ad)
+		{
+			Debug.Log("Ad: amazon banner shown");
+			return new LoadingStarted();
+		}
+
+		public void CloseFloatingBannerAd(Ad ad)
+		{
+			Debug.Log("Ad: amazon banner closed");
+		}
+
+		public void AddAdFailedToLoadListener(AdFailedToLoadDelegate listener)
+		{
+			adFailedToLoadListeners.Add(listener);
+		}
+	}
+}

@@ -1,0 +1,43 @@
+// Stand-in for Unity's coroutine types: Coroutine and the yield instructions (WaitForSeconds, WaitForEndOfFrame, WaitForFixedUpdate).
+using System.Collections;
+
+namespace UnityEngine
+{
+	public class YieldInstruction
+	{
+	}
+
+	public sealed class Coroutine : YieldInstruction
+	{
+		internal enum Wait { Frame, Seconds, FixedUpdate, EndOfFrame, Routine }
+
+		internal MonoBehaviour m_Owner;
+		internal IEnumerator m_Routine;
+		internal string m_MethodName;
+		internal bool m_Done;
+		internal Wait m_Wait;
+		internal int m_ResumeFrame;
+		internal double m_ResumeTime;
+		internal Coroutine m_WaitFor;
+		// Started by a yield of an IEnumerator: stops with the coroutine that waits for it.
+		internal bool m_Nested;
+	}
+
+	public sealed class WaitForSeconds : YieldInstruction
+	{
+		internal float m_Seconds;
+
+		public WaitForSeconds(float seconds)
+		{
+			m_Seconds = seconds;
+		}
+	}
+
+	public sealed class WaitForEndOfFrame : YieldInstruction
+	{
+	}
+
+	public sealed class WaitForFixedUpdate : YieldInstruction
+	{
+	}
+}

@@ -1,0 +1,163 @@
+// Stand-in for UnityEngine.Input: keys, the pointer (mouse button 0, one touch), tilt; state fed by the host through Engine.
+using System;
+using System.Collections.Generic;
+
+namespace UnityEngine
+{
+	public static class Input
+	{
+		const string PointerKey = "mouse 0";
+
+		// State as set since the last frame, and as latched for the current frame.
+		static readonly HashSet<string> pendingDown = new HashSet<string>();
+		static readonly HashSet<string> pressedSinceFrame = new HashSet<string>();
+		static readonly HashSet<string> releasedSinceFrame = new HashSet<string>();
+		static readonly HashSet<string> held = new HashSet<string>();
+		static readonly HashSet<string> downThisFrame = new HashSet<string>();
+		static readonly HashSet<string> upThisFrame = new HashSet<string>();
+		static Vector3 lastFrameMousePosition;
+		static Vector3 mouseDelta;
+
+		// Host-settable values.
+		public static Vector3 mousePosition { get; set; }
+		public static Vector3 acceleration { get; set; } = new Vector3(0f, 0f, -1f);
+		public static bool multiTouchEnabled { get; set; } = true;
+		public static Gyroscope gyro { get; private set; } = new Gyroscope();
+
+		public static bool GetKey(string name) { return held.Contains(Normalize(name)); }
+		public static bool GetKeyDown(string name) { return downThisFrame.Contains(Normalize(name)); }
+		public static bool GetKeyUp(string name) { return upThisFrame.Contains(Normalize(name)); }
+		public static bool GetKey(KeyCode key) { return held.Contains(NameOf(key)); }
+		public static bool GetKeyDown(KeyCode key) { return downThisFrame.Contains(NameOf(key)); }
+		public static bool GetKeyUp(KeyCode key) { return upThisFrame.Contains(NameOf(key)); }
+		public static bool GetMouseButton(int button) { return held.Contains("mouse " + button); }
+		public static bool GetMouseButtonDown(int button) { return downThisFrame.Contains("mouse " + button); }
+		public static bool GetMouseButtonUp(int button) { return upThisFrame.Contains("mouse " + button); }
+
+		// The pointer counts as one touch while held, and on the frame it lifts (phase Ended).
+		public static int touchCount
+		{
+			get { return held.Contains(PointerKey) || upThisFrame.Contains(PointerKey) ? 1 : 0; }
+		}
+
+		public static Touch GetTouch(int index)
+		{
+			Touch touch = new Touch();
+			if (index != 0 || touchCount == 0)
+			{
+				Debug.LogError("Input.GetTouch(" + index + "): no such touch");
+				return touch;
+			}
+			touch.fingerId = 0;
+			touch.position = mousePosition;
+			touch.deltaPosition = mouseDelta;
+			touch.deltaTime = Time.deltaTime;
+			touch.tapCount = 1;
+			if (downThisFrame.Contains(PointerKey))
+				touch.phase = TouchPhase.Began;
+			else if (upThisFrame.Contains(PointerKey))
+				touch.phase = TouchPhase.Ended;
+			else if (mouseDelta.sqrMagnitude > 0f)
+				touch.phase = TouchPhase.Moved;
+			else
+				touch.phase = TouchPhase.Stationary;
+			return touch;
+		}
+
+		// Engine: a key (by Input.GetKey's name or a KeyCode name) goes down or up; seen from the next frame.
+		internal static void SetKeyState(string name, bool down)
+		{
+			string key = Normalize(name);
+			if (down)
+			{
+				if (pendingDown.Add(key))
+					pressedSinceFrame.Add(key);
+			}
+			else if (pendingDown.Remove(key))
+				releasedSinceFrame.Add(key);
+		}
+
+		internal static void SetKeyState(KeyCode key, bool down)
+		{
+			SetKeyState(NameOf(key), down);
+		}
+
+		// Engine: mouse button 0, KeyCode.Mouse0 and the one touch are the same pointer.
+		internal static void SetMouseButton(bool down)
+		{
+			SetKeyState(PointerKey, down);
+		}
+
+		// Engine, at the start of each frame: latch the state set since the last frame and work out its edges.
+		internal static void BeginFrame()
+		{
+			downThisFrame.Clear();
+			upThisFrame.Clear();
+			foreach (string key in pressedSinceFrame)
+				downThisFrame.Add(key);
+			foreach (string key in releasedSinceFrame)
+				upThisFrame.Add(key);
+			pressedSinceFrame.Clear();
+			releasedSinceFrame.Clear();
+			held.Clear();
+			foreach (string key in pendingDown)
+				held.Add(key);
+			mouseDelta = mousePosition - lastFrameMousePosition;
+			lastFrameMousePosition = mousePosition;
+		}
+
+		// Engine.Reset: nothing held, the pointer at the origin, the device flat.
+		internal static void Reset()
+		{
+			pendingDown.Clear();
+			pressedSinceFrame.Clear();
+			releasedSinceFrame.Clear();
+			held.Clear();
+			downThisFrame.Clear();
+			upThisFrame.Clear();
+			mousePosition = Vector3.zero;
+			lastFrameMousePosition = Vector3.zero;
+			mouseDelta = Vector3.zero;
+			acceleration = new Vector3(0f, 0f, -1f);
+			multiTouchEnabled = true;
+			gyro = new Gyroscope();
+		}
+
+		// Unity's key names: "space", "left", "a", "1", "mouse 0".
+		internal static string NameOf(KeyCode key)
+		{
+			switch (key)
+			{
+				case KeyCode.Space: return "space";
+				case KeyCode.Return: return "return";
+				case KeyCode.Escape: return "escape";
+				case KeyCode.Backspace: return "backspace";
+				case KeyCode.Tab: return "tab";
+				case KeyCode.UpArrow: return "up";
+				case KeyCode.DownArrow: return "down";
+				case KeyCode.LeftArrow: return "left";
+				case KeyCode.RightArrow: return "right";
+				case KeyCode.Mouse0: return "mouse 0";
+				case KeyCode.Mouse1: return "mouse 1";
+				case KeyCode.Mouse2: return "mouse 2";
+			}
+			if (key >= KeyCode.Alpha0 && key <= KeyCode.Alpha9)
+				return ((int)(key - KeyCode.Alpha0)).ToString();
+			if (key >= KeyCode.A && key <= KeyCode.Z)
+				return ((char)key).ToString();
+			return key.ToString().ToLowerInvariant();
+		}
+
+		// Accepts Unity's names ("left") and KeyCode names ("LeftArrow", "Space").
+		static string Normalize(string name)
+		{
+			if (string.IsNullOrEmpty(name))
+				return "";
+			string trimmed = name.Trim();
+			KeyCode code;
+			if (char.IsLetter(trimmed[0]) && trimmed.Length > 1 && Enum.TryParse(trimmed, true, out code) && Enum.IsDefined(typeof(KeyCode), code))
+				return NameOf(code);
+			return trimmed.ToLowerInvariant();
+		}
+	}
+}

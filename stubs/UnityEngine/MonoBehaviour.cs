@@ -1,0 +1,58 @@
+// Stand-in for UnityEngine.MonoBehaviour: coroutines and Invoke, run by Engine's frame loop.
+using System.Collections;
+
+namespace UnityEngine
+{
+	public class MonoBehaviour : Behaviour
+	{
+		public Coroutine StartCoroutine(IEnumerator routine)
+		{
+			return Engine.StartCoroutine(this, routine, null);
+		}
+
+		public Coroutine StartCoroutine(string methodName)
+		{
+			return Engine.StartCoroutine(this, methodName, null, false);
+		}
+
+		public Coroutine StartCoroutine(string methodName, object value)
+		{
+			return Engine.StartCoroutine(this, methodName, value, true);
+		}
+
+		public void StopCoroutine(string methodName)
+		{
+			Engine.StopCoroutines(this, methodName, null);
+		}
+
+		public void StopCoroutine(IEnumerator routine)
+		{
+			Engine.StopCoroutines(this, null, routine);
+		}
+
+		public void StopCoroutine(Coroutine routine)
+		{
+			if (routine != null && routine.m_Owner == this) Engine.Stop(routine);
+		}
+
+		public void StopAllCoroutines()
+		{
+			Engine.StopCoroutines(this, null, null);
+		}
+
+		public void Invoke(string methodName, float time)
+		{
+			Engine.AddInvoke(this, methodName, time);
+		}
+
+		public void CancelInvoke()
+		{
+			Engine.CancelInvoke(this, null);
+		}
+
+		public void CancelInvoke(string methodName)
+		{
+			Engine.CancelInvoke(this, methodName);
+		}
+	}
+}

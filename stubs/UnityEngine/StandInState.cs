@@ -1,0 +1,20 @@
+// Stand-in engine state outside the object model: Engine.Reset calls StandInState.Reset to put it back to its defaults.
+namespace UnityEngine
+{
+	internal static class StandInState
+	{
+		// Input, Screen, SystemInfo, layer names, physics contacts, cameras, the social platform, the audio listener, Random.
+		internal static void Reset()
+		{
+			Input.Reset();
+			Screen.Reset();
+			SystemInfo.Reset();
+			LayerMask.Reset();
+			Physics.Reset();
+			Camera.Reset();
+			Social.Reset();
+			AudioListener.Reset();
+			Random.Reset();
+		}
+	}
+}

@@ -1,0 +1,44 @@
+using UnityEngine;
+using Xunit;
+
+namespace BeachFlags.Tests
+{
+	// Job 2: scene change with fade, and the ad between scenes.
+	public class SceneChangeTests
+	{
+		[Fact]
+		public void TutorialButton_FadesOutThenLoadsBeachMenu()
+		{
+			using (HostRun run = new HostRun()) {
+				run.Start();
+				run.Type("tap PrivacyPolicyGUI/AgreeButton",
+					"tap TitleGUI_En(Clone)/GameStartButton",
+					"tap TitleGUI_En(Clone)/Tutorial/TutorialButton");
+				Assert.True(HostRun.Shown("Fade/Filter"));
+				Assert.Equal("Title", Application.loadedLevelName);
+
+				run.Type("wait 1.5");
+				Assert.True(run.Logged("CompleteFadeOut"));
+				Assert.Equal("BeachMenu", Application.loadedLevelName);
+				Assert.True(HostRun.Shown("Game") && HostRun.Shown("SoundManager") && HostRun.Shown("Fade"));
+				Assert.False(HostRun.Shown("TitleManager"));
+			}
+		}
+
+		[Fact]
+		public void TutorialPlayed_StartGoesToMenuAfterInterstitial_WithoutPrivacyPolicy()
+		{
+			using (HostRun run = new HostRun()) {
+				run.Start();
+				Singleton<Game>.Instance.IsTutorialPlayed = true;
+				Singleton<Game>.Instance.Save();
+
+				run.Start();
+				Assert.False(HostRun.Shown("PrivacyPolicyGUI"));
+				run.Type("tap TitleGUI_En(Clone)/GameStartButton", "wait 1.5");
+				Assert.True(run.Logged("interstitialAd show start"));
+				Assert.Equal("BeachMenu", Application.loadedLevelName);
+			}
+		}
+	}
+}
