@@ -52,6 +52,7 @@ namespace BeachFlags.Tests
 				Assert.Equal(3, game.StageInfoDataFlagHunt[2].IsClearFlagNum);
 				Assert.Equal(5, game.IsUseCharaType);
 				Assert.Equal(0.4f, game.BGMVolume, 2);
+				Assert.Equal(0.4f, Singleton<SoundManager>.Instance.BGMVolume, 2);
 				Assert.False(game.IsVibration);
 			}
 		}
