@@ -81,7 +81,7 @@ namespace BeachFlags
 			Engine.TouchUp();
 		}
 
-		// Sets an Animator parameter, as a clip would: true/false a bool, 3 an int, 0.5 a float.
+		// Sets an Animator parameter, as a clip would: true/false a bool, else a float (a whole number an int too).
 		static void Anim(string path, string parameter, string value)
 		{
 			GameObject go = Find(path);
@@ -97,11 +97,12 @@ namespace BeachFlags
 			int i;
 			if (bool.TryParse(value, out b)) {
 				animator.SetBool(parameter, b);
-			} else if (int.TryParse(value, NumberStyles.Integer, CultureInfo.InvariantCulture, out i)) {
-				animator.SetInteger(parameter, i);
-			} else {
-				animator.SetFloat(parameter, Number(value));
+				return;
 			}
+			if (int.TryParse(value, NumberStyles.Integer, CultureInfo.InvariantCulture, out i)) {
+				animator.SetInteger(parameter, i);
+			}
+			animator.SetFloat(parameter, Number(value));
 		}
 
 		// Prints the active children of path (the active root objects without a path).

@@ -2,16 +2,160 @@ using UnityEngine;
 
 namespace BeachFlags
 {
-	// "BeachMenu": for now the GUI camera and the menu's root only, so that the scene load shows.
+	// "BeachMenu": the menu director on "BeachMenuGUI" (PurchaseManager finds it by that name) with its
+	// screens: main menu, mode select, character select, help with the volume sliders, the upgrade and
+	// restore windows, the course roulette and the stage detail; the bouncing panels, the touch
+	// tracker and the character model shown on the menu.
 	public static class BeachMenuScene
 	{
+		// The sound a menu button makes when pressed (a name in SoundManager's table).
+		public const string ButtonSound = "SE_Button";
+
 		public static void Build()
 		{
 			GameObject camera = Layout.Object("GUICamera");
-			camera.AddComponent<Camera>();
+			camera.transform.position = new Vector3(0f, 0f, -10f);
+			// tk2d's camera is orthographic, one unit a pixel: the roulette reads touches through it.
+			Camera guiCamera = Layout.Add<Camera>(camera,
+				"m_Orthographic", true, "m_OrthographicSize", Screen.height * 0.5f);
 			camera.AddComponent<tk2dCamera>();
 
-			Layout.Object("BeachMenuGUI");
+			Layout.Object("TouchManager").AddComponent<TouchManager>();
+			GameObject models = CharacterModels();
+
+			GameObject gui = Layout.Object("BeachMenuGUI");
+			GameObject mainMenu = MainMenu(gui);
+			GameObject typeSelect = TypeSelect(gui);
+			GameObject charaBG = Layout.Object("CharaBG", gui);
+			Layout.Sprite(charaBG, "menu_chara_bg");
+			GameObject charSelect = MenuScreens.CharaSelect(gui);
+			GameObject help = MenuScreens.Help(gui);
+			GameObject upgrade = UpgradeWindow(gui);
+			GameObject restore = RestoreWindow(gui);
+			GameObject cupSelect = MenuScreens.CupSelect(gui);
+			CourseSelectLayout roulette = CourseSelectLayout.Build(gui, cupSelect, guiCamera);
+			MenuScreens.WireCupSelect(cupSelect, roulette);
+
+			Layout.Add<BeachMenuManager>(gui,
+				"charManager", models,
+				"mainMenuGUI", mainMenu,
+				"typeSelectGUI", typeSelect,
+				"cupSelectGUI", cupSelect,
+				"charSelectGUI", charSelect,
+				"helpGUI", help,
+				"upgradeWindow", upgrade,
+				"restoreWindow", restore,
+				"charaBG", charaBG,
+				"rotationSelector", roulette.Selector,
+				"courseSelectSub", roulette.Sub);
+
+			Layout.Add<MenuProductionManager>(Layout.Object("MenuProductionManager"),
+				"GameSelectAnimation", mainMenu.transform.Find("GameSelectButton").GetComponent<FallBouncingAnimation>(),
+				"CharaSelectAnimation", mainMenu.transform.Find("CharaSelectButton").GetComponent<FallBouncingAnimation>(),
+				"StandardAnimation", typeSelect.transform.Find("StandardButton").GetComponent<FallBouncingAnimation>(),
+				"StandardDecAnimation", typeSelect.transform.Find("StandardDec").GetComponent<FallBouncingAnimation>(),
+				"HuntAnimation", typeSelect.transform.Find("FlagHuntButton").GetComponent<FallBouncingAnimation>(),
+				"HuntDecAnimation", typeSelect.transform.Find("FlagHuntDec").GetComponent<FallBouncingAnimation>());
+		}
+
+		// The eight character prefabs (the stage's runners) and the light over the menu model.
+		static GameObject CharacterModels()
+		{
+			GameObject light = Layout.Object("Light");
+			light.transform.localEulerAngles = new Vector3(50f, -30f, 0f);
+			GameObject[] prefabs = StageCharacters.Models();
+			GameObject manager = Layout.Object("CharacterModelManager");
+			Layout.Add<CharacterModelManager>(manager,
+				"charaModel00", prefabs[0], "charaModel01", prefabs[1],
+				"charaModel02", prefabs[2], "charaModel03", prefabs[3],
+				"charaModel04", prefabs[4], "charaModel05", prefabs[5],
+				"charaModel06", prefabs[6], "charaModel07", prefabs[7],
+				"lightObj", light);
+			return manager;
+		}
+
+		// The main menu: mode select, character select, help, Google Play boards, upgrade and restore.
+		static GameObject MainMenu(GameObject gui)
+		{
+			// MenuProductionManager places these two at x 686 (scaled) as they fall in.
+			GameObject menu = Layout.Object("MainMenu", gui);
+			Panel(Button("GameSelectButton", menu, gui, "OpenTypeSelect", "menu_gameselect_jp"), 686f, 160f);
+			Panel(Button("CharaSelectButton", menu, gui, "OpenCharSelect", "menu_charaselect_jp"), 686f, 0f);
+			Button("HelpButton", menu, gui, "OpenHelp", "menu_help");
+			Button("LeaderboardButton", menu, gui, "PushLeaderboard", "menu_leaderboard");
+			Button("AchievementButton", menu, gui, "PushAchievement", "menu_achievement");
+			Button("UpgradeButton", menu, gui, "OpenUpgradeWindow", "menu_upgrade_jp");
+			Button("RestoreButton", menu, gui, "OpenRestoreWindow", "menu_restore_jp");
+			return menu;
+		}
+
+		// Mode select: Standard and Flag Hunt with their descriptions, bouncing in.
+		static GameObject TypeSelect(GameObject gui)
+		{
+			// MenuProductionManager moves these right by 525 (scaled) as they fall in: -250 and 250 then.
+			GameObject select = Layout.Object("TypeSelect", gui);
+			Panel(Button("StandardButton", select, gui, "PushStandard", "gamesel_standard_00"), -775f, 100f);
+			Panel(Sprite("StandardDec", select, "gamesel_standard_01"), -775f, -40f);
+			Panel(Button("FlagHuntButton", select, gui, "PushFlagHunt", "gamesel_flaghunt_00"), -275f, 100f);
+			Panel(Sprite("FlagHuntDec", select, "gamesel_flaghunt_01"), -275f, -40f);
+			Button("BackButton", select, gui, "CloseTypeSelect", "button_back");
+			return select;
+		}
+
+		// The upgrade nag: buy (Android; the iOS button is hidden) or close.
+		static GameObject UpgradeWindow(GameObject gui)
+		{
+			GameObject window = Layout.Inactive(Layout.Object("UpgradeWindow", gui));
+			Sprite("Title", window, "upgrade_title");
+			GameObject buy = Sprite("YesButton_Android", window, "button_yes");
+			Layout.Button(buy, buy, "StartPurchase");
+			Layout.Add<ButtonSoundEvent>(buy, "buttonDownSoundName", ButtonSound);
+			Layout.Add<PurchaseInfo>(buy,
+				"productID", PurchaseManager.kProductIDUpgrade,
+				"callbackTarget", gui,
+				"callbackMethodName", "OnPurchasedUpgrade");
+			Layout.Inactive(Sprite("YesButton_iOS", window, "button_yes"));
+			Button("NoButton", window, gui, "CloseUpgradeWindow", "button_no");
+			return window;
+		}
+
+		// The restore window: OK asks the store to restore, Cancel closes.
+		static GameObject RestoreWindow(GameObject gui)
+		{
+			GameObject window = Layout.Inactive(Layout.Object("RestoreWindow", gui));
+			window.AddComponent<RestorePurchasesWindow>();
+			Sprite("Title", window, "restore_title");
+			Button("OKButton", window, window, "OK", "button_ok");
+			Button("CancelButton", window, gui, "CloseRestoreWindow", "button_cancel");
+			return window;
+		}
+
+		// A sprite under parent; a name ending _jp or _en is swapped to the player's language,
+		// as tk2d's sprite Awake does through SpriteLocalization.
+		public static GameObject Sprite(string name, GameObject parent, string spriteName)
+		{
+			GameObject go = Layout.Object(name, parent);
+			tk2dSprite sprite = Layout.Sprite(go, spriteName);
+			SpriteLocalization.OnSpriteAwake(sprite);
+			return go;
+		}
+
+		// A tk2d button with its sprite and press sound: a press sends message to target.
+		public static GameObject Button(string name, GameObject parent, GameObject target, string message, string spriteName)
+		{
+			GameObject go = Sprite(name, parent, spriteName);
+			Layout.Button(go, target, message);
+			Layout.Add<ButtonSoundEvent>(go, "buttonDownSoundName", ButtonSound);
+			return go;
+		}
+
+		// A panel that falls in and bounces, placed for the native resolution.
+		static GameObject Panel(GameObject go, float x, float y)
+		{
+			go.transform.localPosition = new Vector3(x, y, 0f);
+			go.AddComponent<AutoScaleSprite>();
+			Layout.Add<FallBouncingAnimation>(go, "fallDistance", new Vector2(0f, -40f));
+			return go;
 		}
 	}
 }

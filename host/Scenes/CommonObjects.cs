@@ -12,6 +12,8 @@ namespace BeachFlags
 			"SE_Start", "SE_Run_1", "SE_Run_2", "SE_Jump_1", "SE_Jump_2", "SE_DivingCatch",
 			"SE_Castle", "SE_Frying", "SE_bonus",
 			"JIN_Win", "JIN_Lose", "JIN_FlagGet", "JIN_FlagMiss",
+			// The menu buttons' press sound (ButtonSoundEvent, an inspector name).
+			"SE_Button",
 		};
 
 		// Characters open on a new save: the tutorial's ones (Japanese 0, other languages 2).

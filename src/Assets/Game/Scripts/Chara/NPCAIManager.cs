@@ -232,6 +232,7 @@ public class NPCAIManager : Singleton<NPCAIManager>
             else if(Game.Instance.SelectCupType == Mission.CupType.FlagHunt)
             {
                 //共通で使う配列にソートする
+                numData[numIndex] = f;                      //一番遠ければ末尾のまま
                 if(numIndex == 0)
                 {
                     numData[numIndex] = f;                  //距離が一番近い旗を代入

@@ -2355,7 +2355,7 @@ public class Player2 : MonoBehaviour
 				fFlagCatchDemoStart = true;
 			}
 
-			if (fJumpCatchEnd == true && fFlagCatchDemoStart == true)
+			if (fJumpCatchEnd == true && (fFlagCatchDemoStart == true || charIndex != 0 || mFlagCatchSuccess == false))
 			{
 				yield break;
 			}
@@ -3037,7 +3037,7 @@ public class Player2 : MonoBehaviour
 				}
 
 				Vector3 pos = transform.localPosition;
-				tmpAngle += radResult;
+				tmpAngle += radResult * 0.017453292f;
 
 				float tmpLength = Mathf.Sqrt(test2.x * test2.x + test2.z * test2.z) * 3.5f;
 

@@ -1,0 +1,49 @@
+using UnityEngine;
+using Xunit;
+
+namespace BeachFlags.Tests
+{
+	// Job 5: the course roulette, its cards and the more-games banners.
+	public class CourseSelectTests
+	{
+		[Fact]
+		public void Roulette_TurnsBySideCardAndFlick_CardsShowLocksStarsAndAdOffer()
+		{
+			using (HostRun run = new HostRun()) {
+				Menu.EnterAndCloseNag(run);
+				Singleton<Game>.Instance.StageInfoDataStandard[0].IsClearFlagNum = 2;
+				run.Type("tap TypeSelect/StandardButton");
+				Assert.Equal(0, Menu.Front("StandardRoulette"));
+				Assert.Equal("e_star_on", Menu.SpriteName("StandardRoulette/Card00/Star2"));
+				Assert.Equal("e_star_off", Menu.SpriteName("StandardRoulette/Card00/Star3"));
+				Assert.False(HostRun.Shown("StandardRoulette/Card00/Lock"));
+				Assert.True(HostRun.Shown("StandardRoulette/Card01/Lock") && HostRun.Shown("CourseSelect/EnterButton"));
+				// The first locked stage from the fourth on offers an ad instead of its lock.
+				Assert.True(HostRun.Shown("StandardRoulette/Card03/Ad") && !HostRun.Shown("StandardRoulette/Card03/Lock"));
+
+				run.Type("tap CourseSelect/StandardRoulette/Card01", "wait 0.5");
+				Assert.Equal(1, Menu.Front("StandardRoulette"));
+				Assert.False(HostRun.Shown("CourseSelect/EnterButton"));
+
+				run.Type("mouse 700 320", "drag 400 320", "wait 1");
+				Assert.Equal(3, Menu.Front("StandardRoulette"));
+				Assert.True(HostRun.Shown("CourseSelect/EnterButton"));
+			}
+		}
+
+		[Fact]
+		public void MoreGamesBanners_RotateEveryFiveSeconds_TapOpensStorePage()
+		{
+			using (HostRun run = new HostRun()) {
+				Menu.EnterAndCloseNag(run);
+				run.Type("tap TypeSelect/StandardButton");
+				Assert.Equal("ad17_en", Menu.SpriteName("CourseSelect/Banner0"));
+
+				run.Type("wait 5");
+				Assert.Equal("ad08_en", Menu.SpriteName("CourseSelect/Banner0"));
+				run.Type("tap CourseSelect/Banner0");
+				Assert.True(run.Logged("OpenURL: http://www.studio-games.example/apps/ipad_bass2_en.html"));
+			}
+		}
+	}
+}

@@ -1,0 +1,85 @@
+using UnityEngine;
+using Xunit;
+
+namespace BeachFlags.Tests
+{
+	// The way to the menu as a returning player: tutorial played, title's Start, the ad between scenes.
+	internal static class Menu
+	{
+		public static void Enter(HostRun run)
+		{
+			run.Start();
+			Singleton<Game>.Instance.IsTutorialPlayed = true;
+			Singleton<Game>.Instance.Save();
+			run.Start();
+			run.Type("tap TitleGUI_En(Clone)/GameStartButton", "wait 2.5");
+			Assert.True(run.Logged("CompleteFadeIn"));
+		}
+
+		// The menu with the upgrade nag closed.
+		public static void EnterAndCloseNag(HostRun run)
+		{
+			Enter(run);
+			run.Type("tap UpgradeWindow/NoButton");
+		}
+
+		public static string SpriteName(string path)
+		{
+			return GameObject.Find(path).GetComponent<tk2dSprite>().CurrentSprite.name;
+		}
+
+		public static string Text(string path)
+		{
+			return GameObject.Find(path).GetComponent<tk2dTextMesh>().text;
+		}
+
+		// The stage at the front of the cup's roulette.
+		public static int Front(string roulette)
+		{
+			return GameObject.Find("CourseSelect/" + roulette).GetComponent<RotationGUI>().GetMissionNum();
+		}
+	}
+
+	// Job 4: main menu and mode select, the upgrade nag, help, leaderboard and achievements.
+	public class MenuTests
+	{
+		[Fact]
+		public void Entry_NagsUpgrade_ModeSelectOpensThatCupsRoulette_BoardsReachSocial()
+		{
+			using (HostRun run = new HostRun()) {
+				Menu.Enter(run);
+				Assert.Equal("BeachMenu", Application.loadedLevelName);
+				Assert.True(HostRun.Shown("UpgradeWindow") && HostRun.Shown("TypeSelect/FlagHuntButton"));
+				Assert.Equal("upgrade_title_en", Menu.SpriteName("UpgradeWindow/Title"));
+
+				run.Type("tap UpgradeWindow/NoButton", "tap TypeSelect/FlagHuntButton");
+				Assert.Equal(Mission.CupType.FlagHunt, Singleton<Game>.Instance.SelectCupType);
+				Assert.True(HostRun.Shown("CourseSelect/FlagHuntRoulette") && !HostRun.Shown("CourseSelect/StandardRoulette"));
+				Assert.False(HostRun.Shown("TypeSelect"));
+
+				run.Type("tap CourseSelect/BackButton", "tap MainMenu/LeaderboardButton", "tap MainMenu/AchievementButton");
+				Assert.True(HostRun.Shown("TypeSelect") && !HostRun.Shown("CourseSelect/FlagHuntRoulette"));
+				Assert.True(run.Logged("leaderboard UI") && run.Logged("achievements UI"));
+			}
+		}
+
+		[Fact]
+		public void Help_WrapsAtTwentyPagesBothWays()
+		{
+			using (HostRun run = new HostRun()) {
+				Menu.EnterAndCloseNag(run);
+				run.Type("tap MainMenu/HelpButton");
+				Assert.Equal("help_page_1", Menu.SpriteName("HelpGUI/PageNum"));
+				Assert.Equal(AutoTextSetter.GetText("Text/en/help_0"), Menu.Text("HelpGUI/Text"));
+
+				run.Type("tap HelpGUI/BeforeButton");
+				Assert.Equal("help_page_20", Menu.SpriteName("HelpGUI/PageNum"));
+				Assert.Equal(AutoTextSetter.GetText("Text/en/help_19"), Menu.Text("HelpGUI/Text"));
+
+				run.Type("tap HelpGUI/NextButton");
+				Assert.Equal("help_page_1", Menu.SpriteName("HelpGUI/PageNum"));
+				Assert.DoesNotContain(run.Log, l => l.Contains("Missing:"));
+			}
+		}
+	}
+}

@@ -1,0 +1,74 @@
+using UnityEngine;
+using Xunit;
+
+namespace BeachFlags.Tests
+{
+	// Job 9: race intro.
+	public class RaceIntroTests
+	{
+		[Fact]
+		public void Intro_StageDemoThenStartDemo_Tutorial_Ready123_Start()
+		{
+			using (HostRun run = new HostRun()) {
+				Stage.Enter(run, Mission.CupType.Standard, 0);
+				GameDemoCamera demo = Singleton<BeachGameGUIManager>.Instance.DemoCamera;
+				Assert.Equal((int)GameDemoCamera.DemoType.StageDemo, demo.NowDemoType);
+				Assert.True(HostRun.Shown("GameGUI/SkipButton"));
+
+				run.Type("wait 5");
+				Assert.Equal((int)GameDemoCamera.DemoType.GameStart, demo.NowDemoType);
+				run.Type("wait 2");
+				Assert.True(HostRun.Shown("GameProduction/TitleStr00"));
+				Assert.Equal("title_r1", GameObject.Find("GameProduction/TitleRoundNum").GetComponent<tk2dSprite>().CurrentSprite.name);
+
+				run.Type("wait 2");
+				Assert.Equal(-1, demo.NowDemoType);
+				Assert.True(HostRun.Shown("GameGUI/Tutorial"));
+				// The window takes no touch for its first two seconds.
+				run.Type("tap GameGUI/Tutorial");
+				Assert.True(HostRun.Shown("GameGUI/Tutorial"));
+				run.Type("wait 2", "tap GameGUI/Tutorial");
+				Assert.False(HostRun.Shown("GameGUI/Tutorial"));
+				Assert.True(HostRun.Shown("GameProduction/Ready"));
+				Assert.False(HostRun.Shown("GameProduction/TitleStr00"));
+
+				run.Type("wait 1");
+				Assert.True(HostRun.Shown("GameProduction/ReadyCount1"));
+				run.Type("wait 2");
+				Assert.True(HostRun.Shown("GameProduction/ReadyCount3"));
+				Stage.WaitForStart(run);
+				Assert.True(HostRun.Shown("GameProduction/Start"));
+				Assert.True(HostRun.Shown("GameGUI/MainGUI/StartSprite"));
+				Assert.True(run.Logged("Scene: Standard00"));
+			}
+		}
+
+		[Fact]
+		public void FalseStart_FirstRestartsTheRace_SecondLoses()
+		{
+			using (HostRun run = new HostRun()) {
+				Stage.Enter(run, Mission.CupType.Standard, 0);
+				Stage.SkipToReady(run);
+				run.Type("tap GameGUI/MainGUI/TouchScreen");
+				Assert.True(HostRun.Shown("GameProduction/FlyingStart"));
+				run.Type("wait 2");
+				Assert.Equal(1, Singleton<Game>.Instance.FlyingNum);
+				Assert.True(HostRun.Shown("GameGUI/FlyingDec"));
+
+				run.Type("tap GameGUI/FlyingDec/OKButton", "wait 1.5");
+				Assert.Equal(2, run.Log.FindAll(l => l == "Scene: Standard00").Count);
+				// A second race: no stage demo this time.
+				Assert.Equal((int)GameDemoCamera.DemoType.GameStart, Singleton<BeachGameGUIManager>.Instance.DemoCamera.NowDemoType);
+
+				Stage.SkipToReady(run);
+				run.Type("key left", "keyup left", "wait 3");
+				Assert.Equal(2, Singleton<Game>.Instance.FlyingNum);
+				Assert.True(HostRun.Shown("GameProduction/StageLose"));
+				Assert.Equal(Player2.PlayerState.Result, Stage.Runner(0).NowState);
+				run.Type("wait 3");
+				Assert.True(HostRun.Shown("GameGUI/ResultGUI/ExitResult"));
+				Assert.False(HostRun.Shown("GameGUI/ResultGUI/NextStage"));
+			}
+		}
+	}
+}

@@ -1,0 +1,119 @@
+using UnityEngine;
+using Xunit;
+
+namespace BeachFlags.Tests
+{
+	// Job 10: racing.
+	public class RaceTests
+	{
+		[Fact]
+		public void MashRunsAhead_DiveAtFlag_CatchesIt()
+		{
+			using (HostRun run = new HostRun()) {
+				Stage.ToStart(run, Mission.CupType.Standard, 0);
+				Player2 player = Stage.Runner(0);
+				run.Type("key right", "keyup right");
+				Stage.Play(0.2f);
+				Assert.Equal(Player2.PlayerState.Dush, player.NowState);
+				Assert.True(HostRun.Shown("GameGUI/MainGUI/JumpButton"));
+
+				Stage.Mash(run, 1.5f);
+				float z = player.transform.position.z;
+				Assert.True(z > 3f, "ran " + z);
+				// Dive when the jump button says a flag is in reach.
+				Assert.True(Stage.MashUntil(run, () => player.GetJumpCatchFlg(), 3f));
+				run.Type("tap GameGUI/MainGUI/JumpButton");
+				Assert.Equal(Player2.PlayerState.JumpCatch, player.NowState);
+				Stage.Play(0.2f);
+				Assert.True(player.FlagCatchSuccess);
+				Assert.True(run.Logged("Analytics: PlayResult GetFlag"));
+				Assert.True(HostRun.Shown("GameProduction/GetFlagSlide"));
+			}
+		}
+
+		[Fact]
+		public void Castle_BreaksAndTripsTheRunner()
+		{
+			using (HostRun run = new HostRun()) {
+				Stage.ToStart(run, Mission.CupType.Standard, 3);
+				Player2 player = Stage.Runner(0);
+				run.Type("key right", "keyup right");
+				Stage.Mash(run, 1f);
+				// Straight into the castle at (-3, 10).
+				player.transform.position = new Vector3(-3f, 0f, 8.5f);
+				player.SetAngle(0f);
+				Castle castle = GameObject.Find("Stage/Castle00").GetComponent<Castle>();
+				Assert.True(Stage.PlayUntil(() => castle.BreakFlg, 1f));
+				Assert.True(run.Logged("CastleBreak"));
+				Assert.True(player.StumbleFlag);
+				Stage.Play(3f);
+				Assert.False(player.StumbleFlag);
+			}
+		}
+
+		[Fact]
+		public void CourseOut_PushedBack_WithWarning()
+		{
+			using (HostRun run = new HostRun()) {
+				Stage.ToStart(run, Mission.CupType.Standard, 0);
+				Player2 player = Stage.Runner(0);
+				run.Type("key right", "keyup right");
+				Stage.Mash(run, 1f);
+				// Towards the side of the beach.
+				player.transform.position = new Vector3(6f, 0f, 5f);
+				player.SetAngle(90f);
+				Stage.Mash(run, 2f);
+				Assert.True(player.transform.position.x < StageScene.GroundHalfWidth, "x " + player.transform.position.x);
+				Assert.True(HostRun.Shown("GameGUI/CourseOutSprite"));
+			}
+		}
+
+		// Player2 JumpCatchEndWait: the wait of a missed dive ends, so a later catch plays its demo once.
+		[Fact]
+		public void MissedDive_ThenRunningCatch_PlaysTheCatchOnce()
+		{
+			using (HostRun run = new HostRun()) {
+				Stage.ToStart(run, Mission.CupType.Standard, 0);
+				Player2 player = Stage.Runner(0);
+				FlagManager flags = Singleton<FlagManager>.Instance;
+				run.Type("key right", "keyup right");
+				Assert.True(Stage.MashUntil(run, () => player.GetJumpCatchFlg(), 4f));
+				run.Type("tap GameGUI/MainGUI/JumpButton");
+				Assert.Equal(Player2.PlayerState.JumpCatch, player.NowState);
+				// An opponent's hand is on that flag first.
+				int missed = player.TargetFlagNum;
+				flags.SetCatchFlag(missed, true);
+				Stage.Play(0.2f);
+
+				// Up again, straight at another flag.
+				int other = missed == 0 ? 1 : 0;
+				player.transform.position = flags.GetFlagPos(other) - new Vector3(0f, 0f, 3.5f);
+				player.SetAngle(0f);
+				Assert.True(Stage.MashUntil(run, () => player.FlagCatchSuccess, 2f));
+				Assert.NotEqual(missed, player.TargetFlagNum);
+				Stage.Play(0.5f);
+				Assert.Single(run.Log.FindAll(l => l == "Analytics: PlayResult GetFlag"));
+				Assert.False(run.Logged("Exception"));
+				// One result: one star.
+				Stage.Play(4f);
+				Assert.Equal(1, Singleton<Game>.Instance.GetStarStandard());
+			}
+		}
+
+		// Player2 OnTriggerEnter: the push on bumping into a runner goes straight away from it.
+		[Fact]
+		public void Bump_PushesStraightAwayFromTheOtherRunner()
+		{
+			using (HostRun run = new HostRun()) {
+				Stage.Enter(run, Mission.CupType.Standard, 0);
+				Player2 player = Stage.Runner(0);
+				Vector3 start = player.transform.position;
+				Stage.Runner(1).transform.position = start + new Vector3(0.6f, 0f, 0f);
+				Stage.Play(0.1f);
+				Vector3 moved = player.transform.position - start;
+				Assert.True(moved.x < 0f, "pushed " + moved);
+				Assert.Equal(0f, moved.z, 4);
+			}
+		}
+	}
+}
