@@ -130,13 +130,11 @@ namespace BeachFlags
 			return window;
 		}
 
-		// A sprite under parent; a name ending _jp or _en is swapped to the player's language,
-		// as tk2d's sprite Awake does through SpriteLocalization.
+		// A sprite under parent.
 		public static GameObject Sprite(string name, GameObject parent, string spriteName)
 		{
 			GameObject go = Layout.Object(name, parent);
-			tk2dSprite sprite = Layout.Sprite(go, spriteName);
-			SpriteLocalization.OnSpriteAwake(sprite);
+			Layout.Sprite(go, spriteName);
 			return go;
 		}
 

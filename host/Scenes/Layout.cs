@@ -57,11 +57,13 @@ namespace BeachFlags
 			return Add<tk2dButton>(go, "targetObject", target, "messageName", message);
 		}
 
-		// A tk2d sprite showing spriteName.
+		// A tk2d sprite showing spriteName; a name ending _jp or _en is swapped to the player's language,
+		// as the game's tk2d sprite Awake does through SpriteLocalization.
 		public static tk2dSprite Sprite(GameObject go, string spriteName)
 		{
 			tk2dSprite sprite = go.AddComponent<tk2dSprite>();
 			sprite.SetSprite(spriteName);
+			SpriteLocalization.OnSpriteAwake(sprite);
 			return sprite;
 		}
 
