@@ -13,13 +13,19 @@ namespace BeachFlags
 					Application.systemLanguage = SystemLanguage.Japanese;
 				}
 			}
-			Engine.SceneBuilder = SceneTable.Build;
-			Engine.LoadFirstScene("Title");
-			Engine.Frames(Commands.SettleFrames);
+			Start();
 
 			string line;
 			while ((line = Console.ReadLine()) != null && Commands.Run(line)) {
 			}
+		}
+
+		// Builds "Title" as Unity's first scene and lets it settle.
+		public static void Start()
+		{
+			Engine.SceneBuilder = SceneTable.Build;
+			Engine.LoadFirstScene("Title");
+			Engine.Frames(Commands.SettleFrames);
 		}
 	}
 }

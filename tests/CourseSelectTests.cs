@@ -14,8 +14,8 @@ namespace BeachFlags.Tests
 				Singleton<Game>.Instance.StageInfoDataStandard[0].IsClearFlagNum = 2;
 				run.Type("tap TypeSelect/StandardButton");
 				Assert.Equal(0, Menu.Front("StandardRoulette"));
-				Assert.Equal("e_star_on", Menu.SpriteName("StandardRoulette/Card00/Star2"));
-				Assert.Equal("e_star_off", Menu.SpriteName("StandardRoulette/Card00/Star3"));
+				Assert.Equal("e_star_on", HostRun.SpriteName("StandardRoulette/Card00/Star2"));
+				Assert.Equal("e_star_off", HostRun.SpriteName("StandardRoulette/Card00/Star3"));
 				Assert.False(HostRun.Shown("StandardRoulette/Card00/Lock"));
 				Assert.True(HostRun.Shown("StandardRoulette/Card01/Lock") && HostRun.Shown("CourseSelect/EnterButton"));
 				// The first locked stage from the fourth on offers an ad instead of its lock.
@@ -37,10 +37,10 @@ namespace BeachFlags.Tests
 			using (HostRun run = new HostRun()) {
 				Menu.EnterAndCloseNag(run);
 				run.Type("tap TypeSelect/StandardButton");
-				Assert.Equal("ad17_en", Menu.SpriteName("CourseSelect/Banner0"));
+				Assert.Equal("ad17_en", HostRun.SpriteName("CourseSelect/Banner0"));
 
 				run.Type("wait 5");
-				Assert.Equal("ad08_en", Menu.SpriteName("CourseSelect/Banner0"));
+				Assert.Equal("ad08_en", HostRun.SpriteName("CourseSelect/Banner0"));
 				run.Type("tap CourseSelect/Banner0");
 				Assert.True(run.Logged("OpenURL: http://www.studio-games.example/apps/ipad_bass2_en.html"));
 			}

@@ -35,9 +35,7 @@ namespace BeachFlags.Tests
 			if (japanese) {
 				Application.systemLanguage = SystemLanguage.Japanese;
 			}
-			Engine.SceneBuilder = SceneTable.Build;
-			Engine.LoadFirstScene("Title");
-			Engine.Frames(Commands.SettleFrames);
+			Program.Start();
 		}
 
 		// Typed input, one command a line.
@@ -53,9 +51,25 @@ namespace BeachFlags.Tests
 			return Log.Any(l => l.Contains(text));
 		}
 
+		// How many log lines are exactly line.
+		public int Count(string line)
+		{
+			return Log.Count(l => l == line);
+		}
+
 		public static bool Shown(string path)
 		{
 			return GameObject.Find(path) != null;
+		}
+
+		public static string SpriteName(string path)
+		{
+			return GameObject.Find(path).GetComponent<tk2dSprite>().CurrentSprite.name;
+		}
+
+		public static string Text(string path)
+		{
+			return GameObject.Find(path).GetComponent<tk2dTextMesh>().text;
 		}
 
 		public void Dispose()

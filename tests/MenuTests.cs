@@ -3,7 +3,7 @@ using Xunit;
 
 namespace BeachFlags.Tests
 {
-	// The way to the menu as a returning player: tutorial played, title's Start, the ad between scenes.
+	// The way to the menu as a returning player: tutorial played (no privacy policy), title's Start, the ad between scenes.
 	internal static class Menu
 	{
 		public static void Enter(HostRun run)
@@ -12,6 +12,7 @@ namespace BeachFlags.Tests
 			Singleton<Game>.Instance.IsTutorialPlayed = true;
 			Singleton<Game>.Instance.Save();
 			run.Start();
+			Assert.False(HostRun.Shown("PrivacyPolicyGUI"));
 			run.Type("tap TitleGUI_En(Clone)/GameStartButton", "wait 2.5");
 			Assert.True(run.Logged("CompleteFadeIn"));
 		}
@@ -21,16 +22,6 @@ namespace BeachFlags.Tests
 		{
 			Enter(run);
 			run.Type("tap UpgradeWindow/NoButton");
-		}
-
-		public static string SpriteName(string path)
-		{
-			return GameObject.Find(path).GetComponent<tk2dSprite>().CurrentSprite.name;
-		}
-
-		public static string Text(string path)
-		{
-			return GameObject.Find(path).GetComponent<tk2dTextMesh>().text;
 		}
 
 		// The stage at the front of the cup's roulette.
@@ -48,9 +39,10 @@ namespace BeachFlags.Tests
 		{
 			using (HostRun run = new HostRun()) {
 				Menu.Enter(run);
+				Assert.True(run.Logged("interstitialAd show start"));
 				Assert.Equal("BeachMenu", Application.loadedLevelName);
 				Assert.True(HostRun.Shown("UpgradeWindow") && HostRun.Shown("TypeSelect/FlagHuntButton"));
-				Assert.Equal("upgrade_title_en", Menu.SpriteName("UpgradeWindow/Title"));
+				Assert.Equal("upgrade_title_en", HostRun.SpriteName("UpgradeWindow/Title"));
 
 				run.Type("tap UpgradeWindow/NoButton", "tap TypeSelect/FlagHuntButton");
 				Assert.Equal(Mission.CupType.FlagHunt, Singleton<Game>.Instance.SelectCupType);
@@ -69,15 +61,15 @@ namespace BeachFlags.Tests
 			using (HostRun run = new HostRun()) {
 				Menu.EnterAndCloseNag(run);
 				run.Type("tap MainMenu/HelpButton");
-				Assert.Equal("help_page_1", Menu.SpriteName("HelpGUI/PageNum"));
-				Assert.Equal(AutoTextSetter.GetText("Text/en/help_0"), Menu.Text("HelpGUI/Text"));
+				Assert.Equal("help_page_1", HostRun.SpriteName("HelpGUI/PageNum"));
+				Assert.Equal(AutoTextSetter.GetText("Text/en/help_0"), HostRun.Text("HelpGUI/Text"));
 
 				run.Type("tap HelpGUI/BeforeButton");
-				Assert.Equal("help_page_20", Menu.SpriteName("HelpGUI/PageNum"));
-				Assert.Equal(AutoTextSetter.GetText("Text/en/help_19"), Menu.Text("HelpGUI/Text"));
+				Assert.Equal("help_page_20", HostRun.SpriteName("HelpGUI/PageNum"));
+				Assert.Equal(AutoTextSetter.GetText("Text/en/help_19"), HostRun.Text("HelpGUI/Text"));
 
 				run.Type("tap HelpGUI/NextButton");
-				Assert.Equal("help_page_1", Menu.SpriteName("HelpGUI/PageNum"));
+				Assert.Equal("help_page_1", HostRun.SpriteName("HelpGUI/PageNum"));
 				Assert.DoesNotContain(run.Log, l => l.Contains("Missing:"));
 			}
 		}

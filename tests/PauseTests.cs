@@ -45,7 +45,7 @@ namespace BeachFlags.Tests
 				Assert.True(Stage.PlayUntil(() => HostRun.Shown("GameGUI/ResultGUI/RetireButton"), 6f));
 				run.Type("tap GameGUI/ResultGUI/RetireButton");
 				Assert.True(HostRun.Shown("GameGUI/ResultGUI/RetireWindow"));
-				Assert.Equal("retire_title_en", GameObject.Find("GameGUI/ResultGUI/RetireWindow/Title").GetComponent<tk2dSprite>().CurrentSprite.name);
+				Assert.Equal("retire_title_en", HostRun.SpriteName("GameGUI/ResultGUI/RetireWindow/Title"));
 				run.Type("tap GameGUI/ResultGUI/RetireWindow/YesButton", "wait 1.5");
 				Assert.Equal("BeachMenu", Application.loadedLevelName);
 			}

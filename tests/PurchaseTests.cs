@@ -54,7 +54,7 @@ namespace BeachFlags.Tests
 				Assert.True(HostRun.Shown("CourseSelect/StandardRoulette") && !HostRun.Shown("UpgradeWindow"));
 
 				run.Type("tap MainMenu/RestoreButton");
-				Assert.Equal("restore_title_en", Menu.SpriteName("RestoreWindow/Title"));
+				Assert.Equal("restore_title_en", HostRun.SpriteName("RestoreWindow/Title"));
 				run.Type("tap RestoreWindow/OKButton");
 				Assert.True(run.Logged("CompleteRestore"));
 				run.Type("tap RestoreWindow/CancelButton");

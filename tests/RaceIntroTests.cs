@@ -19,7 +19,7 @@ namespace BeachFlags.Tests
 				Assert.Equal((int)GameDemoCamera.DemoType.GameStart, demo.NowDemoType);
 				run.Type("wait 2");
 				Assert.True(HostRun.Shown("GameProduction/TitleStr00"));
-				Assert.Equal("title_r1", GameObject.Find("GameProduction/TitleRoundNum").GetComponent<tk2dSprite>().CurrentSprite.name);
+				Assert.Equal("title_r1", HostRun.SpriteName("GameProduction/TitleRoundNum"));
 
 				run.Type("wait 2");
 				Assert.Equal(-1, demo.NowDemoType);
@@ -56,7 +56,7 @@ namespace BeachFlags.Tests
 				Assert.True(HostRun.Shown("GameGUI/FlyingDec"));
 
 				run.Type("tap GameGUI/FlyingDec/OKButton", "wait 1.5");
-				Assert.Equal(2, run.Log.FindAll(l => l == "Scene: Standard00").Count);
+				Assert.Equal(2, run.Count("Scene: Standard00"));
 				// A second race: no stage demo this time.
 				Assert.Equal((int)GameDemoCamera.DemoType.GameStart, Singleton<BeachGameGUIManager>.Instance.DemoCamera.NowDemoType);
 

@@ -20,14 +20,20 @@ namespace BeachFlags.Tests
 				Stage.Mash(run, 1.5f);
 				float z = player.transform.position.z;
 				Assert.True(z > 3f, "ran " + z);
+				// Vibration is on by default (job 17): the steps vibrate.
+				Assert.True(run.Count("Vibrate") >= 2);
 				// Dive when the jump button says a flag is in reach.
 				Assert.True(Stage.MashUntil(run, () => player.GetJumpCatchFlg(), 3f));
+				int steps = run.Count("Vibrate");
 				run.Type("tap GameGUI/MainGUI/JumpButton");
 				Assert.Equal(Player2.PlayerState.JumpCatch, player.NowState);
 				Stage.Play(0.2f);
 				Assert.True(player.FlagCatchSuccess);
 				Assert.True(run.Logged("Analytics: PlayResult GetFlag"));
 				Assert.True(HostRun.Shown("GameProduction/GetFlagSlide"));
+				// The slide after the dive vibrates too.
+				Stage.Play(1f);
+				Assert.True(run.Count("Vibrate") > steps);
 			}
 		}
 
@@ -92,7 +98,7 @@ namespace BeachFlags.Tests
 				Assert.True(Stage.MashUntil(run, () => player.FlagCatchSuccess, 2f));
 				Assert.NotEqual(missed, player.TargetFlagNum);
 				Stage.Play(0.5f);
-				Assert.Single(run.Log.FindAll(l => l == "Analytics: PlayResult GetFlag"));
+				Assert.Equal(1, run.Count("Analytics: PlayResult GetFlag"));
 				Assert.False(run.Logged("Exception"));
 				// One result: one star.
 				Stage.Play(4f);

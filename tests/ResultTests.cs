@@ -23,7 +23,7 @@ namespace BeachFlags.Tests
 				Assert.True(left[0]);
 
 				run.Type("tap GameGUI/ResultGUI/NextStage", "wait 1.5");
-				Assert.Equal(2, run.Log.FindAll(l => l == "Scene: Standard00").Count);
+				Assert.Equal(2, run.Count("Scene: Standard00"));
 				Assert.Equal(1, Singleton<Game>.Instance.GameNowStageNum);
 				Assert.Equal(3, Stage.RunnerCount);
 				Assert.Equal(2, Singleton<FlagManager>.Instance.FlagNowNum);
@@ -59,7 +59,7 @@ namespace BeachFlags.Tests
 				Assert.True(HostRun.Shown("GameGUI/ResultGUI/NextCupOpenWindow"));
 				run.Type("tap GameGUI/ResultGUI/NextCupOpenWindow/OKButton");
 				Assert.True(HostRun.Shown("GameGUI/ResultGUI/CharaOpenWindow"));
-				Assert.Equal("chara_01", GameObject.Find("GameGUI/ResultGUI/CharaOpenWindow/Chara").GetComponent<tk2dSprite>().CurrentSprite.name);
+				Assert.Equal("chara_01", HostRun.SpriteName("GameGUI/ResultGUI/CharaOpenWindow/Chara"));
 				run.Type("tap GameGUI/ResultGUI/CharaOpenWindow/OKButton", "wait 1.5");
 				Assert.Equal("BeachMenu", Application.loadedLevelName);
 

@@ -13,7 +13,7 @@ namespace BeachFlags.Tests
 			Assert.True(Stage.PlayUntil(() => HostRun.Shown("GameProduction/RetryUI"), 25f));
 			Assert.True(run.Logged("Analytics: PlayResult Failed"));
 			Assert.Equal(0f, Time.timeScale);
-			Assert.Equal("retry_title_en", GameObject.Find("GameProduction/RetryUI/Title").GetComponent<tk2dSprite>().CurrentSprite.name);
+			Assert.Equal("retry_title_en", HostRun.SpriteName("GameProduction/RetryUI/Title"));
 		}
 
 		[Fact]
@@ -23,7 +23,7 @@ namespace BeachFlags.Tests
 				LoseTheRace(run);
 				run.Type("tap GameProduction/RetryUI/RetryButton", "wait 1.5");
 				Assert.True(run.Logged("Analytics: RewardSucces GameRetry"));
-				Assert.Equal(2, run.Log.FindAll(l => l == "Scene: Standard00").Count);
+				Assert.Equal(2, run.Count("Scene: Standard00"));
 				Assert.Equal(0, Singleton<Game>.Instance.GameNowStageNum);
 				Assert.Equal(4, Stage.RunnerCount);
 			}

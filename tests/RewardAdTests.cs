@@ -22,7 +22,7 @@ namespace BeachFlags.Tests
 
 				run.Type("tap CourseSelect/EnterButton");
 				Assert.True(HostRun.Shown("CupSelectGUI/Window/EntryButton"));
-				Assert.Equal("cosel_lv_4", Menu.SpriteName("CupSelectGUI/Window/CupLvNum"));
+				Assert.Equal("cosel_lv_4", HostRun.SpriteName("CupSelectGUI/Window/CupLvNum"));
 			}
 		}
 	}

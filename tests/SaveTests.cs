@@ -12,7 +12,7 @@ namespace BeachFlags.Tests
 		};
 
 		[Fact]
-		public void NewGame_WritesSevenFiles_NextStartReadsThem()
+		public void NewGame_WritesSevenFiles_ProgressSurvivesRestart()
 		{
 			using (HostRun run = new HostRun()) {
 				run.Start();
@@ -20,21 +20,10 @@ namespace BeachFlags.Tests
 					Assert.True(File.Exists(Path.Combine(run.Folder, file)), file);
 				}
 				Assert.True(run.Logged("new system data created."));
-
-				run.Start();
-				Assert.False(run.Logged("data created."));
 				Game game = Singleton<Game>.Instance;
 				Assert.True(game.GetCharaUseOpen(Player2.ModelNum.Model00) && !game.GetCharaUseOpen(Player2.ModelNum.Model01));
 				Assert.True(game.GetStageUnlockFlg(Mission.CupType.Standard, 0) && !game.GetStageUnlockFlg(Mission.CupType.Standard, 1));
-			}
-		}
 
-		[Fact]
-		public void Progress_SurvivesRestart()
-		{
-			using (HostRun run = new HostRun()) {
-				run.Start();
-				Game game = Singleton<Game>.Instance;
 				game.SetStageClearFlg(Mission.CupType.Standard, 0);
 				game.SetStageUnlockFlg(Mission.CupType.Standard, 1);
 				game.SetCharaUseOpen(Player2.ModelNum.Model05);
@@ -45,10 +34,11 @@ namespace BeachFlags.Tests
 				game.Save();
 
 				run.Start();
+				Assert.False(run.Logged("data created."));
 				game = Singleton<Game>.Instance;
 				Assert.True(game.GetStageClearFlg(Mission.CupType.Standard, 0));
 				Assert.True(game.GetStageUnlockFlg(Mission.CupType.Standard, 1));
-				Assert.True(game.GetCharaUseOpen(Player2.ModelNum.Model05));
+				Assert.True(game.GetCharaUseOpen(Player2.ModelNum.Model05) && !game.GetCharaUseOpen(Player2.ModelNum.Model01));
 				Assert.Equal(3, game.StageInfoDataFlagHunt[2].IsClearFlagNum);
 				Assert.Equal(5, game.IsUseCharaType);
 				Assert.Equal(0.4f, game.BGMVolume, 2);

@@ -24,21 +24,5 @@ namespace BeachFlags.Tests
 				Assert.False(HostRun.Shown("TitleManager"));
 			}
 		}
-
-		[Fact]
-		public void TutorialPlayed_StartGoesToMenuAfterInterstitial_WithoutPrivacyPolicy()
-		{
-			using (HostRun run = new HostRun()) {
-				run.Start();
-				Singleton<Game>.Instance.IsTutorialPlayed = true;
-				Singleton<Game>.Instance.Save();
-
-				run.Start();
-				Assert.False(HostRun.Shown("PrivacyPolicyGUI"));
-				run.Type("tap TitleGUI_En(Clone)/GameStartButton", "wait 1.5");
-				Assert.True(run.Logged("interstitialAd show start"));
-				Assert.Equal("BeachMenu", Application.loadedLevelName);
-			}
-		}
 	}
 }

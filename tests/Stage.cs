@@ -14,12 +14,6 @@ namespace BeachFlags.Tests
 		};
 		static readonly string[] Demo = { "animFlagCatchDemoStart", "animDemoFlagToHand", "animDemoFlagFaceType", "animResultStart" };
 
-		// The stage's scene name, e.g. "Standard00".
-		public static string Name(Mission.CupType cup, int stageNo)
-		{
-			return cup.ToString() + stageNo.ToString("D2");
-		}
-
 		// From the title, with the tutorial played: the selection that CupSelect.GameStart makes, then the
 		// scene load through Game; returns once the stage is loaded.
 		public static void Enter(HostRun run, Mission.CupType cup, int stageNo, System.Action<Game> setup = null)
@@ -27,7 +21,9 @@ namespace BeachFlags.Tests
 			run.Start();
 			Game game = Singleton<Game>.Instance;
 			game.IsTutorialPlayed = true;
-			MissionExcelData data = Resources.Load<MissionExcelData>("Data/Mission/" + cup + stageNo.ToString("D2"));
+			// The stage's scene, e.g. "Standard00", and its mission data.
+			string scene = cup.ToString() + stageNo.ToString("D2");
+			MissionExcelData data = Resources.Load<MissionExcelData>("Data/Mission/" + scene);
 			game.SelectCupType = cup;
 			game.IsTutorial = false;
 			game.SelectCourseRule = data.courseRule;
@@ -54,9 +50,9 @@ namespace BeachFlags.Tests
 			if (setup != null) {
 				setup(game);
 			}
-			game.LoadNextScene(Name(cup, stageNo));
+			game.LoadNextScene(scene);
 			run.Type("wait 1.5");
-			Assert.Equal(Name(cup, stageNo), Application.loadedLevelName);
+			Assert.Equal(scene, Application.loadedLevelName);
 		}
 
 		// Skips the intro, waits out the tutorial window's touch delay and closes it: "Ready" starts.

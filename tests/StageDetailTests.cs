@@ -13,16 +13,16 @@ namespace BeachFlags.Tests
 				Menu.EnterAndCloseNag(run);
 				run.Type("tap TypeSelect/StandardButton", "tap CourseSelect/EnterButton");
 				Assert.True(HostRun.Shown("CupSelectGUI") && !HostRun.Shown("CourseSelect/StandardRoulette"));
-				Assert.Equal("cosel_lv_1", Menu.SpriteName("CupSelectGUI/Window/CupLvNum"));
-				Assert.Equal("cosel_title_20m_usa", Menu.SpriteName("CupSelectGUI/Window/Title_meter"));
-				Assert.Equal("cosel_title_tournament_en", Menu.SpriteName("CupSelectGUI/Window/Title_num"));
-				Assert.Equal(AutoTextSetter.GetText("Text/en/course_0"), Menu.Text("CupSelectGUI/Window/Text"));
+				Assert.Equal("cosel_lv_1", HostRun.SpriteName("CupSelectGUI/Window/CupLvNum"));
+				Assert.Equal("cosel_title_20m_usa", HostRun.SpriteName("CupSelectGUI/Window/Title_meter"));
+				Assert.Equal("cosel_title_tournament_en", HostRun.SpriteName("CupSelectGUI/Window/Title_num"));
+				Assert.Equal(AutoTextSetter.GetText("Text/en/course_0"), HostRun.Text("CupSelectGUI/Window/Text"));
 				Assert.False(HostRun.Shown("CupSelectGUI/Window/Clear") || HostRun.Shown("CupSelectGUI/Window/Lock"));
 
 				// Opponents: the mission's runners other than the player's character.
 				MissionExcelData data = Resources.Load<MissionExcelData>("Data/Mission/Standard00");
 				Player2.CharaType first = data.npcType[0] == Player2.CharaType.Chara00 ? data.npcType[1] : data.npcType[0];
-				Assert.Equal("cosel_pc_" + ((int)first).ToString("D2"), Menu.SpriteName("CupSelectGUI/Chara1"));
+				Assert.Equal("cosel_pc_" + ((int)first).ToString("D2"), HostRun.SpriteName("CupSelectGUI/Chara1"));
 
 				run.Type("tap CupSelectGUI/Window/EntryButton");
 				Assert.Equal("Standard00", Singleton<Game>.Instance.NextSceneName);

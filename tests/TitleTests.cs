@@ -32,7 +32,7 @@ namespace BeachFlags.Tests
 				run.Start(japanese: true);
 				Assert.True(HostRun.Shown("TitleGUI_Jp(Clone)"));
 				Assert.False(HostRun.Shown("TitleGUI_En(Clone)"));
-				Assert.Equal("button_agree_jp", GameObject.Find("PrivacyPolicyGUI/AgreeButton").GetComponent<tk2dSprite>().CurrentSprite.name);
+				Assert.Equal("button_agree_jp", HostRun.SpriteName("PrivacyPolicyGUI/AgreeButton"));
 			}
 		}
 	}

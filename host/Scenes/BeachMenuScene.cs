@@ -13,15 +13,12 @@ namespace BeachFlags
 
 		public static void Build()
 		{
-			GameObject camera = Layout.Object("GUICamera");
-			camera.transform.position = new Vector3(0f, 0f, -10f);
 			// tk2d's camera is orthographic, one unit a pixel: the roulette reads touches through it.
-			Camera guiCamera = Layout.Add<Camera>(camera,
-				"m_Orthographic", true, "m_OrthographicSize", Screen.height * 0.5f);
-			camera.AddComponent<tk2dCamera>();
+			Camera guiCamera = Layout.GuiCamera("m_Orthographic", true, "m_OrthographicSize", Screen.height * 0.5f);
+			guiCamera.transform.position = new Vector3(0f, 0f, -10f);
 
 			Layout.Object("TouchManager").AddComponent<TouchManager>();
-			GameObject models = CharacterModels();
+			GameObject models = StageCharacters.Manager();
 
 			GameObject gui = Layout.Object("BeachMenuGUI");
 			GameObject mainMenu = MainMenu(gui);
@@ -56,22 +53,6 @@ namespace BeachFlags
 				"StandardDecAnimation", typeSelect.transform.Find("StandardDec").GetComponent<FallBouncingAnimation>(),
 				"HuntAnimation", typeSelect.transform.Find("FlagHuntButton").GetComponent<FallBouncingAnimation>(),
 				"HuntDecAnimation", typeSelect.transform.Find("FlagHuntDec").GetComponent<FallBouncingAnimation>());
-		}
-
-		// The eight character prefabs (the stage's runners) and the light over the menu model.
-		static GameObject CharacterModels()
-		{
-			GameObject light = Layout.Object("Light");
-			light.transform.localEulerAngles = new Vector3(50f, -30f, 0f);
-			GameObject[] prefabs = StageCharacters.Models();
-			GameObject manager = Layout.Object("CharacterModelManager");
-			Layout.Add<CharacterModelManager>(manager,
-				"charaModel00", prefabs[0], "charaModel01", prefabs[1],
-				"charaModel02", prefabs[2], "charaModel03", prefabs[3],
-				"charaModel04", prefabs[4], "charaModel05", prefabs[5],
-				"charaModel06", prefabs[6], "charaModel07", prefabs[7],
-				"lightObj", light);
-			return manager;
 		}
 
 		// The main menu: mode select, character select, help, Google Play boards, upgrade and restore.

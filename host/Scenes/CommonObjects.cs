@@ -7,7 +7,7 @@ namespace BeachFlags
 	public static class CommonObjects
 	{
 		// Every BGM, SE and jingle name that the scripts play; each is Sound/<name> under Resources.
-		public static readonly string[] SoundNames = {
+		static readonly string[] SoundNames = {
 			"BGM_Menu", "BGM_ST", "BGM_FH",
 			"SE_Start", "SE_Run_1", "SE_Run_2", "SE_Jump_1", "SE_Jump_2", "SE_DivingCatch",
 			"SE_Castle", "SE_Frying", "SE_bonus",
@@ -17,7 +17,7 @@ namespace BeachFlags
 		};
 
 		// Characters open on a new save: the tutorial's ones (Japanese 0, other languages 2).
-		public static readonly int[] OpenCharas = { 0, 2 };
+		static readonly int[] OpenCharas = { 0, 2 };
 
 		public static void Build()
 		{

@@ -11,9 +11,6 @@ namespace BeachFlags
 		public RotationSelector Selector;
 		public CourseSelectSub Sub;
 
-		// Cards per cup, as Game counts the stages.
-		const int StandardStages = 16;
-		const int FlagHuntStages = 8;
 		// The ring's radius, and the band of the screen (viewport height) where a swipe turns it.
 		const float Range = 250f;
 		const float SwipeYMin = 0.25f;
@@ -39,8 +36,8 @@ namespace BeachFlags
 
 			GameObject[] standardCards;
 			GameObject[] flagHuntCards;
-			RotationGUI standard = Roulette(root, "StandardRoulette", Mission.CupType.Standard, StandardStages, guiCamera, banners, out standardCards);
-			RotationGUI flagHunt = Roulette(root, "FlagHuntRoulette", Mission.CupType.FlagHunt, FlagHuntStages, guiCamera, banners, out flagHuntCards);
+			RotationGUI standard = Roulette(root, "StandardRoulette", Mission.CupType.Standard, StageScene.StandardStages, guiCamera, banners, out standardCards);
+			RotationGUI flagHunt = Roulette(root, "FlagHuntRoulette", Mission.CupType.FlagHunt, StageScene.FlagHuntStages, guiCamera, banners, out flagHuntCards);
 			layout.Roulettes = new RotationGUI[] { standard, flagHunt };
 
 			GameObject enter = Layout.Inactive(BeachMenuScene.Button("EnterButton", root, root, "StageOpen", "cosel_enter_jp"));

@@ -67,6 +67,15 @@ namespace BeachFlags
 			return sprite;
 		}
 
+		// "GUICamera" (found by that name): a camera with tk2d's camera on it, and the camera's fields.
+		public static Camera GuiCamera(params object[] cameraFields)
+		{
+			GameObject go = Object("GUICamera");
+			Camera camera = Add<Camera>(go, cameraFields);
+			go.AddComponent<tk2dCamera>();
+			return camera;
+		}
+
 		// An object saved inactive in the scene (its Awake waits for its first activation).
 		public static GameObject Inactive(GameObject go)
 		{

@@ -2,21 +2,26 @@ using UnityEngine;
 
 namespace BeachFlags
 {
-	// The stage's prefabs: the eight runner models (Player2) and the beach flag.
+	// The stage's prefabs: the eight runner models (Player2) under their manager, and the beach flag.
 	public static class StageCharacters
 	{
 		// The models in ModelNum order (Model00..07).
-		public static readonly string[] ModelNames = {
+		static readonly string[] ModelNames = {
 			"Lisa", "Judy", "Cathy", "Natasha", "HongFa", "Alice", "Olga", "Salina",
 		};
 
-		public static GameObject[] Models()
+		// The manager with the eight model prefabs, and the light over the model (the catch demo turns it).
+		public static GameObject Manager()
 		{
-			GameObject[] models = new GameObject[ModelNames.Length];
-			for (int i = 0; i < models.Length; i++) {
-				models[i] = Engine.MakeAsset(Model(ModelNames[i], "pc" + i.ToString("D2")));
+			GameObject light = Layout.Object("Light");
+			light.transform.localEulerAngles = new Vector3(50f, -30f, 0f);
+			GameObject manager = Layout.Object("CharacterModelManager");
+			CharacterModelManager models = Layout.Add<CharacterModelManager>(manager, "lightObj", light);
+			for (int i = 0; i < ModelNames.Length; i++) {
+				string num = i.ToString("D2");
+				Layout.Set(models, "charaModel" + num, Engine.MakeAsset(Model(ModelNames[i], "pc" + num)));
 			}
-			return models;
+			return manager;
 		}
 
 		// The flag prefab: Player2 looks for "BeachFlag(Clone)" in the catching hand.
@@ -24,7 +29,6 @@ namespace BeachFlags
 		{
 			GameObject flag = Layout.Object("BeachFlag");
 			flag.AddComponent<Flag>();
-			Layout.Object("Pole", flag).AddComponent<MeshRenderer>();
 			return Engine.MakeAsset(flag);
 		}
 

@@ -7,11 +7,14 @@ namespace BeachFlags
 	// obstacles follow the stage's mission data (Data/Mission/<scene name>).
 	public static class StageScene
 	{
+		// Stages per cup, as Game counts them.
+		public const int StandardStages = 16;
+		public const int FlagHuntStages = 8;
 		// Runners at most (the player and three opponents).
 		public const int Runners = 4;
 		// Distance from the start line to the flags (Short "20m", Long "50m").
 		public const float ShortLength = 20f;
-		public const float LongLength = 50f;
+		const float LongLength = 50f;
 		// Runners lie this far apart on the start line, their heads away from the flags.
 		const float StartSpacing = 2f;
 		const float StartAngle = 180f;
@@ -22,23 +25,11 @@ namespace BeachFlags
 		{
 			Course course = new Course(name);
 
-			GameObject camera = Layout.Object("GUICamera");
-			camera.AddComponent<Camera>();
-			camera.AddComponent<tk2dCamera>();
+			Layout.GuiCamera();
 
 			BuildField(course);
 
-			// The light that the catch demo turns with the player.
-			GameObject light = Layout.Object("Light");
-			light.transform.localEulerAngles = new Vector3(50f, -30f, 0f);
-
-			GameObject[] models = StageCharacters.Models();
-			Layout.Add<CharacterModelManager>(Layout.Object("CharacterModelManager"),
-				"charaModel00", models[0], "charaModel01", models[1],
-				"charaModel02", models[2], "charaModel03", models[3],
-				"charaModel04", models[4], "charaModel05", models[5],
-				"charaModel06", models[6], "charaModel07", models[7],
-				"lightObj", light);
+			StageCharacters.Manager();
 
 			GameObject flag = StageCharacters.Flag();
 			Layout.Add<FlagManager>(Layout.Object("FlagManager"), "FlagModel", flag);
@@ -183,7 +174,7 @@ namespace BeachFlags
 		}
 
 		// What a stage's scene is made for: its cup, rule, length and obstacles, from its mission data.
-		public class Course
+		class Course
 		{
 			public readonly Mission.CupType Cup;
 			public readonly Mission.CourseRule Rule;

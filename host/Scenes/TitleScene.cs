@@ -10,9 +10,7 @@ namespace BeachFlags
 		{
 			CommonObjects.Build();
 
-			GameObject camera = Layout.Object("GUICamera");
-			camera.AddComponent<Camera>();
-			camera.AddComponent<tk2dCamera>();
+			Layout.GuiCamera();
 
 			GameObject manager = Layout.Object("TitleManager");
 

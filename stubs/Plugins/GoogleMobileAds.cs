@@ -52,7 +52,6 @@ namespace GoogleMobileAds.Api
 
 	public class AdFailedToLoadEventArgs : EventArgs
 	{
-		public string Message { get; set; }
 	}
 
 	public class Reward : EventArgs

@@ -111,21 +111,6 @@ namespace GooglePlayGames
 	// The player on this device: sign-in always fails here.
 	public class PlayGamesLocalUser : ILocalUser
 	{
-		public string userName
-		{
-			get { return ""; }
-		}
-
-		public string id
-		{
-			get { return ""; }
-		}
-
-		public bool authenticated
-		{
-			get { return false; }
-		}
-
 		public void Authenticate(Action<bool> callback)
 		{
 			PlayGamesPlatform.Log("sign-in failed");

@@ -1,9 +1,7 @@
-// Stand-in for UnityEngine.AndroidJavaObject and AndroidJavaClass: no Java here; calls print and return defaults.
-using System;
-
+// Stand-in for UnityEngine.AndroidJavaObject: no Java here; a call prints what was asked.
 namespace UnityEngine
 {
-	public class AndroidJavaObject : IDisposable
+	public class AndroidJavaObject
 	{
 		readonly string className;
 
@@ -18,37 +16,6 @@ namespace UnityEngine
 			Debug.Log("AndroidJavaObject: " + className + "." + methodName + "(" + Join(args) + ")");
 		}
 
-		public T Call<T>(string methodName, params object[] args)
-		{
-			Call(methodName, args);
-			return default(T);
-		}
-
-		public void CallStatic(string methodName, params object[] args)
-		{
-			Debug.Log("AndroidJavaObject: " + className + "." + methodName + "(" + Join(args) + ")");
-		}
-
-		public T CallStatic<T>(string methodName, params object[] args)
-		{
-			CallStatic(methodName, args);
-			return default(T);
-		}
-
-		public T Get<T>(string fieldName)
-		{
-			return default(T);
-		}
-
-		public T GetStatic<T>(string fieldName)
-		{
-			return default(T);
-		}
-
-		public void Dispose()
-		{
-		}
-
 		static string Join(object[] args)
 		{
 			if (args == null)
@@ -57,13 +24,6 @@ namespace UnityEngine
 			for (int i = 0; i < args.Length; i++)
 				parts[i] = args[i] == null ? "null" : args[i].ToString();
 			return string.Join(", ", parts);
-		}
-	}
-
-	public class AndroidJavaClass : AndroidJavaObject
-	{
-		public AndroidJavaClass(string className) : base(className)
-		{
 		}
 	}
 }

@@ -3,18 +3,6 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
-	public struct AnimatorStateInfo
-	{
-		internal string stateName;
-		internal float normalized;
-		internal float stateLength;
-
-		public bool IsName(string name) { return stateName == name || (stateName != null && stateName.EndsWith("." + name)); }
-		public float normalizedTime { get { return normalized; } }
-		public float length { get { return stateLength; } }
-		public int shortNameHash { get { return stateName == null ? 0 : Animator.StringToHash(stateName); } }
-	}
-
 	public class Animator : Behaviour
 	{
 		string m_State;
@@ -44,18 +32,9 @@ namespace UnityEngine
 		public void SetBool(string name, bool value) { Params.bools[name] = value; }
 		public bool GetBool(string name) { bool v; return Params.bools.TryGetValue(name, out v) && v; }
 
-		// A trigger is a bool that stays set until reset: no state machine here consumes it.
-		public void SetTrigger(string name) { Params.bools[name] = true; }
-		public void ResetTrigger(string name) { Params.bools[name] = false; }
-
 		public void Play(string stateName)
 		{
 			Play(stateName, -1, 0f);
-		}
-
-		public void Play(string stateName, int layer)
-		{
-			Play(stateName, layer, 0f);
 		}
 
 		public void Play(string stateName, int layer, float normalizedTime)
@@ -64,39 +43,9 @@ namespace UnityEngine
 			m_NormalizedTime = float.IsNegativeInfinity(normalizedTime) ? 0f : normalizedTime;
 		}
 
-		public void CrossFade(string stateName, float transitionDuration)
-		{
-			CrossFade(stateName, transitionDuration, -1, 0f);
-		}
-
-		public void CrossFade(string stateName, float transitionDuration, int layer)
-		{
-			CrossFade(stateName, transitionDuration, layer, 0f);
-		}
-
 		public void CrossFade(string stateName, float transitionDuration, int layer, float normalizedTime)
 		{
 			Play(stateName, layer, normalizedTime);
-		}
-
-		public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex)
-		{
-			AnimatorStateInfo info = new AnimatorStateInfo();
-			info.stateName = m_State;
-			info.normalized = m_NormalizedTime;
-			info.stateLength = 0f;
-			return info;
-		}
-
-		public static int StringToHash(string name)
-		{
-			unchecked
-			{
-				int hash = (int)2166136261;
-				foreach (char ch in name)
-					hash = (hash ^ ch) * 16777619;
-				return hash;
-			}
 		}
 	}
 
@@ -129,14 +78,5 @@ namespace UnityEngine
 	public class Animation : Behaviour
 	{
 		public bool isPlaying { get { return false; } }
-
-		public bool Play()
-		{
-			return false;
-		}
-
-		public void Stop()
-		{
-		}
 	}
 }

@@ -44,7 +44,6 @@ namespace UnityEngine
 		static string m_PersistentDataPath;
 
 		public static bool isEditor { get { return false; } }
-		public static bool isPlaying { get { return true; } }
 		public static RuntimePlatform platform { get { return RuntimePlatform.LinuxPlayer; } }
 		public static SystemLanguage systemLanguage { get; set; } = SystemLanguage.English;
 		public static NetworkReachability internetReachability { get; set; } = NetworkReachability.ReachableViaLocalAreaNetwork;

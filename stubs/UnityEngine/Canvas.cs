@@ -17,7 +17,6 @@ namespace UnityEngine
 		Vector2 m_Pivot = new Vector2(0.5f, 0.5f);
 
 		public Vector2 sizeDelta { get { return m_SizeDelta; } set { m_SizeDelta = value; } }
-		public Vector2 pivot { get { return m_Pivot; } set { m_Pivot = value; } }
 
 		// The rectangle in local space, around the pivot (the anchors together, so size is sizeDelta).
 		public Rect rect

@@ -19,12 +19,9 @@ namespace UnityEngine
 			all.Add(this);
 		}
 
-		public bool enabled { get { return m_Enabled; } set { m_Enabled = value; } }
 		public bool isTrigger { get { return m_IsTrigger; } set { m_IsTrigger = value; } }
 
 		// The world-space box around the shape.
-		public Bounds bounds { get { return WorldBounds(); } }
-
 		internal virtual Bounds WorldBounds()
 		{
 			return new Bounds(transform.position, Vector3.zero);
@@ -88,9 +85,6 @@ namespace UnityEngine
 		[SerializeField]
 		Vector3 m_Size = Vector3.one;
 
-		public Vector3 center { get { return m_Center; } set { m_Center = value; } }
-		public Vector3 size { get { return m_Size; } set { m_Size = value; } }
-
 		internal override Bounds WorldBounds()
 		{
 			return BoxBounds(transform, m_Center, m_Size);
@@ -104,9 +98,6 @@ namespace UnityEngine
 		[SerializeField]
 		float m_Radius = 0.5f;
 
-		public Vector3 center { get { return m_Center; } set { m_Center = value; } }
-		public float radius { get { return m_Radius; } set { m_Radius = value; } }
-
 		// The sphere scales by the largest axis of the lossy scale, as Unity's does.
 		internal override Bounds WorldBounds()
 		{
@@ -114,15 +105,6 @@ namespace UnityEngine
 			float r = m_Radius * Math.Max(Math.Abs(s.x), Math.Max(Math.Abs(s.y), Math.Abs(s.z)));
 			return new Bounds(LocalToWorld(transform, m_Center), new Vector3(r, r, r) * 2f);
 		}
-	}
-
-	[Flags]
-	public enum CollisionFlags
-	{
-		None = 0,
-		Sides = 1,
-		Above = 2,
-		Below = 4
 	}
 
 	public class CharacterController : Collider
@@ -133,61 +115,9 @@ namespace UnityEngine
 		float m_Radius = 0.5f;
 		[SerializeField]
 		float m_Height = 2f;
-		[SerializeField]
-		float m_SlopeLimit = 45f;
-		[SerializeField]
-		float m_StepOffset = 0.3f;
-		[SerializeField]
-		float m_SkinWidth = 0.08f;
-		bool m_IsGrounded;
-		CollisionFlags m_CollisionFlags;
-		Vector3 m_Velocity;
 
-		public Vector3 center { get { return m_Center; } set { m_Center = value; } }
-		public float radius { get { return m_Radius; } set { m_Radius = value; } }
-		public float height { get { return m_Height; } set { m_Height = value; } }
-		public float slopeLimit { get { return m_SlopeLimit; } set { m_SlopeLimit = value; } }
-		public float stepOffset { get { return m_StepOffset; } set { m_StepOffset = value; } }
-		public float skinWidth { get { return m_SkinWidth; } set { m_SkinWidth = value; } }
-
-		// Touched the ground in the last Move, as in Unity: false until a Move lands on something.
-		public bool isGrounded { get { return m_IsGrounded; } }
-		public CollisionFlags collisionFlags { get { return m_CollisionFlags; } }
-		public Vector3 velocity { get { return m_Velocity; } }
-
-		// Moves the transform by motion; a downward move stops on the top of a solid collider below.
-		public CollisionFlags Move(Vector3 motion)
-		{
-			Vector3 start = transform.position;
-			Vector3 end = start + motion;
-			m_CollisionFlags = CollisionFlags.None;
-			m_IsGrounded = false;
-			if (motion.y <= 0f)
-			{
-				Bounds own = WorldBounds();
-				float footOffset = own.min.y - start.y;
-				Vector3 probe = new Vector3(end.x, own.center.y + (end.y - start.y), end.z);
-				float reach = own.center.y - own.min.y + m_SkinWidth;
-				RaycastHit hit;
-				if (Physics.RaycastExcept(this, new Ray(probe, Vector3.down), reach, out hit))
-				{
-					end.y = hit.point.y - footOffset;
-					m_CollisionFlags |= CollisionFlags.Below;
-					m_IsGrounded = true;
-				}
-			}
-			transform.position = end;
-			float dt = Time.deltaTime;
-			m_Velocity = dt > 0f ? (end - start) / dt : Vector3.zero;
-			return m_CollisionFlags;
-		}
-
-		// Moves at speed (units per second) for this frame, with gravity.
-		public bool SimpleMove(Vector3 speed)
-		{
-			Move((speed + Physics.gravity) * Time.deltaTime);
-			return m_IsGrounded;
-		}
+		// Touched the ground in the last Move, as in Unity; the game never calls Move, so never.
+		public bool isGrounded { get { return false; } }
 
 		internal override Bounds WorldBounds()
 		{

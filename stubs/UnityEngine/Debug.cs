@@ -10,11 +10,6 @@ namespace UnityEngine
 			Engine.Write(Text(message));
 		}
 
-		public static void LogWarning(object message)
-		{
-			Engine.Write(Text(message));
-		}
-
 		public static void LogError(object message)
 		{
 			Engine.Write("Error: " + Text(message));

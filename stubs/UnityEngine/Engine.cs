@@ -552,11 +552,6 @@ namespace UnityEngine
 			invokes.Add(t);
 		}
 
-		internal static void CancelInvoke(MonoBehaviour owner, string methodName)
-		{
-			invokes.RemoveAll(t => t.owner == owner && (methodName == null || t.methodName == methodName));
-		}
-
 		static void RunInvokes()
 		{
 			foreach (InvokeTimer t in invokes.ToArray()) {

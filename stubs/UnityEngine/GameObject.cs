@@ -20,10 +20,6 @@ namespace UnityEngine
 		internal bool m_IsAsset;
 		Transform m_Transform;
 
-		public GameObject() : this("New Game Object")
-		{
-		}
-
 		public GameObject(string name)
 		{
 			m_Name = name ?? "";
@@ -46,11 +42,6 @@ namespace UnityEngine
 				}
 				return true;
 			}
-		}
-
-		public bool CompareTag(string tag)
-		{
-			return this.tag == tag;
 		}
 
 		public void SetActive(bool value)
@@ -134,14 +125,6 @@ namespace UnityEngine
 			return default(T);
 		}
 
-		public Component GetComponent(Type type)
-		{
-			foreach (Component c in m_Components) {
-				if (!c.m_Destroyed && type.IsInstanceOfType(c)) return c;
-			}
-			return null;
-		}
-
 		public Component GetComponent(string type)
 		{
 			foreach (Component c in m_Components) {
@@ -170,21 +153,6 @@ namespace UnityEngine
 				if (found != null) return found;
 			}
 			return default(T);
-		}
-
-		public T[] GetComponentsInChildren<T>(bool includeInactive = false)
-		{
-			var list = new List<T>();
-			if (includeInactive || activeInHierarchy) CollectInChildren(list, includeInactive);
-			return list.ToArray();
-		}
-
-		void CollectInChildren<T>(List<T> list, bool includeInactive)
-		{
-			list.AddRange(GetComponents<T>());
-			foreach (Transform child in m_Transform.m_Children) {
-				if (includeInactive || child.m_GameObject.m_ActiveSelf) child.m_GameObject.CollectInChildren(list, includeInactive);
-			}
 		}
 
 		// Messages: the method of that name on every component, private ones included.

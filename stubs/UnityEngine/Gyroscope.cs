@@ -8,8 +8,5 @@ namespace UnityEngine
 		// Host-settable: a phone lying flat by default.
 		public Quaternion attitude { get; set; } = Quaternion.identity;
 		public Vector3 gravity { get; set; } = new Vector3(0f, 0f, -1f);
-		public Vector3 rotationRate { get; set; }
-		public Vector3 userAcceleration { get; set; }
-		public float updateInterval { get; set; } = 1f / 60f;
 	}
 }

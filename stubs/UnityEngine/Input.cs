@@ -30,9 +30,6 @@ namespace UnityEngine
 		public static bool GetKey(KeyCode key) { return held.Contains(NameOf(key)); }
 		public static bool GetKeyDown(KeyCode key) { return downThisFrame.Contains(NameOf(key)); }
 		public static bool GetKeyUp(KeyCode key) { return upThisFrame.Contains(NameOf(key)); }
-		public static bool GetMouseButton(int button) { return held.Contains("mouse " + button); }
-		public static bool GetMouseButtonDown(int button) { return downThisFrame.Contains("mouse " + button); }
-		public static bool GetMouseButtonUp(int button) { return upThisFrame.Contains("mouse " + button); }
 
 		// The pointer counts as one touch while held, and on the frame it lifts (phase Ended).
 		public static int touchCount

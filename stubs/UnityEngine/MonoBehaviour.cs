@@ -25,34 +25,9 @@ namespace UnityEngine
 			Engine.StopCoroutines(this, methodName, null);
 		}
 
-		public void StopCoroutine(IEnumerator routine)
-		{
-			Engine.StopCoroutines(this, null, routine);
-		}
-
-		public void StopCoroutine(Coroutine routine)
-		{
-			if (routine != null && routine.m_Owner == this) Engine.Stop(routine);
-		}
-
-		public void StopAllCoroutines()
-		{
-			Engine.StopCoroutines(this, null, null);
-		}
-
 		public void Invoke(string methodName, float time)
 		{
 			Engine.AddInvoke(this, methodName, time);
-		}
-
-		public void CancelInvoke()
-		{
-			Engine.CancelInvoke(this, null);
-		}
-
-		public void CancelInvoke(string methodName)
-		{
-			Engine.CancelInvoke(this, methodName);
 		}
 	}
 }

@@ -72,16 +72,6 @@ namespace UnityEngine
 
 		// Instantiate
 
-		public static Object Instantiate(Object original)
-		{
-			return Cloner.Clone(original, false, Vector3.zero, Quaternion.identity);
-		}
-
-		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
-		{
-			return Cloner.Clone(original, true, position, rotation);
-		}
-
 		public static T Instantiate<T>(T original) where T : Object
 		{
 			return (T)Cloner.Clone(original, false, Vector3.zero, Quaternion.identity);
@@ -123,11 +113,6 @@ namespace UnityEngine
 				if (!c.m_Destroyed && type.IsInstanceOfType(c) && c.m_GameObject.activeInHierarchy) return c;
 			}
 			return null;
-		}
-
-		public static T FindObjectOfType<T>() where T : Object
-		{
-			return (T)FindObjectOfType(typeof(T));
 		}
 	}
 

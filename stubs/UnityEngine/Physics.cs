@@ -10,7 +10,6 @@ namespace UnityEngine
 		public Vector3 normal { get; set; }
 		public float distance { get; set; }
 		public Collider collider { get; set; }
-		public Transform transform { get { return collider != null ? collider.transform : null; } }
 	}
 
 	public enum QueryTriggerInteraction
@@ -22,78 +21,19 @@ namespace UnityEngine
 
 	public static class Physics
 	{
-		public const int IgnoreRaycastLayer = 1 << 2;
-		public const int DefaultRaycastLayers = ~IgnoreRaycastLayer;
-		public const int AllLayers = ~0;
-
 		public static Vector3 gravity { get; set; } = new Vector3(0f, -9.81f, 0f);
 		public static bool queriesHitTriggers { get; set; } = true;
 
 		// Trigger pairs that overlapped at the last Simulate.
 		static readonly HashSet<Pair> touching = new HashSet<Pair>();
 
-		public static bool Raycast(Vector3 origin, Vector3 direction)
-		{
-			RaycastHit hit;
-			return Raycast(origin, direction, out hit, float.PositiveInfinity, DefaultRaycastLayers);
-		}
-
-		public static bool Raycast(Vector3 origin, Vector3 direction, float maxDistance)
-		{
-			RaycastHit hit;
-			return Raycast(origin, direction, out hit, maxDistance, DefaultRaycastLayers);
-		}
-
-		public static bool Raycast(Vector3 origin, Vector3 direction, float maxDistance, int layerMask)
-		{
-			RaycastHit hit;
-			return Raycast(origin, direction, out hit, maxDistance, layerMask);
-		}
-
-		public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo)
-		{
-			return Raycast(origin, direction, out hitInfo, float.PositiveInfinity, DefaultRaycastLayers);
-		}
-
-		public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo, float maxDistance)
-		{
-			return Raycast(origin, direction, out hitInfo, maxDistance, DefaultRaycastLayers);
-		}
-
 		public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo, float maxDistance, int layerMask)
 		{
 			return Raycast(new Ray(origin, direction), out hitInfo, maxDistance, layerMask);
 		}
 
-		public static bool Raycast(Ray ray)
-		{
-			RaycastHit hit;
-			return Raycast(ray, out hit, float.PositiveInfinity, DefaultRaycastLayers);
-		}
-
-		public static bool Raycast(Ray ray, out RaycastHit hitInfo)
-		{
-			return Raycast(ray, out hitInfo, float.PositiveInfinity, DefaultRaycastLayers);
-		}
-
-		public static bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance)
-		{
-			return Raycast(ray, out hitInfo, maxDistance, DefaultRaycastLayers);
-		}
-
 		// The nearest collider on the mask's layers that the ray enters within maxDistance.
 		public static bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance, int layerMask)
-		{
-			return Cast(ray, maxDistance, layerMask, null, queriesHitTriggers, out hitInfo);
-		}
-
-		// A ray that does not see 'except' and sees only solid colliders (CharacterController.Move).
-		internal static bool RaycastExcept(Collider except, Ray ray, float maxDistance, out RaycastHit hitInfo)
-		{
-			return Cast(ray, maxDistance, AllLayers, except, false, out hitInfo);
-		}
-
-		static bool Cast(Ray ray, float maxDistance, int layerMask, Collider except, bool hitTriggers, out RaycastHit hitInfo)
 		{
 			hitInfo = new RaycastHit();
 			if (ray.direction.sqrMagnitude == 0f)
@@ -101,7 +41,7 @@ namespace UnityEngine
 			bool found = false;
 			foreach (Collider c in LiveColliders())
 			{
-				if (c == except || (layerMask & (1 << c.gameObject.layer)) == 0 || (c.isTrigger && !hitTriggers))
+				if ((layerMask & (1 << c.gameObject.layer)) == 0 || (c.isTrigger && !queriesHitTriggers))
 					continue;
 				RaycastHit hit;
 				if (RaycastCollider(c, ray, maxDistance, out hit) && (!found || hit.distance < hitInfo.distance))

@@ -95,13 +95,6 @@ namespace UnityEngine
 			return a.x * b.x + a.y * b.y + a.z * b.z + a.w * b.w;
 		}
 
-		// Angle in degrees between two rotations.
-		public static float Angle(Quaternion a, Quaternion b)
-		{
-			float d = Math.Min(Math.Abs(Dot(Normalize(a), Normalize(b))), 1f);
-			return d > 0.999999f ? 0f : (float)Math.Acos(d) * 2f * Mathf.Rad2Deg;
-		}
-
 		public static Quaternion Normalize(Quaternion q)
 		{
 			float m = (float)Math.Sqrt(Dot(q, q));
@@ -159,29 +152,6 @@ namespace UnityEngine
 			return Normalize(q);
 		}
 
-		public static Quaternion FromToRotation(Vector3 fromDirection, Vector3 toDirection)
-		{
-			Vector3 a = fromDirection.normalized;
-			Vector3 b = toDirection.normalized;
-			float d = Vector3.Dot(a, b);
-			if (d > 0.999999f)
-				return identity;
-			if (d < -0.999999f)
-			{
-				Vector3 axis = Vector3.Cross(Vector3.right, a);
-				if (axis.sqrMagnitude < 1e-6f)
-					axis = Vector3.Cross(Vector3.up, a);
-				return AngleAxis(180f, axis);
-			}
-			Vector3 c = Vector3.Cross(a, b);
-			return Normalize(new Quaternion(c.x, c.y, c.z, 1f + d));
-		}
-
-		public static Quaternion Lerp(Quaternion a, Quaternion b, float t)
-		{
-			return LerpUnclamped(a, b, Mathf.Clamp01(t));
-		}
-
 		static Quaternion LerpUnclamped(Quaternion a, Quaternion b, float t)
 		{
 			if (Dot(a, b) < 0f)
@@ -209,14 +179,6 @@ namespace UnityEngine
 			return new Quaternion(a.x * wa + b.x * wb, a.y * wa + b.y * wb, a.z * wa + b.z * wb, a.w * wa + b.w * wb);
 		}
 
-		public static Quaternion RotateTowards(Quaternion from, Quaternion to, float maxDegreesDelta)
-		{
-			float angle = Angle(from, to);
-			if (angle == 0f)
-				return to;
-			return Slerp(from, to, Math.Min(1f, maxDegreesDelta / angle));
-		}
-
 		public static Quaternion operator *(Quaternion a, Quaternion b)
 		{
 			return new Quaternion(
@@ -233,9 +195,6 @@ namespace UnityEngine
 			Vector3 t = Vector3.Cross(u, v) * 2f;
 			return v + t * q.w + Vector3.Cross(u, t);
 		}
-
-		public static bool operator ==(Quaternion a, Quaternion b) { return Dot(a, b) > 0.999999f; }
-		public static bool operator !=(Quaternion a, Quaternion b) { return !(a == b); }
 
 		public bool Equals(Quaternion other)
 		{

@@ -1,6 +1,4 @@
 // Stand-in for UnityEngine.Ray and Bounds: a half-line and an axis-aligned box.
-using System;
-
 namespace UnityEngine
 {
 	public struct Ray
@@ -39,9 +37,6 @@ namespace UnityEngine
 			m_Extents = size * 0.5f;
 		}
 
-		public Vector3 center { get { return m_Center; } set { m_Center = value; } }
-		public Vector3 size { get { return m_Extents * 2f; } set { m_Extents = value * 0.5f; } }
-		public Vector3 extents { get { return m_Extents; } set { m_Extents = value; } }
 		public Vector3 min { get { return m_Center - m_Extents; } }
 		public Vector3 max { get { return m_Center + m_Extents; } }
 

@@ -8,10 +8,8 @@ namespace UnityEngine
 		Color m_Color = Color.white;
 		Texture m_MainTexture;
 		readonly Dictionary<string, Vector2> m_Offsets = new Dictionary<string, Vector2>();
-		readonly Dictionary<string, Vector2> m_Scales = new Dictionary<string, Vector2>();
 		readonly Dictionary<string, Texture> m_Textures = new Dictionary<string, Texture>();
 		readonly Dictionary<string, Color> m_Colors = new Dictionary<string, Color>();
-		readonly Dictionary<string, float> m_Floats = new Dictionary<string, float>();
 
 		public Material(Shader shader)
 		{
@@ -28,14 +26,10 @@ namespace UnityEngine
 			m_MainTexture = source.m_MainTexture;
 			foreach (KeyValuePair<string, Vector2> pair in source.m_Offsets)
 				m_Offsets[pair.Key] = pair.Value;
-			foreach (KeyValuePair<string, Vector2> pair in source.m_Scales)
-				m_Scales[pair.Key] = pair.Value;
 			foreach (KeyValuePair<string, Texture> pair in source.m_Textures)
 				m_Textures[pair.Key] = pair.Value;
 			foreach (KeyValuePair<string, Color> pair in source.m_Colors)
 				m_Colors[pair.Key] = pair.Value;
-			foreach (KeyValuePair<string, float> pair in source.m_Floats)
-				m_Floats[pair.Key] = pair.Value;
 		}
 
 		public Shader shader { get; set; }
@@ -43,7 +37,6 @@ namespace UnityEngine
 		public Color color { get { return GetColor("_Color"); } set { SetColor("_Color", value); } }
 		public Texture mainTexture { get { return GetTexture("_MainTex"); } set { SetTexture("_MainTex", value); } }
 		public Vector2 mainTextureOffset { get { return GetTextureOffset("_MainTex"); } set { SetTextureOffset("_MainTex", value); } }
-		public Vector2 mainTextureScale { get { return GetTextureScale("_MainTex"); } set { SetTextureScale("_MainTex", value); } }
 
 		public Color GetColor(string propertyName)
 		{
@@ -87,28 +80,6 @@ namespace UnityEngine
 		{
 			m_Offsets[propertyName] = offset;
 		}
-
-		public Vector2 GetTextureScale(string propertyName)
-		{
-			Vector2 v;
-			return m_Scales.TryGetValue(propertyName, out v) ? v : Vector2.one;
-		}
-
-		public void SetTextureScale(string propertyName, Vector2 scale)
-		{
-			m_Scales[propertyName] = scale;
-		}
-
-		public float GetFloat(string propertyName)
-		{
-			float f;
-			return m_Floats.TryGetValue(propertyName, out f) ? f : 0f;
-		}
-
-		public void SetFloat(string propertyName, float value)
-		{
-			m_Floats[propertyName] = value;
-		}
 	}
 
 	public class Shader : Object
@@ -136,9 +107,7 @@ namespace UnityEngine
 		// Which slots already hold this renderer's own copy (Renderer.material/materials instance them once).
 		Instancing m_Instancing;
 
-		public bool enabled { get { return m_Enabled; } set { m_Enabled = value; } }
 		internal override bool IsEnabled { get { return m_Enabled; } }
-		public bool isVisible { get { return m_Enabled && gameObject.activeInHierarchy; } }
 
 		public Material sharedMaterial
 		{

@@ -4,15 +4,6 @@ namespace UnityEngine.SceneManagement
 	public struct Scene
 	{
 		internal int m_Handle;
-		internal string m_Name;
-
-		public string name { get { return m_Name; } }
-		public bool isLoaded { get { return m_Handle != 0; } }
-
-		public GameObject[] GetRootGameObjects()
-		{
-			return isLoaded ? Engine.RootObjects() : new GameObject[0];
-		}
 
 		public static bool operator ==(Scene a, Scene b)
 		{
@@ -41,7 +32,6 @@ namespace UnityEngine.SceneManagement
 		{
 			Scene s = new Scene();
 			s.m_Handle = Engine.sceneHandle;
-			s.m_Name = Engine.sceneName;
 			return s;
 		}
 
@@ -50,11 +40,6 @@ namespace UnityEngine.SceneManagement
 		{
 			if (Engine.sceneHandle != 0 && name == Engine.sceneName) return GetActiveScene();
 			return new Scene();
-		}
-
-		public static void LoadScene(string sceneName)
-		{
-			Engine.RequestLoad(sceneName);
 		}
 	}
 }

@@ -26,11 +26,6 @@ namespace UnityEngine
 			Call(this, "OnEnable");
 		}
 
-		public static T CreateInstance<T>() where T : ScriptableObject
-		{
-			return (T)CreateInstance(typeof(T));
-		}
-
 		static void Call(ScriptableObject so, string name)
 		{
 			for (Type k = so.GetType(); k != null && k != typeof(ScriptableObject); k = k.BaseType) {

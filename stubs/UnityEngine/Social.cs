@@ -4,15 +4,8 @@ using UnityEngine.SocialPlatforms;
 
 namespace UnityEngine.SocialPlatforms
 {
-	public interface IUserProfile
+	public interface ILocalUser
 	{
-		string userName { get; }
-		string id { get; }
-	}
-
-	public interface ILocalUser : IUserProfile
-	{
-		bool authenticated { get; }
 		void Authenticate(Action<bool> callback);
 	}
 
@@ -59,14 +52,9 @@ namespace UnityEngine.SocialPlatforms
 
 	public class LocalUser : ILocalUser
 	{
-		public string userName { get { return "Player"; } }
-		public string id { get { return "0"; } }
-		public bool authenticated { get; private set; }
-
 		public void Authenticate(Action<bool> callback)
 		{
 			Debug.Log("Social: Authenticate");
-			authenticated = false;
 			if (callback != null)
 				callback(false);
 		}

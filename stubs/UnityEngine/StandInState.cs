@@ -3,7 +3,7 @@ namespace UnityEngine
 {
 	internal static class StandInState
 	{
-		// Input, Screen, SystemInfo, layer names, physics contacts, cameras, the social platform, the audio listener, Random.
+		// Input, Screen, SystemInfo, layer names, physics contacts, the social platform, the audio listener, Random.
 		internal static void Reset()
 		{
 			Input.Reset();
@@ -11,7 +11,6 @@ namespace UnityEngine
 			SystemInfo.Reset();
 			LayerMask.Reset();
 			Physics.Reset();
-			Camera.Reset();
 			Social.Reset();
 			AudioListener.Reset();
 			Random.Reset();

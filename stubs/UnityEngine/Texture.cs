@@ -21,11 +21,5 @@ namespace UnityEngine
 			this.width = width;
 			this.height = height;
 		}
-
-		// Every pixel is clear: the image is blank.
-		public Color GetPixel(int x, int y)
-		{
-			return Color.clear;
-		}
 	}
 }

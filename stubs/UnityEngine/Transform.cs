@@ -46,8 +46,6 @@ namespace UnityEngine
 		}
 
 		public Vector3 forward { get { return rotation * Vector3.forward; } }
-		public Vector3 up { get { return rotation * Vector3.up; } }
-		public Vector3 right { get { return rotation * Vector3.right; } }
 
 		public Vector3 TransformPoint(Vector3 point)
 		{
@@ -97,11 +95,6 @@ namespace UnityEngine
 		}
 
 		public int childCount { get { return m_Children.Count; } }
-
-		public void SetParent(Transform parent)
-		{
-			SetParent(parent, true);
-		}
 
 		public void SetParent(Transform parent, bool worldPositionStays)
 		{

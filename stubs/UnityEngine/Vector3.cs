@@ -17,21 +17,11 @@ namespace UnityEngine
 			this.z = z;
 		}
 
-		public Vector3(float x, float y)
-		{
-			this.x = x;
-			this.y = y;
-			this.z = 0f;
-		}
-
 		public static Vector3 zero { get { return new Vector3(0f, 0f, 0f); } }
 		public static Vector3 one { get { return new Vector3(1f, 1f, 1f); } }
 		public static Vector3 up { get { return new Vector3(0f, 1f, 0f); } }
-		public static Vector3 down { get { return new Vector3(0f, -1f, 0f); } }
 		public static Vector3 forward { get { return new Vector3(0f, 0f, 1f); } }
-		public static Vector3 back { get { return new Vector3(0f, 0f, -1f); } }
 		public static Vector3 right { get { return new Vector3(1f, 0f, 0f); } }
-		public static Vector3 left { get { return new Vector3(-1f, 0f, 0f); } }
 
 		public float this[int index]
 		{
@@ -61,13 +51,6 @@ namespace UnityEngine
 			this = normalized;
 		}
 
-		public void Set(float newX, float newY, float newZ)
-		{
-			x = newX;
-			y = newY;
-			z = newZ;
-		}
-
 		public static float Dot(Vector3 a, Vector3 b)
 		{
 			return a.x * b.x + a.y * b.y + a.z * b.z;
@@ -81,16 +64,6 @@ namespace UnityEngine
 		public static float Distance(Vector3 a, Vector3 b)
 		{
 			return (a - b).magnitude;
-		}
-
-		public static float Magnitude(Vector3 v)
-		{
-			return v.magnitude;
-		}
-
-		public static Vector3 Normalize(Vector3 v)
-		{
-			return v.normalized;
 		}
 
 		public static Vector3 Scale(Vector3 a, Vector3 b)
@@ -114,30 +87,10 @@ namespace UnityEngine
 			return new Vector3(a.x + (b.x - a.x) * t, a.y + (b.y - a.y) * t, a.z + (b.z - a.z) * t);
 		}
 
-		public static Vector3 MoveTowards(Vector3 current, Vector3 target, float maxDistanceDelta)
-		{
-			Vector3 d = target - current;
-			float m = d.magnitude;
-			if (m <= maxDistanceDelta || m == 0f)
-				return target;
-			return current + d / m * maxDistanceDelta;
-		}
-
-		// Angle in degrees between two directions.
-		public static float Angle(Vector3 from, Vector3 to)
-		{
-			float d = (float)Math.Sqrt(from.sqrMagnitude * to.sqrMagnitude);
-			if (d < 1e-15f)
-				return 0f;
-			float c = Mathf.Clamp(Dot(from, to) / d, -1f, 1f);
-			return (float)Math.Acos(c) * Mathf.Rad2Deg;
-		}
-
 		public static Vector3 operator +(Vector3 a, Vector3 b) { return new Vector3(a.x + b.x, a.y + b.y, a.z + b.z); }
 		public static Vector3 operator -(Vector3 a, Vector3 b) { return new Vector3(a.x - b.x, a.y - b.y, a.z - b.z); }
 		public static Vector3 operator -(Vector3 a) { return new Vector3(-a.x, -a.y, -a.z); }
 		public static Vector3 operator *(Vector3 a, float d) { return new Vector3(a.x * d, a.y * d, a.z * d); }
-		public static Vector3 operator *(float d, Vector3 a) { return new Vector3(a.x * d, a.y * d, a.z * d); }
 		public static Vector3 operator /(Vector3 a, float d) { return new Vector3(a.x / d, a.y / d, a.z / d); }
 
 		// Equal when closer than 1e-5, as Unity compares vectors.

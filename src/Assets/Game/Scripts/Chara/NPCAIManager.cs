@@ -232,13 +232,13 @@ public class NPCAIManager : Singleton<NPCAIManager>
             else if(Game.Instance.SelectCupType == Mission.CupType.FlagHunt)
             {
                 //共通で使う配列にソートする
-                numData[numIndex] = f;                      //一番遠ければ末尾のまま
                 if(numIndex == 0)
                 {
                     numData[numIndex] = f;                  //距離が一番近い旗を代入
                 }
                 else
                 {
+                    numData[numIndex] = f;                  //一番遠ければ末尾のまま
                     //候補の数分比較(容量は決まっているので問題ない)
                     for(int n = 0; n < numIndex; n++)
                     {

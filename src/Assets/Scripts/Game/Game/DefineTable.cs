@@ -40,7 +40,7 @@ public class DefineTable
 		/// <summary>
 		/// 走り出しのタイマー初期値（秒）: 最も長い振動間隔と同じにして、走り出しの一歩目で振動させる
 		/// </summary>
-		public readonly float Vibration_MoveStart = 0.5f;
+		public readonly float Vibration_MoveStart = MoveTimeSlow;
 
 		/// <summary>
 		/// 走っている時の一歩の振動の長さ（ミリ秒）
