@@ -41,9 +41,6 @@ namespace BeachFlags
 			case "wait":
 				if (Need(words, 2)) Engine.Run(Number(words[1]));
 				break;
-			case "anim":
-				if (Need(words, 4)) Anim(words[1], words[2], words[3]);
-				break;
 			case "list":
 				List(words.Length > 1 ? words[1] : null);
 				break;
@@ -79,30 +76,6 @@ namespace BeachFlags
 				Engine.Frame();
 			}
 			Engine.TouchUp();
-		}
-
-		// Sets an Animator parameter, as a clip would: true/false a bool, else a float (a whole number an int too).
-		static void Anim(string path, string parameter, string value)
-		{
-			GameObject go = Find(path);
-			if (go == null) {
-				return;
-			}
-			Animator animator = go.GetComponent<Animator>();
-			if (animator == null) {
-				Engine.Log("no Animator on: " + path);
-				return;
-			}
-			bool b;
-			int i;
-			if (bool.TryParse(value, out b)) {
-				animator.SetBool(parameter, b);
-				return;
-			}
-			if (int.TryParse(value, NumberStyles.Integer, CultureInfo.InvariantCulture, out i)) {
-				animator.SetInteger(parameter, i);
-			}
-			animator.SetFloat(parameter, Number(value));
 		}
 
 		// Prints the active children of path (the active root objects without a path).

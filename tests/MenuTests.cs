@@ -6,10 +6,14 @@ namespace BeachFlags.Tests
 	// The way to the menu as a returning player: tutorial played (no privacy policy), title's Start, the ad between scenes.
 	internal static class Menu
 	{
-		public static void Enter(HostRun run)
+		// saved: what the earlier play left in the save, besides the tutorial.
+		public static void Enter(HostRun run, System.Action<Game> saved = null)
 		{
 			run.Start();
 			Singleton<Game>.Instance.IsTutorialPlayed = true;
+			if (saved != null) {
+				saved(Singleton<Game>.Instance);
+			}
 			Singleton<Game>.Instance.Save();
 			run.Start();
 			Assert.False(HostRun.Shown("PrivacyPolicyGUI"));

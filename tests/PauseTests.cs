@@ -40,9 +40,8 @@ namespace BeachFlags.Tests
 		{
 			using (HostRun run = new HostRun()) {
 				Stage.ToStart(run, Mission.CupType.Standard, 0);
-				run.Type("key right", "keyup right");
-				Stage.Mash(run, 4f);
-				Assert.True(Stage.PlayUntil(() => HostRun.Shown("GameGUI/ResultGUI/RetireButton"), 6f));
+				Stage.RunToFlag(run);
+				Assert.True(Stage.PlayUntil(() => HostRun.Shown("GameGUI/ResultGUI/RetireButton"), 10f));
 				run.Type("tap GameGUI/ResultGUI/RetireButton");
 				Assert.True(HostRun.Shown("GameGUI/ResultGUI/RetireWindow"));
 				Assert.Equal("retire_title_en", HostRun.SpriteName("GameGUI/ResultGUI/RetireWindow/Title"));

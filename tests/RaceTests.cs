@@ -12,9 +12,8 @@ namespace BeachFlags.Tests
 			using (HostRun run = new HostRun()) {
 				Stage.ToStart(run, Mission.CupType.Standard, 0);
 				Player2 player = Stage.Runner(0);
-				run.Type("key right", "keyup right");
-				Stage.Play(0.2f);
-				Assert.Equal(Player2.PlayerState.Dush, player.NowState);
+				// Up and turned round (mashing hurries it), then running.
+				Stage.GetUp(run);
 				Assert.True(HostRun.Shown("GameGUI/MainGUI/JumpButton"));
 
 				Stage.Mash(run, 1.5f);
@@ -27,9 +26,9 @@ namespace BeachFlags.Tests
 				int steps = run.Count("Vibrate");
 				run.Type("tap GameGUI/MainGUI/JumpButton");
 				Assert.Equal(Player2.PlayerState.JumpCatch, player.NowState);
-				Stage.Play(0.2f);
-				Assert.True(player.FlagCatchSuccess);
-				Assert.True(run.Logged("Analytics: PlayResult GetFlag"));
+				Assert.True(Stage.PlayUntil(() => player.FlagCatchSuccess, 1f));
+				// The catch demo, then the result.
+				Assert.True(Stage.PlayUntil(() => run.Logged("Analytics: PlayResult GetFlag"), 4f));
 				Assert.True(HostRun.Shown("GameProduction/GetFlagSlide"));
 				// The slide after the dive vibrates too.
 				Stage.Play(1f);
@@ -43,8 +42,7 @@ namespace BeachFlags.Tests
 			using (HostRun run = new HostRun()) {
 				Stage.ToStart(run, Mission.CupType.Standard, 3);
 				Player2 player = Stage.Runner(0);
-				run.Type("key right", "keyup right");
-				Stage.Mash(run, 1f);
+				Stage.GetUp(run);
 				// Straight into the castle at (-3, 10).
 				player.transform.position = new Vector3(-3f, 0f, 8.5f);
 				player.SetAngle(0f);
@@ -63,9 +61,9 @@ namespace BeachFlags.Tests
 			using (HostRun run = new HostRun()) {
 				Stage.ToStart(run, Mission.CupType.Standard, 0);
 				Player2 player = Stage.Runner(0);
-				run.Type("key right", "keyup right");
+				Stage.GetUp(run);
+				// Past the turn towards the flags after the start, then towards the side of the beach.
 				Stage.Mash(run, 1f);
-				// Towards the side of the beach.
 				player.transform.position = new Vector3(6f, 0f, 5f);
 				player.SetAngle(90f);
 				Stage.Mash(run, 2f);
@@ -89,7 +87,7 @@ namespace BeachFlags.Tests
 				// An opponent's hand is on that flag first.
 				int missed = player.TargetFlagNum;
 				flags.SetCatchFlag(missed, true);
-				Stage.Play(0.2f);
+				Assert.True(Stage.PlayUntil(() => player.NowState == Player2.PlayerState.Dush, 3f));
 
 				// Up again, straight at another flag.
 				int other = missed == 0 ? 1 : 0;
@@ -97,6 +95,7 @@ namespace BeachFlags.Tests
 				player.SetAngle(0f);
 				Assert.True(Stage.MashUntil(run, () => player.FlagCatchSuccess, 2f));
 				Assert.NotEqual(missed, player.TargetFlagNum);
+				Assert.True(Stage.PlayUntil(() => run.Logged("Analytics: PlayResult GetFlag"), 4f));
 				Stage.Play(0.5f);
 				Assert.Equal(1, run.Count("Analytics: PlayResult GetFlag"));
 				Assert.False(run.Logged("Exception"));

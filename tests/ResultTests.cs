@@ -13,10 +13,8 @@ namespace BeachFlags.Tests
 		{
 			using (HostRun run = new HostRun()) {
 				Stage.ToStart(run, Mission.CupType.Standard, 0);
-				run.Type("key right", "keyup right");
-				Stage.Mash(run, 4f);
-				Assert.True(Stage.Runner(0).FlagCatchSuccess);
-				Assert.True(Stage.PlayUntil(() => HostRun.Shown("GameGUI/ResultGUI/NextStage"), 6f));
+				Stage.RunToFlag(run);
+				Assert.True(Stage.PlayUntil(() => HostRun.Shown("GameGUI/ResultGUI/NextStage"), 10f));
 				Assert.True(run.Logged("score 1 to LEADERBOARD_STANDARD_ID"));
 				bool[] left = Singleton<Game>.Instance.TournamentCharaFlg;
 				Assert.Equal(3, left.Count(b => b));
@@ -36,17 +34,14 @@ namespace BeachFlags.Tests
 		{
 			using (HostRun run = new HostRun()) {
 				Stage.ToStart(run, Mission.CupType.Standard, 1, game => {
-					game.SetStageUnlockFlg(Mission.CupType.Standard, 1);
 					// As after two rounds won: no stage demo any more.
 					game.StageDemoFlg = true;
 					game.GameNowStageNum = 2;
 					game.TournamentCharaFlg = new bool[] { true, false, true, false };
 				});
 				Assert.Equal(2, Stage.RunnerCount);
-				run.Type("key right", "keyup right");
-				Stage.Mash(run, 4f);
-				Assert.True(Stage.Runner(0).FlagCatchSuccess);
-				Assert.True(Stage.PlayUntil(() => HostRun.Shown("GameGUI/ResultGUI/ExitResult"), 12f));
+				Stage.RunToFlag(run);
+				Assert.True(Stage.PlayUntil(() => HostRun.Shown("GameGUI/ResultGUI/ExitResult"), 16f));
 				Game game = Singleton<Game>.Instance;
 				Assert.True(game.GetStageClearFlg(Mission.CupType.Standard, 1));
 				Assert.True(game.GetStageUnlockFlg(Mission.CupType.Standard, 2));
@@ -80,9 +75,8 @@ namespace BeachFlags.Tests
 					game.StageDemoFlg = true;
 					game.GameNowStageNum = 2;
 				});
-				run.Type("key right", "keyup right");
-				Stage.Mash(run, 4f);
-				Assert.True(Stage.PlayUntil(() => HostRun.Shown("GameGUI/ResultGUI/Window"), 6f));
+				Stage.RunToFlag(run);
+				Assert.True(Stage.PlayUntil(() => HostRun.Shown("GameGUI/ResultGUI/Window"), 10f));
 				int[] points = Singleton<Game>.Instance.TournamentCharaPoint;
 				Assert.Equal(3, points[0]);
 				// Two flags a race: the other went to an opponent.

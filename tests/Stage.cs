@@ -3,55 +3,27 @@ using Xunit;
 
 namespace BeachFlags.Tests
 {
-	// Reaching and playing a stage as the menu's Start button and the clips would.
+	// Reaching and playing a stage as a player would: from the menu's roulette and the stage detail's Start.
 	public static class Stage
 	{
-		// The curves that the clips of each state drive to their end: the stand-up (turn and get up),
-		// the catches, and the player's catch demo.
-		static readonly string[] StandUp = { "animStartTurnChange", "animStandupTurnStart", "animDushMotion" };
-		static readonly string[] Catch = {
-			"animCatchFlag", "animJumpCatchEnd", "animJumpCatchToStand", "animRunningCatchEnd", "animRunningCatchFailed",
-		};
-		static readonly string[] Demo = { "animFlagCatchDemoStart", "animDemoFlagToHand", "animDemoFlagFaceType", "animResultStart" };
-
-		// From the title, with the tutorial played: the selection that CupSelect.GameStart makes, then the
-		// scene load through Game; returns once the stage is loaded.
+		// From the title, with the tutorial played and the stage open: the cup, its roulette turned card by card
+		// to the stage, Enter and the detail's Start (CupSelect.GameStart). setup runs before the stage loads, as
+		// the rounds before it would leave Game. Returns once the stage is loaded and shown.
 		public static void Enter(HostRun run, Mission.CupType cup, int stageNo, System.Action<Game> setup = null)
 		{
-			run.Start();
-			Game game = Singleton<Game>.Instance;
-			game.IsTutorialPlayed = true;
-			// The stage's scene, e.g. "Standard00", and its mission data.
-			string scene = cup.ToString() + stageNo.ToString("D2");
-			MissionExcelData data = Resources.Load<MissionExcelData>("Data/Mission/" + scene);
-			game.SelectCupType = cup;
-			game.IsTutorial = false;
-			game.SelectCourseRule = data.courseRule;
-			game.SelectCourseLength = data.courseLength;
-			game.RuleGetPoint = data.pointRule;
-			game.TournamentCharaFlg = new bool[] { true, true, true, true };
-			game.TournamentCharaPoint = new int[4];
-			game.TournamentCharaType[0] = (Player2.CharaType)game.IsUseCharaType;
-			int charaNum = 0;
-			for (int i = 0; i < 4 && charaNum < 3; i++) {
-				if ((int)data.npcType[i] == game.IsUseCharaType) {
-					continue;
-				}
-				game.TournamentCharaType[1 + charaNum] = data.npcType[i];
-				charaNum++;
+			Menu.Enter(run, game => game.SetStageUnlockFlg(cup, stageNo));
+			string roulette = "CourseSelect/" + cup + "Roulette/Card";
+			run.Type("tap UpgradeWindow/NoButton", "tap TypeSelect/" + cup + "Button");
+			for (int i = 1; i <= stageNo; i++) {
+				run.Type("tap " + roulette + i.ToString("D2"), "wait 0.5");
 			}
-			game.GameWinFlg = false;
-			game.IsGame = true;
-			game.StageNo = stageNo;
-			game.StageDemoFlg = false;
-			for (int i = 0; i < 4; i++) {
-				game.NPCOldCondition[i] = -1;
-			}
+			run.Type("tap CourseSelect/EnterButton", "tap CupSelectGUI/Window/EntryButton");
 			if (setup != null) {
-				setup(game);
+				setup(Singleton<Game>.Instance);
 			}
-			game.LoadNextScene(scene);
-			run.Type("wait 1.5");
+			string scene = cup.ToString() + stageNo.ToString("D2");
+			// The rectangle ad between the scenes holds the fade-in until it is closed.
+			run.Type("wait 1.5", "tap AdmobRectangleManager/Loading/CloseButton");
 			Assert.Equal(scene, Application.loadedLevelName);
 		}
 
@@ -76,6 +48,20 @@ namespace BeachFlags.Tests
 			Enter(run, cup, stageNo, setup);
 			SkipToReady(run);
 			WaitForStart(run);
+		}
+
+		// The player gets up: a tap, then mashing (which hurries the stand-up) until running.
+		public static void GetUp(HostRun run)
+		{
+			run.Type("key right", "keyup right");
+			Assert.True(MashUntil(run, () => Runner(0).NowState == Player2.PlayerState.Dush, 3f));
+		}
+
+		// Up, then mashing straight ahead until the player holds a flag.
+		public static void RunToFlag(HostRun run)
+		{
+			GetUp(run);
+			Assert.True(MashUntil(run, () => Runner(0).FlagCatchSuccess, 8f));
 		}
 
 		// The player mashes left and right (a run straight ahead) for that long.
@@ -124,44 +110,10 @@ namespace BeachFlags.Tests
 			return Singleton<CharacterModelManager>.Instance.GetCharaData(index);
 		}
 
-		// Sets curves on a runner's Animator, as its clips would.
-		public static void Curves(int runner, float value, params string[] names)
-		{
-			Animator animator = Runner(runner).GetComponentInChildren<Animator>(true);
-			foreach (string name in names) {
-				animator.SetFloat(name, value);
-			}
-		}
-
-		// Frames, each followed by what the runners' clips would do: a motion's curves reach their end
-		// one frame after its state begins, and are back at 0 once the runner runs again.
+		// Frames of the race.
 		public static void Play(float seconds)
 		{
-			int frames = Mathf.CeilToInt(seconds / Engine.FrameTime);
-			for (int f = 0; f < frames; f++) {
-				Engine.Frame();
-				CharacterModelManager models = Singleton<CharacterModelManager>.Instance;
-				for (int i = 0; models != null && i < models.CharaNowNum; i++) {
-					switch (Runner(i).NowState) {
-					case Player2.PlayerState.StartDush:
-						Curves(i, 1f, StandUp);
-						break;
-					case Player2.PlayerState.Dush:
-					case Player2.PlayerState.Jump:
-						Curves(i, 0f, StandUp);
-						Curves(i, 0f, Catch);
-						Curves(i, 0f, Demo);
-						break;
-					case Player2.PlayerState.JumpCatch:
-					case Player2.PlayerState.RunningCatch:
-					case Player2.PlayerState.JumpCatchEnd:
-					case Player2.PlayerState.RunningCatchEnd:
-						Curves(i, 1f, Catch);
-						Curves(i, 1f, Demo);
-						break;
-					}
-				}
-			}
+			Engine.Run(seconds);
 		}
 	}
 }

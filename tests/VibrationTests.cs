@@ -23,7 +23,7 @@ namespace BeachFlags.Tests
 				Assert.False(HostRun.Shown("GameGUI/VibrationSwitch"));
 				Stage.WaitForStart(run);
 				run.Log.Clear();
-				run.Type("key right", "keyup right");
+				Stage.GetUp(run);
 				Stage.Mash(run, 1f);
 				Assert.False(run.Logged("Vibrate"));
 

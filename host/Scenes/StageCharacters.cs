@@ -39,7 +39,7 @@ namespace BeachFlags
 			GameObject root = Layout.Object(name);
 
 			GameObject model = Layout.Object(pcName, root);
-			model.AddComponent<Animator>();
+			model.AddComponent<Animator>().runtimeAnimatorController = RunnerController.Controller;
 			Layout.Object("hair", model).AddComponent<MeshRenderer>();
 			GameObject body = Layout.Object("body", model);
 			SkinnedMeshRenderer bodyRenderer = body.AddComponent<SkinnedMeshRenderer>();

@@ -1,12 +1,15 @@
-// Stand-in for UnityEngine.Animator and the legacy Animation: parameters and the state last asked for; no clips, so values stay as set.
+// Stand-in for UnityEngine.Animator and the legacy Animation: parameters, and the controller's states, which switch
+// on their transitions and whose clips' curves drive float parameters over the state's time (no bones are posed).
 using System.Collections.Generic;
+using UnityEditor.Animations;
 
 namespace UnityEngine
 {
 	public class Animator : Behaviour
 	{
-		string m_State;
-		float m_NormalizedTime;
+		RuntimeAnimatorController m_Controller;
+		AnimatorState m_State;
+		float m_StateTime;
 		float m_Speed = 1f;
 		Parameters m_Parameters;
 
@@ -22,6 +25,8 @@ namespace UnityEngine
 				return m_Parameters;
 			}
 		}
+
+		public RuntimeAnimatorController runtimeAnimatorController { get { return m_Controller; } set { m_Controller = value; m_State = null; } }
 
 		public float speed { get { return m_Speed; } set { m_Speed = value; } }
 
@@ -39,13 +44,40 @@ namespace UnityEngine
 
 		public void Play(string stateName, int layer, float normalizedTime)
 		{
-			m_State = stateName;
-			m_NormalizedTime = float.IsNegativeInfinity(normalizedTime) ? 0f : normalizedTime;
+			AnimatorState state = m_Controller == null ? null : m_Controller.Find(stateName);
+			if (state == null) return;
+			Enter(state, float.IsNegativeInfinity(normalizedTime) ? 0f : normalizedTime * state.Length);
 		}
 
 		public void CrossFade(string stateName, float transitionDuration, int layer, float normalizedTime)
 		{
 			Play(stateName, layer, normalizedTime);
+		}
+
+		void Enter(AnimatorState state, float time)
+		{
+			m_State = state;
+			m_StateTime = time;
+		}
+
+		// One frame of the controller, after the scripts' Update: the state's time goes on, a transition whose
+		// conditions hold (and whose exit time is reached) enters its state, and the state's clip sets its curves.
+		internal void Animate(float deltaTime)
+		{
+			if (m_Controller == null) return;
+			if (m_State == null) Enter(m_Controller.DefaultState, 0f);
+			m_StateTime += deltaTime * m_Speed;
+			foreach (AnimatorStateTransition t in m_State.transitions) {
+				if (t.hasExitTime && m_StateTime < t.exitTime * m_State.Length) continue;
+				if (!t.Holds(Params)) continue;
+				Enter(t.destinationState, 0f);
+				break;
+			}
+			AnimationClip clip = m_State.motion as AnimationClip;
+			foreach (string name in m_Controller.Curves) {
+				AnimationCurve curve = clip == null ? null : clip.Curve(name);
+				Params.floats[name] = curve == null ? 0f : curve.Evaluate(clip.TimeAt(m_StateTime));
+			}
 		}
 	}
 
@@ -71,6 +103,17 @@ namespace UnityEngine
 			foreach (KeyValuePair<string, bool> p in bools)
 				copy.bools[p.Key] = p.Value;
 			return copy;
+		}
+
+		// A parameter as a number: a bool is 1 or 0.
+		internal float Value(string name)
+		{
+			bool b;
+			int i;
+			float f;
+			if (bools.TryGetValue(name, out b)) return b ? 1f : 0f;
+			if (ints.TryGetValue(name, out i)) return i;
+			return floats.TryGetValue(name, out f) ? f : 0f;
 		}
 	}
 

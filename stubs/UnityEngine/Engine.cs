@@ -195,6 +195,9 @@ namespace UnityEngine
 			Phase(m => m.Update);
 			RunInvokes();
 			RunCoroutines(Coroutine.Wait.Frame);
+			foreach (Component c in components.ToArray()) {
+				if (c is Animator && c.m_Started && Live(c)) ((Animator)c).Animate(Time.deltaTime);
+			}
 			Phase(m => m.LateUpdate);
 			Phase(m => m.OnGUI);
 
