@@ -9,7 +9,7 @@ namespace BeachFlags
 	{
 		// Frames run after each command so that its effect shows.
 		public const int SettleFrames = 5;
-		// Frames a tap is held, and the steps of a drag.
+		// Frames a tap is held, and the steps of a drag with no time given.
 		const int HoldFrames = 3;
 		const int DragSteps = 10;
 
@@ -36,7 +36,7 @@ namespace BeachFlags
 				if (Need(words, 3)) Input.mousePosition = new Vector3(Number(words[1]), Number(words[2]), 0f);
 				break;
 			case "drag":
-				if (Need(words, 3)) Drag(Number(words[1]), Number(words[2]));
+				if (Need(words, 3)) Drag(Number(words[1]), Number(words[2]), words.Length > 3 ? Steps(Number(words[3])) : DragSteps);
 				break;
 			case "wait":
 				if (Need(words, 2)) Engine.Run(Number(words[1]));
@@ -67,18 +67,24 @@ namespace BeachFlags
 			Engine.TouchUp();
 		}
 
-		// A press at the pointer, moved to (x, y) frame by frame, then released: a swipe.
-		static void Drag(float x, float y)
+		// A press at the pointer, moved to (x, y) over that many frames, then released: a swipe.
+		static void Drag(float x, float y, int steps)
 		{
 			Vector3 from = Input.mousePosition;
 			Vector3 to = new Vector3(x, y, 0f);
 			Engine.TouchDown(null);
 			Engine.Frame();
-			for (int i = 1; i <= DragSteps; i++) {
-				Input.mousePosition = Vector3.Lerp(from, to, (float)i / DragSteps);
+			for (int i = 1; i <= steps; i++) {
+				Input.mousePosition = Vector3.Lerp(from, to, (float)i / steps);
 				Engine.Frame();
 			}
 			Engine.TouchUp();
+		}
+
+		// The frames that seconds take (at least one).
+		static int Steps(float seconds)
+		{
+			return Math.Max(1, (int)Math.Ceiling(seconds / Engine.FrameTime - 1e-4));
 		}
 
 		// Sets an Animator parameter, as a clip would: true/false a bool, else a float (a whole number an int too).
@@ -105,13 +111,14 @@ namespace BeachFlags
 			animator.SetFloat(parameter, Number(value));
 		}
 
-		// Prints the active children of path (the active root objects without a path).
+		// Prints the active children of path (the active root objects without a path), each with what
+		// the screen shows of it.
 		static void List(string path)
 		{
 			if (path == null) {
 				foreach (GameObject root in Engine.RootObjects()) {
 					if (root.activeSelf) {
-						Engine.Log("  " + root.name);
+						Engine.Log("  " + root.name + Shows(root));
 					}
 				}
 				return;
@@ -122,9 +129,29 @@ namespace BeachFlags
 			}
 			foreach (Transform child in go.transform) {
 				if (child.gameObject.activeSelf) {
-					Engine.Log("  " + path + "/" + child.name);
+					Engine.Log("  " + path + "/" + child.name + Shows(child.gameObject));
 				}
 			}
+		}
+
+		// The sprite's name (and scale when not 1), the text and the local position of an object.
+		static string Shows(GameObject go)
+		{
+			string line = "";
+			tk2dSprite sprite = go.GetComponent<tk2dSprite>();
+			if (sprite != null) {
+				line += "  sprite " + sprite.CurrentSprite.name;
+				if (sprite.scale != Vector3.one) {
+					line += " scale " + sprite.scale;
+				}
+			}
+			tk2dTextMesh mesh = go.GetComponent<tk2dTextMesh>();
+			UnityEngine.UI.Text uiText = go.GetComponent<UnityEngine.UI.Text>();
+			if (mesh != null || uiText != null) {
+				string text = (mesh != null ? mesh.text : uiText.text) ?? "";
+				line += "  text \"" + text.Replace("\n", "\\n") + "\"";
+			}
+			return line + "  at " + go.transform.localPosition;
 		}
 
 		// An active object by path, as GameObject.Find takes it; prints what it could not find.

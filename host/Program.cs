@@ -12,12 +12,28 @@ namespace BeachFlags
 				if (args[i] == "--lang" && i + 1 < args.Length && args[++i] == "ja") {
 					Application.systemLanguage = SystemLanguage.Japanese;
 				}
+				if (args[i] == "--screen" && i + 1 < args.Length) {
+					ScreenSize(args[++i]);
+				}
 			}
 			Start();
 
 			string line;
 			while ((line = Console.ReadLine()) != null && Commands.Run(line)) {
 			}
+		}
+
+		// The screen's size from "WxH", e.g. 1280x720.
+		static void ScreenSize(string size)
+		{
+			string[] parts = size.Split('x');
+			int width, height;
+			if (parts.Length != 2 || !int.TryParse(parts[0], out width) || !int.TryParse(parts[1], out height) || width <= 0 || height <= 0) {
+				Console.WriteLine("not a screen size (WxH): " + size);
+				return;
+			}
+			Screen.width = width;
+			Screen.height = height;
 		}
 
 		// Builds "Title" as Unity's first scene and lets it settle.

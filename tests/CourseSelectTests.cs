@@ -7,7 +7,7 @@ namespace BeachFlags.Tests
 	public class CourseSelectTests
 	{
 		[Fact]
-		public void Roulette_TurnsBySideCardAndFlick_CardsShowLocksStarsAndAdOffer()
+		public void Roulette_TurnsBySideCardFlickAndSlowSwipe_CardsShowLocksStarsAndAdOffer()
 		{
 			using (HostRun run = new HostRun()) {
 				Menu.EnterAndCloseNag(run);
@@ -28,6 +28,12 @@ namespace BeachFlags.Tests
 				run.Type("mouse 700 320", "drag 400 320", "wait 1");
 				Assert.Equal(3, Menu.Front("StandardRoulette"));
 				Assert.True(HostRun.Shown("CourseSelect/EnterButton"));
+
+				// A slow swipe turns the ring by the distance dragged, not as a flick.
+				run.Log.Clear();
+				run.Type("mouse 700 320", "drag 550 320 1", "wait 1");
+				Assert.Equal(4, Menu.Front("StandardRoulette"));
+				Assert.False(run.Logged("フリック扱い"));
 			}
 		}
 

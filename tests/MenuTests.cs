@@ -56,6 +56,31 @@ namespace BeachFlags.Tests
 		}
 
 		[Fact]
+		public void MenuPanels_SlideInToTheSameRestOnScreen_EveryTime()
+		{
+			using (HostRun run = new HostRun()) {
+				Menu.EnterAndCloseNag(run);
+				run.Type("wait 2");
+				Vector3 standard = Position("TypeSelect/StandardButton");
+				Vector3 hunt = Position("TypeSelect/FlagHuntButton");
+				Assert.InRange(standard.x, -Screen.width / 2, Screen.width / 2);
+				Assert.InRange(hunt.x, -Screen.width / 2, Screen.width / 2);
+				for (int i = 0; i < 2; i++) {
+					run.Type("tap TypeSelect/BackButton", "tap UpgradeWindow/NoButton", "wait 2");
+					Assert.InRange(Position("MainMenu/GameSelectButton").x, -Screen.width / 2, Screen.width / 2);
+					run.Type("tap MainMenu/GameSelectButton", "wait 2");
+					Assert.Equal(standard, Position("TypeSelect/StandardButton"));
+					Assert.Equal(hunt, Position("TypeSelect/FlagHuntButton"));
+				}
+			}
+		}
+
+		static Vector3 Position(string path)
+		{
+			return GameObject.Find(path).transform.localPosition;
+		}
+
+		[Fact]
 		public void Help_WrapsAtTwentyPagesBothWays()
 		{
 			using (HostRun run = new HostRun()) {

@@ -49,6 +49,7 @@ namespace BeachFlags.Tests
 
 				Stage.SkipToReady(run);
 				Assert.True(HostRun.Shown("GameGUI/MainGUI/FlagMap/Flag02"));
+				Assert.False(HostRun.Shown("GameGUI/MainGUI/FlagMap/Flag03"));
 			}
 		}
 

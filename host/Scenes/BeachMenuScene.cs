@@ -10,6 +10,12 @@ namespace BeachFlags
 	{
 		// The sound a menu button makes when pressed (a name in SoundManager's table).
 		public const string ButtonSound = "SE_Button";
+		// Where MenuProductionManager puts the panels before they slide in: the main menu's at this x,
+		// mode select's this far right of where they are.
+		const float MainMenuStartX = 686f;
+		const float TypeSelectShift = 525f;
+		// Where the main menu's panels rest (mode select's sit left of them).
+		const float MainMenuX = 300f;
 
 		public static void Build()
 		{
@@ -58,10 +64,9 @@ namespace BeachFlags
 		// The main menu: mode select, character select, help, Google Play boards, upgrade and restore.
 		static GameObject MainMenu(GameObject gui)
 		{
-			// MenuProductionManager places these two at x 686 (scaled) as they fall in.
 			GameObject menu = Layout.Object("MainMenu", gui);
-			Panel(Button("GameSelectButton", menu, gui, "OpenTypeSelect", "menu_gameselect_jp"), 686f, 160f);
-			Panel(Button("CharaSelectButton", menu, gui, "OpenCharSelect", "menu_charaselect_jp"), 686f, 0f);
+			Panel(Button("GameSelectButton", menu, gui, "OpenTypeSelect", "menu_gameselect_jp"), MainMenuX, 160f, MainMenuStartX - MainMenuX);
+			Panel(Button("CharaSelectButton", menu, gui, "OpenCharSelect", "menu_charaselect_jp"), MainMenuX, 0f, MainMenuStartX - MainMenuX);
 			Button("HelpButton", menu, gui, "OpenHelp", "menu_help");
 			Button("LeaderboardButton", menu, gui, "PushLeaderboard", "menu_leaderboard");
 			Button("AchievementButton", menu, gui, "PushAchievement", "menu_achievement");
@@ -73,12 +78,11 @@ namespace BeachFlags
 		// Mode select: Standard and Flag Hunt with their descriptions, bouncing in.
 		static GameObject TypeSelect(GameObject gui)
 		{
-			// MenuProductionManager moves these right by 525 (scaled) as they fall in: -250 and 250 then.
 			GameObject select = Layout.Object("TypeSelect", gui);
-			Panel(Button("StandardButton", select, gui, "PushStandard", "gamesel_standard_00"), -775f, 100f);
-			Panel(Sprite("StandardDec", select, "gamesel_standard_01"), -775f, -40f);
-			Panel(Button("FlagHuntButton", select, gui, "PushFlagHunt", "gamesel_flaghunt_00"), -275f, 100f);
-			Panel(Sprite("FlagHuntDec", select, "gamesel_flaghunt_01"), -275f, -40f);
+			Panel(Button("StandardButton", select, gui, "PushStandard", "gamesel_standard_00"), -300f, 100f, TypeSelectShift);
+			Panel(Sprite("StandardDec", select, "gamesel_standard_01"), -300f, -40f, TypeSelectShift);
+			Panel(Button("FlagHuntButton", select, gui, "PushFlagHunt", "gamesel_flaghunt_00"), 0f, 100f, TypeSelectShift);
+			Panel(Sprite("FlagHuntDec", select, "gamesel_flaghunt_01"), 0f, -40f, TypeSelectShift);
 			Button("BackButton", select, gui, "CloseTypeSelect", "button_back");
 			return select;
 		}
@@ -128,12 +132,13 @@ namespace BeachFlags
 			return go;
 		}
 
-		// A panel that falls in and bounces, placed for the native resolution.
-		static GameObject Panel(GameObject go, float x, float y)
+		// A panel resting at (x, y), placed for the native resolution, that slides in from slide to its
+		// right and bounces: its fall undoes MenuProductionManager's shift, so every play ends at rest.
+		static GameObject Panel(GameObject go, float x, float y, float slide)
 		{
 			go.transform.localPosition = new Vector3(x, y, 0f);
 			go.AddComponent<AutoScaleSprite>();
-			Layout.Add<FallBouncingAnimation>(go, "fallDistance", new Vector2(0f, -40f));
+			Layout.Add<FallBouncingAnimation>(go, "fallDistance", new Vector2(-slide, 0f));
 			return go;
 		}
 	}

@@ -16,7 +16,7 @@ namespace BeachFlags
 		const float SwipeYMin = 0.25f;
 		const float SwipeYMax = 0.8f;
 		// How far a released swipe must have turned the ring to finish the turn.
-		const float MoveLimit = 0.3f;
+		const float MoveLimit = 0.2f;
 		// The banners' place in the rotation, and the page the last one ("more games") opens.
 		static readonly float[] BannerNums = { 0f, 1f };
 		const string MoreGamesURL = "http://www.studio-games.example/moregames/";

@@ -110,8 +110,9 @@ namespace BeachFlags
 				BeachMenuScene.Sprite("Name", chara, "cosel_name_pc_00");
 			}
 
-			BeachMenuScene.Button("LeftButton", cup, cup, "ArrowButtonLeft", "button_arrow_l");
-			BeachMenuScene.Button("RightButton", cup, cup, "ArrowButtonRight", "button_arrow_r");
+			// The arrows: hidden, as AddPage leaves them (the page follows the roulette).
+			Layout.Inactive(BeachMenuScene.Button("LeftButton", cup, cup, "ArrowButtonLeft", "button_arrow_l"));
+			Layout.Inactive(BeachMenuScene.Button("RightButton", cup, cup, "ArrowButtonRight", "button_arrow_r"));
 			BeachMenuScene.Button("BackButton", cup, gui, "CloseCupMessenger", "button_back");
 
 			GameObject tutorial = Layout.Inactive(BeachMenuScene.Sprite("Tutorial", cup, "tutorial_cosel_jp"));

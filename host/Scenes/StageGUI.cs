@@ -89,12 +89,12 @@ namespace BeachFlags
 			Layout.Sprite(stick, "analog_stick");
 			Layout.Add<ControlManager>(control, "Anlogpad", Layout.Add<AnalogKey>(pad, "stick", stick.transform));
 
-			// Flag Hunt's map: the player and up to four flags.
+			// Flag Hunt's map: the player and up to four flags, each hidden until the map shows its flag.
 			GameObject map = Layout.Inactive(Layout.Object("FlagMap", main));
 			Layout.Sprite(map, "map_00");
 			Layout.Sprite(Layout.Object("Player", map), "map_player");
 			for (int i = 0; i < 4; i++) {
-				Layout.Sprite(Layout.Object("Flag" + i.ToString("D2"), map), "map_flag");
+				Layout.Sprite(Layout.Inactive(Layout.Object("Flag" + i.ToString("D2"), map)), "map_flag");
 			}
 
 			GameObject pause = Layout.Object("PauseButton", main);
