@@ -8,13 +8,19 @@ namespace BeachFlags.Tests
 	{
 		public static void Enter(HostRun run)
 		{
+			Returning(run);
+			run.Type("tap TitleGUI_En(Clone)/GameStartButton", "wait 2.5");
+			Assert.True(run.Logged("CompleteFadeIn"));
+		}
+
+		// The title on a save whose tutorial has been played.
+		public static void Returning(HostRun run)
+		{
 			run.Start();
 			Singleton<Game>.Instance.IsTutorialPlayed = true;
 			Singleton<Game>.Instance.Save();
 			run.Start();
 			Assert.False(HostRun.Shown("PrivacyPolicyGUI"));
-			run.Type("tap TitleGUI_En(Clone)/GameStartButton", "wait 2.5");
-			Assert.True(run.Logged("CompleteFadeIn"));
 		}
 
 		// The menu with the upgrade nag closed.
@@ -51,7 +57,7 @@ namespace BeachFlags.Tests
 
 				run.Type("tap CourseSelect/BackButton", "tap MainMenu/LeaderboardButton", "tap MainMenu/AchievementButton");
 				Assert.True(HostRun.Shown("TypeSelect") && !HostRun.Shown("CourseSelect/FlagHuntRoulette"));
-				Assert.True(run.Logged("leaderboard UI") && run.Logged("achievements UI"));
+				Assert.True(run.Logged("PlayGames: leaderboard UI shown") && run.Logged("PlayGames: achievements UI shown"));
 			}
 		}
 

@@ -52,7 +52,7 @@ namespace BeachFlags.Tests
 				Assert.True(game.GetStageUnlockFlg(Mission.CupType.Standard, 2));
 				Assert.True(game.GetCharaUseOpen(Player2.ModelNum.Model01));
 				Assert.Equal(3, game.StageInfoDataStandard[1].IsClearFlagNum);
-				Assert.True(run.Logged("score 2001 to LEADERBOARD_STANDARD_ID"));
+				Assert.True(run.Logged("PlayGames: score 2001 to LEADERBOARD_STANDARD_ID sent"));
 				Assert.True(HostRun.Shown("GameProduction/StageClearAlpha") || run.Logged("StageClearStart End"));
 
 				run.Type("tap GameGUI/ResultGUI/ExitResult");

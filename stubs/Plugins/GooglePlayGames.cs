@@ -1,4 +1,4 @@
-// Stand-in for the Google Play Games plug-in: a social platform that prints what is asked and never signs in.
+// Stand-in for the Google Play Games plug-in: a social platform that signs in the local player and prints what is sent or shown.
 using System;
 using UnityEngine;
 using UnityEngine.SocialPlatforms;
@@ -64,41 +64,41 @@ namespace GooglePlayGames
 
 		public void ReportScore(long score, string board, Action<bool> callback)
 		{
-			Log("score " + score + " to " + board + " not sent (not signed in)");
-			Answer(callback);
+			Send("score " + score + " to " + board, "sent", callback);
 		}
 
 		public void ReportProgress(string achievementID, double progress, Action<bool> callback)
 		{
-			Log("achievement " + achievementID + " " + progress + " not sent (not signed in)");
-			Answer(callback);
+			Send("achievement " + achievementID + " " + progress, "sent", callback);
 		}
 
 		public void IncrementAchievement(string achievementID, int steps, Action<bool> callback)
 		{
-			Log("achievement " + achievementID + " +" + steps + " not sent (not signed in)");
-			Answer(callback);
+			Send("achievement " + achievementID + " +" + steps, "sent", callback);
 		}
 
 		public void ShowLeaderboardUI()
 		{
-			Log("leaderboard UI not shown (not signed in)");
+			Send("leaderboard UI", "shown", null);
 		}
 
 		public void ShowAchievementsUI()
 		{
-			Log("achievements UI not shown (not signed in)");
+			Send("achievements UI", "shown", null);
 		}
 
 		public void SignOut()
 		{
+			user.authenticated = false;
 			Log("signed out");
 		}
 
-		private static void Answer(Action<bool> callback)
+		// Done only for a signed-in player; the callback hears whether it was.
+		private void Send(string request, string done, Action<bool> callback)
 		{
+			Log(request + (user.authenticated ? " " + done : " not " + done + " (not signed in)"));
 			if (callback != null) {
-				callback(false);
+				callback(user.authenticated);
 			}
 		}
 
@@ -108,14 +108,17 @@ namespace GooglePlayGames
 		}
 	}
 
-	// The player on this device: sign-in always fails here.
+	// The player on this device: the sign-in succeeds (it is no licence or purchase).
 	public class PlayGamesLocalUser : ILocalUser
 	{
+		public bool authenticated { get; internal set; }
+
 		public void Authenticate(Action<bool> callback)
 		{
-			PlayGamesPlatform.Log("sign-in failed");
+			authenticated = true;
+			PlayGamesPlatform.Log("signed in as the local player");
 			if (callback != null) {
-				callback(false);
+				callback(true);
 			}
 		}
 	}

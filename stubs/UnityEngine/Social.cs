@@ -1,4 +1,4 @@
-// Stand-in for UnityEngine.Social and UnityEngine.SocialPlatforms: no game service here; each request prints and fails.
+// Stand-in for UnityEngine.Social and UnityEngine.SocialPlatforms: a local player signs in; each request prints what was sent or shown.
 using System;
 using UnityEngine.SocialPlatforms;
 
@@ -6,6 +6,7 @@ namespace UnityEngine.SocialPlatforms
 {
 	public interface ILocalUser
 	{
+		bool authenticated { get; }
 		void Authenticate(Action<bool> callback);
 	}
 
@@ -18,7 +19,7 @@ namespace UnityEngine.SocialPlatforms
 		void ShowAchievementsUI();
 	}
 
-	// The platform in use when no other is made active: it signs nobody in.
+	// The platform in use when no other is made active: the player on this device, once signed in.
 	public class Local : ISocialPlatform
 	{
 		readonly LocalUser user = new LocalUser();
@@ -27,36 +28,43 @@ namespace UnityEngine.SocialPlatforms
 
 		public void ReportScore(long score, string board, Action<bool> callback)
 		{
-			Debug.Log("Social: ReportScore " + score + " to " + board);
-			if (callback != null)
-				callback(false);
+			Send("ReportScore " + score + " to " + board, callback);
 		}
 
 		public void ReportProgress(string achievementID, double progress, Action<bool> callback)
 		{
-			Debug.Log("Social: ReportProgress " + achievementID + " " + progress);
-			if (callback != null)
-				callback(false);
+			Send("ReportProgress " + achievementID + " " + progress, callback);
 		}
 
 		public void ShowLeaderboardUI()
 		{
-			Debug.Log("Social: ShowLeaderboardUI");
+			Send("ShowLeaderboardUI", null);
 		}
 
 		public void ShowAchievementsUI()
 		{
-			Debug.Log("Social: ShowAchievementsUI");
+			Send("ShowAchievementsUI", null);
+		}
+
+		// Done only for a signed-in player; the callback hears whether it was.
+		void Send(string request, Action<bool> callback)
+		{
+			Debug.Log("Social: " + request + (user.authenticated ? "" : " refused (not signed in)"));
+			if (callback != null)
+				callback(user.authenticated);
 		}
 	}
 
 	public class LocalUser : ILocalUser
 	{
+		public bool authenticated { get; private set; }
+
 		public void Authenticate(Action<bool> callback)
 		{
-			Debug.Log("Social: Authenticate");
+			authenticated = true;
+			Debug.Log("Social: Authenticate: signed in as the local player");
 			if (callback != null)
-				callback(false);
+				callback(true);
 		}
 	}
 }
