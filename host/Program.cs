@@ -12,6 +12,10 @@ namespace BeachFlags
 				if (args[i] == "--lang" && i + 1 < args.Length && args[++i] == "ja") {
 					Application.systemLanguage = SystemLanguage.Japanese;
 				}
+				// The ad networks have no ad to give: every ad load fails.
+				if (args[i] == "--no-fill") {
+					AdNetworks.Fill = false;
+				}
 			}
 			Start();
 

@@ -24,5 +24,28 @@ namespace BeachFlags.Tests
 				Assert.False(HostRun.Shown("TitleManager"));
 			}
 		}
+
+		// No ad to give: the house ad shows instead of the interstitial; closing it lets the menu go on.
+		[Fact]
+		public void NoFill_TitleToMenu_ShowsHouseAd_CloseGoesOn()
+		{
+			using (HostRun run = new HostRun()) {
+				AdNetworks.Fill = false;
+				try {
+					Menu.Returning(run);
+					run.Type("tap TitleGUI_En(Clone)/GameStartButton", "wait 2.5");
+				} finally {
+					AdNetworks.Fill = true;
+				}
+				Assert.Equal("BeachMenu", Application.loadedLevelName);
+				Assert.True(run.Logged("interstitialAd Lode Failed"));
+				Assert.True(HostRun.Shown("OnesCompanyRectangle/Display"));
+				Assert.False(run.Logged("Ad: interstitial shown") || run.Logged("CompleteFadeIn"));
+
+				run.Type("tap OnesCompanyRectangle/Display/CloseButton", "wait 1.5");
+				Assert.False(HostRun.Shown("OnesCompanyRectangle/Display"));
+				Assert.True(run.Logged("CompleteFadeIn") && HostRun.Shown("UpgradeWindow"));
+			}
+		}
 	}
 }

@@ -1,4 +1,4 @@
-// Stand-in for the Amazon Mobile Ads plug-in (com.amazon.mas.cpt.ads): a floating banner that loads and shows at once.
+// Stand-in for the Amazon Mobile Ads plug-in (com.amazon.mas.cpt.ads): a floating banner that loads and shows at once (fails, with no fill).
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -72,7 +72,7 @@ namespace com.amazon.mas.cpt.ads
 			}
 		}
 
-		// Listeners for failed loads; here every ad loads, so none is called.
+		// Listeners for failed loads: called when a network has no ad to give.
 		private List<AdFailedToLoadDelegate> adFailedToLoadListeners = new List<AdFailedToLoadDelegate>();
 
 		private AmazonMobileAdsImpl()
@@ -94,7 +94,9 @@ namespace com.amazon.mas.cpt.ads
 
 		public LoadingStarted LoadAndShowFloatingBannerAd(Ad ad)
 		{
-			Debug.Log("Ad: amazon banner shown");
+			if (AdNetworks.Load("amazon banner", () => Failed(ad))) {
+				Debug.Log("Ad: amazon banner shown");
+			}
 			return new LoadingStarted();
 		}
 
@@ -106,6 +108,15 @@ namespace com.amazon.mas.cpt.ads
 		public void AddAdFailedToLoadListener(AdFailedToLoadDelegate listener)
 		{
 			adFailedToLoadListeners.Add(listener);
+		}
+
+		private void Failed(Ad ad)
+		{
+			foreach (AdFailedToLoadDelegate listener in adFailedToLoadListeners.ToArray()) {
+				if (AdNetworks.Alive(listener)) {
+					listener(ad);
+				}
+			}
 		}
 	}
 }

@@ -1,9 +1,6 @@
-// Stand-in for the Google Mobile Ads (AdMob) plug-in: every ad loads at once and, when shown, closes at once.
+// Stand-in for the Google Mobile Ads (AdMob) plug-in: every ad loads at once (fails, with no fill) and, when shown, closes at once.
 using System;
 using UnityEngine;
-
-// OnAdFailedToLoad is never raised: here every ad loads.
-#pragma warning disable 0067
 
 namespace GoogleMobileAds.Api
 {
@@ -67,6 +64,7 @@ namespace GoogleMobileAds.Api
 
 		private AdSize size;
 		private AdPosition position;
+		private bool loaded;
 
 		public BannerView(string adUnitId, AdSize adSize, AdPosition position)
 		{
@@ -76,15 +74,15 @@ namespace GoogleMobileAds.Api
 
 		public void LoadAd(AdRequest request)
 		{
-			Debug.Log("Ad: banner " + size + " loaded");
-			if (OnAdLoaded != null) {
+			loaded = AdNetworks.Load("banner " + size, Failed);
+			if (loaded && OnAdLoaded != null) {
 				OnAdLoaded(this, EventArgs.Empty);
 			}
 		}
 
 		public void Show()
 		{
-			Debug.Log("Ad: banner " + size + " shown at " + position);
+			Debug.Log("Ad: banner " + size + (loaded ? " shown at " + position : ": no ad to show"));
 		}
 
 		public void Hide()
@@ -95,6 +93,13 @@ namespace GoogleMobileAds.Api
 		public void Destroy()
 		{
 			Debug.Log("Ad: banner " + size + " destroyed");
+		}
+
+		private void Failed()
+		{
+			if (OnAdFailedToLoad != null) {
+				OnAdFailedToLoad(this, new AdFailedToLoadEventArgs());
+			}
 		}
 	}
 
@@ -112,9 +117,8 @@ namespace GoogleMobileAds.Api
 
 		public void LoadAd(AdRequest request)
 		{
-			loaded = true;
-			Debug.Log("Ad: interstitial loaded");
-			if (OnAdLoaded != null) {
+			loaded = AdNetworks.Load("interstitial", Failed);
+			if (loaded && OnAdLoaded != null) {
 				OnAdLoaded(this, EventArgs.Empty);
 			}
 		}
@@ -141,6 +145,13 @@ namespace GoogleMobileAds.Api
 		{
 			loaded = false;
 			Debug.Log("Ad: interstitial destroyed");
+		}
+
+		private void Failed()
+		{
+			if (OnAdFailedToLoad != null) {
+				OnAdFailedToLoad(this, new AdFailedToLoadEventArgs());
+			}
 		}
 	}
 
@@ -171,8 +182,7 @@ namespace GoogleMobileAds.Api
 
 		public void LoadAd(AdRequest request, string adUnitId)
 		{
-			loaded = true;
-			Debug.Log("Ad: rewarded video loaded");
+			loaded = AdNetworks.Load("rewarded video", Failed);
 		}
 
 		public bool IsLoaded()
@@ -195,19 +205,21 @@ namespace GoogleMobileAds.Api
 			Raise(OnAdClosed, EventArgs.Empty);
 		}
 
-		// The instance lives for the whole process: handlers of components destroyed since
-		// (a world reset leaves them behind) are skipped.
+		private void Failed()
+		{
+			Raise(OnAdFailedToLoad, new AdFailedToLoadEventArgs());
+		}
+
+		// The instance lives for the whole process: handlers of destroyed components are skipped.
 		private void Raise<T>(EventHandler<T> handlers, T args)
 		{
 			if (handlers == null) {
 				return;
 			}
 			foreach (EventHandler<T> handler in handlers.GetInvocationList()) {
-				UnityEngine.Object owner = handler.Target as UnityEngine.Object;
-				if (handler.Target is UnityEngine.Object && owner == null) {
-					continue;
+				if (AdNetworks.Alive(handler)) {
+					handler(this, args);
 				}
-				handler(this, args);
 			}
 		}
 	}
