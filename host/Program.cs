@@ -15,6 +15,10 @@ namespace BeachFlags
 				if (args[i] == "--screen" && i + 1 < args.Length) {
 					ScreenSize(args[++i]);
 				}
+				// The ad networks have no ad to give: every ad load fails.
+				if (args[i] == "--no-fill") {
+					AdNetworks.Fill = false;
+				}
 			}
 			Start();
 

@@ -6,8 +6,15 @@ namespace BeachFlags.Tests
 	// The way to the menu as a returning player: tutorial played (no privacy policy), title's Start, the ad between scenes.
 	internal static class Menu
 	{
-		// saved: what the earlier play left in the save, besides the tutorial.
 		public static void Enter(HostRun run, System.Action<Game> saved = null)
+		{
+			Returning(run, saved);
+			run.Type("tap TitleGUI_En(Clone)/GameStartButton", "wait 2.5");
+			Assert.True(run.Logged("CompleteFadeIn"));
+		}
+
+		// The title on a save whose tutorial has been played; saved: what the earlier play left in it besides.
+		public static void Returning(HostRun run, System.Action<Game> saved = null)
 		{
 			run.Start();
 			Singleton<Game>.Instance.IsTutorialPlayed = true;
@@ -17,8 +24,6 @@ namespace BeachFlags.Tests
 			Singleton<Game>.Instance.Save();
 			run.Start();
 			Assert.False(HostRun.Shown("PrivacyPolicyGUI"));
-			run.Type("tap TitleGUI_En(Clone)/GameStartButton", "wait 2.5");
-			Assert.True(run.Logged("CompleteFadeIn"));
 		}
 
 		// The menu with the upgrade nag closed.
@@ -55,7 +60,7 @@ namespace BeachFlags.Tests
 
 				run.Type("tap CourseSelect/BackButton", "tap MainMenu/LeaderboardButton", "tap MainMenu/AchievementButton");
 				Assert.True(HostRun.Shown("TypeSelect") && !HostRun.Shown("CourseSelect/FlagHuntRoulette"));
-				Assert.True(run.Logged("leaderboard UI") && run.Logged("achievements UI"));
+				Assert.True(run.Logged("PlayGames: leaderboard UI shown") && run.Logged("PlayGames: achievements UI shown"));
 			}
 		}
 
