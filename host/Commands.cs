@@ -36,7 +36,7 @@ namespace BeachFlags
 				if (Need(words, 3)) Input.mousePosition = new Vector3(Number(words[1]), Number(words[2]), 0f);
 				break;
 			case "drag":
-				if (Need(words, 3)) Drag(Number(words[1]), Number(words[2]));
+				if (Need(words, 3)) Drag(Number(words[1]), Number(words[2]), words.Length > 3 ? words[3] : null);
 				break;
 			case "wait":
 				if (Need(words, 2)) Engine.Run(Number(words[1]));
@@ -67,12 +67,16 @@ namespace BeachFlags
 			Engine.TouchUp();
 		}
 
-		// A press at the pointer, moved to (x, y) frame by frame, then released: a swipe.
-		static void Drag(float x, float y)
+		// A press at the pointer (on the object at path, if given), moved to (x, y) frame by frame, then released: a swipe.
+		static void Drag(float x, float y, string path)
 		{
+			GameObject go = path == null ? null : Find(path);
+			if (path != null && go == null) {
+				return;
+			}
 			Vector3 from = Input.mousePosition;
 			Vector3 to = new Vector3(x, y, 0f);
-			Engine.TouchDown(null);
+			Engine.TouchDown(go);
 			Engine.Frame();
 			for (int i = 1; i <= DragSteps; i++) {
 				Input.mousePosition = Vector3.Lerp(from, to, (float)i / DragSteps);

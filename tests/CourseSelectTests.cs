@@ -42,7 +42,7 @@ namespace BeachFlags.Tests
 				run.Type("wait 5");
 				Assert.Equal("ad08_en", HostRun.SpriteName("CourseSelect/Banner0"));
 				run.Type("tap CourseSelect/Banner0");
-				Assert.True(run.Logged("OpenURL: http://www.studio-games.example/apps/ipad_bass2_en.html"));
+				Assert.True(run.Logged("OpenURL: http://www.studio-games.example/apps/android_bass2_en.html"));
 			}
 		}
 	}

@@ -48,8 +48,12 @@ namespace BeachFlags.Tests
 				Assert.Equal(Mission.CupType.FlagHunt, Singleton<Game>.Instance.SelectCupType);
 				Assert.True(HostRun.Shown("CourseSelect/FlagHuntRoulette") && !HostRun.Shown("CourseSelect/StandardRoulette"));
 				Assert.False(HostRun.Shown("TypeSelect"));
+				// The top banner, installed and shown as the Android player does; hidden again on the way back.
+				Assert.True(run.Logged("Ad: banner smart loaded") && run.Logged("adViewController admob showAd amazon"));
+				run.Log.Clear();
 
 				run.Type("tap CourseSelect/BackButton", "tap MainMenu/LeaderboardButton", "tap MainMenu/AchievementButton");
+				Assert.True(run.Logged("Ad: banner smart hidden"));
 				Assert.True(HostRun.Shown("TypeSelect") && !HostRun.Shown("CourseSelect/FlagHuntRoulette"));
 				Assert.True(run.Logged("leaderboard UI") && run.Logged("achievements UI"));
 			}

@@ -1,18 +1,12 @@
-// Stand-in for UnityEngine.Application: a desktop player; language, data path and network state set by the host.
+// Stand-in for UnityEngine.Application: the Android player; language, data path and network state set by the host.
 using System.IO;
 
 namespace UnityEngine
 {
 	public enum RuntimePlatform
 	{
-		OSXEditor = 0,
-		OSXPlayer = 1,
-		WindowsPlayer = 2,
-		WindowsEditor = 7,
 		IPhonePlayer = 8,
-		Android = 11,
-		LinuxPlayer = 13,
-		LinuxEditor = 16
+		Android = 11
 	}
 
 	public enum SystemLanguage
@@ -41,18 +35,13 @@ namespace UnityEngine
 
 	public static class Application
 	{
-		static string m_PersistentDataPath;
-
 		public static bool isEditor { get { return false; } }
-		public static RuntimePlatform platform { get { return RuntimePlatform.LinuxPlayer; } }
+		public static RuntimePlatform platform { get { return RuntimePlatform.Android; } }
 		public static SystemLanguage systemLanguage { get; set; } = SystemLanguage.English;
 		public static NetworkReachability internetReachability { get; set; } = NetworkReachability.ReachableViaLocalAreaNetwork;
 
-		public static string persistentDataPath
-		{
-			get { return m_PersistentDataPath ?? Directory.GetCurrentDirectory(); }
-			set { m_PersistentDataPath = value; }
-		}
+		// The working directory, so the save files land where the host runs.
+		public static string persistentDataPath { get { return Directory.GetCurrentDirectory(); } }
 
 		public static string loadedLevelName { get { return Engine.sceneName; } }
 
@@ -70,7 +59,6 @@ namespace UnityEngine
 		{
 			systemLanguage = SystemLanguage.English;
 			internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
-			m_PersistentDataPath = null;
 		}
 	}
 }

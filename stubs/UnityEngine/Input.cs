@@ -15,8 +15,6 @@ namespace UnityEngine
 		static readonly HashSet<string> held = new HashSet<string>();
 		static readonly HashSet<string> downThisFrame = new HashSet<string>();
 		static readonly HashSet<string> upThisFrame = new HashSet<string>();
-		static Vector3 lastFrameMousePosition;
-		static Vector3 mouseDelta;
 
 		// Host-settable values.
 		public static Vector3 mousePosition { get; set; }
@@ -31,10 +29,10 @@ namespace UnityEngine
 		public static bool GetKeyDown(KeyCode key) { return downThisFrame.Contains(NameOf(key)); }
 		public static bool GetKeyUp(KeyCode key) { return upThisFrame.Contains(NameOf(key)); }
 
-		// The pointer counts as one touch while held, and on the frame it lifts (phase Ended).
+		// While the pointer is held down it is one finger on the screen, as on a phone.
 		public static int touchCount
 		{
-			get { return held.Contains(PointerKey) || upThisFrame.Contains(PointerKey) ? 1 : 0; }
+			get { return held.Contains(PointerKey) ? 1 : 0; }
 		}
 
 		public static Touch GetTouch(int index)
@@ -45,19 +43,7 @@ namespace UnityEngine
 				Debug.LogError("Input.GetTouch(" + index + "): no such touch");
 				return touch;
 			}
-			touch.fingerId = 0;
 			touch.position = mousePosition;
-			touch.deltaPosition = mouseDelta;
-			touch.deltaTime = Time.deltaTime;
-			touch.tapCount = 1;
-			if (downThisFrame.Contains(PointerKey))
-				touch.phase = TouchPhase.Began;
-			else if (upThisFrame.Contains(PointerKey))
-				touch.phase = TouchPhase.Ended;
-			else if (mouseDelta.sqrMagnitude > 0f)
-				touch.phase = TouchPhase.Moved;
-			else
-				touch.phase = TouchPhase.Stationary;
 			return touch;
 		}
 
@@ -99,8 +85,6 @@ namespace UnityEngine
 			held.Clear();
 			foreach (string key in pendingDown)
 				held.Add(key);
-			mouseDelta = mousePosition - lastFrameMousePosition;
-			lastFrameMousePosition = mousePosition;
 		}
 
 		// Engine.Reset: nothing held, the pointer at the origin, the device flat.
@@ -113,8 +97,6 @@ namespace UnityEngine
 			downThisFrame.Clear();
 			upThisFrame.Clear();
 			mousePosition = Vector3.zero;
-			lastFrameMousePosition = Vector3.zero;
-			mouseDelta = Vector3.zero;
 			acceleration = new Vector3(0f, 0f, -1f);
 			multiTouchEnabled = true;
 			gyro = new Gyroscope();

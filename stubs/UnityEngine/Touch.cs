@@ -1,22 +1,8 @@
-// Stand-in for UnityEngine.Touch and TouchPhase: one finger on the screen.
+// Stand-in for UnityEngine.Touch: one finger on the screen.
 namespace UnityEngine
 {
-	public enum TouchPhase
-	{
-		Began,
-		Moved,
-		Stationary,
-		Ended,
-		Canceled
-	}
-
 	public struct Touch
 	{
-		public int fingerId { get; set; }
 		public Vector2 position { get; set; }
-		public Vector2 deltaPosition { get; set; }
-		public float deltaTime { get; set; }
-		public int tapCount { get; set; }
-		public TouchPhase phase { get; set; }
 	}
 }
