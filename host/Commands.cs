@@ -36,7 +36,7 @@ namespace BeachFlags
 				if (Need(words, 3)) Input.mousePosition = new Vector3(Number(words[1]), Number(words[2]), 0f);
 				break;
 			case "drag":
-				if (Need(words, 3)) Drag(Number(words[1]), Number(words[2]), words.Length > 3 ? Steps(Number(words[3])) : DragSteps);
+				if (Need(words, 3)) Drag(words);
 				break;
 			case "wait":
 				if (Need(words, 2)) Engine.Run(Number(words[1]));
@@ -64,12 +64,25 @@ namespace BeachFlags
 			Engine.TouchUp();
 		}
 
-		// A press at the pointer, moved to (x, y) over that many frames, then released: a swipe.
-		static void Drag(float x, float y, int steps)
+		// "drag x y [seconds] [object path]": a press at the pointer (on the object at path, if given), moved
+		// to (x, y) over that time, then released: a swipe.
+		static void Drag(string[] words)
 		{
+			float seconds;
+			int next = 3;
+			int steps = DragSteps;
+			if (words.Length > next && float.TryParse(words[next], NumberStyles.Float, CultureInfo.InvariantCulture, out seconds)) {
+				steps = Steps(seconds);
+				next++;
+			}
+			string path = words.Length > next ? words[next] : null;
+			GameObject go = path == null ? null : Find(path);
+			if (path != null && go == null) {
+				return;
+			}
 			Vector3 from = Input.mousePosition;
-			Vector3 to = new Vector3(x, y, 0f);
-			Engine.TouchDown(null);
+			Vector3 to = new Vector3(Number(words[1]), Number(words[2]), 0f);
+			Engine.TouchDown(go);
 			Engine.Frame();
 			for (int i = 1; i <= steps; i++) {
 				Input.mousePosition = Vector3.Lerp(from, to, (float)i / steps);
