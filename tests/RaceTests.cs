@@ -21,6 +21,12 @@ namespace BeachFlags.Tests
 				Assert.True(z > 3f, "ran " + z);
 				// Vibration is on by default (job 17): the steps vibrate.
 				Assert.True(run.Count("Vibrate") >= 2);
+				// A jump: off the ground, then down and running again.
+				run.Type("key down", "keyup down");
+				Assert.Equal(Player2.PlayerState.Jump, player.NowState);
+				Assert.True(player.transform.position.y > 0f);
+				Assert.True(Stage.PlayUntil(() => player.NowState == Player2.PlayerState.Dush, 1f));
+				Assert.Equal(0f, player.transform.position.y, 2);
 				// Dive when the jump button says a flag is in reach.
 				Assert.True(Stage.MashUntil(run, () => player.GetJumpCatchFlg(), 3f));
 				int steps = run.Count("Vibrate");
@@ -36,11 +42,22 @@ namespace BeachFlags.Tests
 			}
 		}
 
+		// A sand castle: an opponent that sees it ahead jumps it; a runner that hits it breaks it and trips.
 		[Fact]
-		public void Castle_BreaksAndTripsTheRunner()
+		public void Castle_OpponentJumpsIt_RunnerThatHitsItTrips()
 		{
 			using (HostRun run = new HostRun()) {
 				Stage.ToStart(run, Mission.CupType.Standard, 3);
+				// An opponent running for a flag straight behind the castle at (2, 8).
+				Player2 npc = Stage.Runner(1);
+				Assert.True(Stage.PlayUntil(() => npc.NowState == Player2.PlayerState.Dush, 4f));
+				npc.transform.position = new Vector3(2f, 0f, 4f);
+				npc.SetAngle(0f);
+				npc.NPCTargetPos = new Vector3(2f, 0f, 20f);
+				Assert.True(Stage.PlayUntil(() => npc.NowState == Player2.PlayerState.Jump, 1f));
+				Assert.True(Stage.PlayUntil(() => npc.transform.position.z > 9f, 1f));
+				Assert.False(GameObject.Find("Stage/Castle01").GetComponent<Castle>().BreakFlg);
+
 				Player2 player = Stage.Runner(0);
 				Stage.GetUp(run);
 				// Straight into the castle at (-3, 10).
