@@ -640,12 +640,6 @@ public class Player2 : MonoBehaviour
 		mStartAngle = transform.localEulerAngles.y;
 
 		mNewAngle = transform.localEulerAngles.y;
-
-		//フラッグハントの候補地を通過したかのフラグ
-		if (Game.Instance.SelectCupType == Mission.CupType.FlagHunt)
-		{
-			mCheckPointFlg = new bool[flagManager.GetCandidatePosNum()];
-		}
 	}
 
 	private void Update()
