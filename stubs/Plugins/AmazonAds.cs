@@ -6,26 +6,21 @@ namespace com.amazon.mas.cpt.ads
 {
 	public enum AdType
 	{
-		FLOATING,
-		INTERSTITIAL
+		FLOATING
 	}
 
 	public enum Dock
 	{
-		TOP,
-		BOTTOM
+		TOP
 	}
 
 	public enum HorizontalAlign
 	{
-		LEFT,
-		CENTER,
-		RIGHT
+		CENTER
 	}
 
 	public enum AdFit
 	{
-		FIT_SCREEN_WIDTH,
 		FIT_AD_SIZE
 	}
 

@@ -7,11 +7,6 @@ namespace GoogleMobileAds.Api
 	public enum AdPosition
 	{
 		Top,
-		Bottom,
-		TopLeft,
-		TopRight,
-		BottomLeft,
-		BottomRight,
 		Center
 	}
 
@@ -53,8 +48,6 @@ namespace GoogleMobileAds.Api
 
 	public class Reward : EventArgs
 	{
-		public string Type { get; set; }
-		public double Amount { get; set; }
 	}
 
 	public class BannerView
@@ -198,10 +191,7 @@ namespace GoogleMobileAds.Api
 			}
 			loaded = false;
 			Debug.Log("Ad: rewarded video shown");
-			Reward reward = new Reward();
-			reward.Type = "reward";
-			reward.Amount = 1;
-			Raise(OnAdRewarded, reward);
+			Raise(OnAdRewarded, new Reward());
 			Raise(OnAdClosed, EventArgs.Empty);
 		}
 

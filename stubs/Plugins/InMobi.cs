@@ -4,19 +4,12 @@ using UnityEngine;
 
 public enum InMobiLogLevel
 {
-	NONE,
-	DEBUG,
-	VERBOSE
+	DEBUG
 }
 
 public enum InMobiAdPosition
 {
-	TOP_LEFT,
-	TOP_CENTER,
-	TOP_RIGHT,
-	BOTTOM_LEFT,
-	BOTTOM_CENTER,
-	BOTTOM_RIGHT
+	BOTTOM_CENTER
 }
 
 public static class InMobiAndroid

@@ -19,34 +19,22 @@ namespace UnityEngine.Purchasing
 {
 	public enum ProductType
 	{
-		Consumable,
-		NonConsumable,
-		Subscription
+		NonConsumable
 	}
 
 	public enum PurchaseProcessingResult
 	{
-		Complete,
-		Pending
+		Complete
 	}
 
 	public enum PurchaseFailureReason
 	{
-		PurchasingUnavailable,
-		ExistingPurchasePending,
-		ProductUnavailable,
-		SignatureInvalid,
-		UserCancelled,
-		PaymentDeclined,
-		DuplicateTransaction,
-		Unknown
+		PaymentDeclined
 	}
 
+	// The store here always initializes.
 	public enum InitializationFailureReason
 	{
-		PurchasingUnavailable,
-		NoProductsAvailable,
-		AppNotKnown
 	}
 
 	public interface IStoreListener
@@ -128,13 +116,10 @@ namespace UnityEngine.Purchasing
 	{
 		public string id { get; private set; }
 		public string storeSpecificId { get; private set; }
-		public ProductType type { get; private set; }
-
-		internal ProductDefinition(string id, string storeSpecificId, ProductType type)
+		internal ProductDefinition(string id, string storeSpecificId)
 		{
 			this.id = id;
 			this.storeSpecificId = storeSpecificId;
-			this.type = type;
 		}
 	}
 
@@ -211,7 +196,7 @@ namespace UnityEngine.Purchasing
 		public ConfigurationBuilder AddProduct(string id, ProductType type, IDs storeIDs)
 		{
 			string storeId = storeIDs != null ? storeIDs.IdFor(GooglePlay.Name) : null;
-			products.Add(new Product(new ProductDefinition(id, storeId != null ? storeId : id, type)));
+			products.Add(new Product(new ProductDefinition(id, storeId != null ? storeId : id)));
 			return this;
 		}
 

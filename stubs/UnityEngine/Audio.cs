@@ -1,10 +1,9 @@
-// Stand-in for UnityEngine.AudioClip, AudioSource and AudioListener: silent; a source "plays" for its clip's length.
+// Stand-in for UnityEngine.AudioClip and AudioSource: silent; a source "plays" for its clip's length.
 namespace UnityEngine
 {
 	public class AudioClip : Object
 	{
 		int m_Samples;
-		int m_Channels;
 		int m_Frequency;
 
 		// Clips come from Create (Resources.Load makes them that way).
@@ -17,7 +16,6 @@ namespace UnityEngine
 			AudioClip clip = new AudioClip();
 			clip.name = name;
 			clip.m_Samples = lengthSamples;
-			clip.m_Channels = channels;
 			clip.m_Frequency = frequency;
 			return clip;
 		}
@@ -33,8 +31,6 @@ namespace UnityEngine
 		[SerializeField]
 		float m_Volume = 1f;
 		[SerializeField]
-		float m_Pitch = 1f;
-		[SerializeField]
 		bool m_Loop;
 
 		bool m_Playing;
@@ -46,15 +42,6 @@ namespace UnityEngine
 
 		static float Now { get { return Time.realtimeSinceStartup; } }
 
-		// Seconds the clip takes at this pitch.
-		float Duration(AudioClip c)
-		{
-			if (c == null)
-				return 0f;
-			float p = System.Math.Abs(m_Pitch);
-			return p > 0f ? c.length / p : float.PositiveInfinity;
-		}
-
 		public bool isPlaying
 		{
 			get
@@ -63,7 +50,7 @@ namespace UnityEngine
 					return false;
 				if (m_Loop)
 					return true;
-				return Now - m_StartTime < Duration(m_Clip);
+				return Now - m_StartTime < m_Clip.length;
 			}
 		}
 
@@ -82,17 +69,6 @@ namespace UnityEngine
 		public void Pause()
 		{
 			m_Playing = false;
-		}
-	}
-
-	public class AudioListener : Behaviour
-	{
-		public static bool pause { get; set; }
-
-		// Engine.Reset.
-		internal static void Reset()
-		{
-			pause = false;
 		}
 	}
 }

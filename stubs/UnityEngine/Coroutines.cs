@@ -1,4 +1,4 @@
-// Stand-in for Unity's coroutine types: Coroutine and the yield instructions (WaitForSeconds, WaitForEndOfFrame, WaitForFixedUpdate).
+// Stand-in for Unity's coroutine types: Coroutine and the yield instruction WaitForSeconds.
 using System.Collections;
 
 namespace UnityEngine
@@ -9,7 +9,7 @@ namespace UnityEngine
 
 	public sealed class Coroutine : YieldInstruction
 	{
-		internal enum Wait { Frame, Seconds, FixedUpdate, EndOfFrame, Routine }
+		internal enum Wait { Frame, Seconds, Routine }
 
 		internal MonoBehaviour m_Owner;
 		internal IEnumerator m_Routine;
@@ -31,13 +31,5 @@ namespace UnityEngine
 		{
 			m_Seconds = seconds;
 		}
-	}
-
-	public sealed class WaitForEndOfFrame : YieldInstruction
-	{
-	}
-
-	public sealed class WaitForFixedUpdate : YieldInstruction
-	{
 	}
 }

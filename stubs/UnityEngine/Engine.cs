@@ -133,8 +133,6 @@ namespace UnityEngine
 			Input.mousePosition = position;
 		}
 
-		public static GameObject Touched { get { return touched; } }
-
 		// The scene's root objects (DontDestroyOnLoad ones too), in creation order.
 		public static GameObject[] RootObjects()
 		{
@@ -148,11 +146,6 @@ namespace UnityEngine
 		public static void SetKey(string name, bool down)
 		{
 			Input.SetKeyState(name, down);
-		}
-
-		public static void SetKey(KeyCode key, bool down)
-		{
-			Input.SetKeyState(key, down);
 		}
 
 		// ---- The frame ----
@@ -184,7 +177,6 @@ namespace UnityEngine
 					Time.m_InFixedUpdate = true;
 					try {
 						Phase(m => m.FixedUpdate);
-						RunCoroutines(Coroutine.Wait.FixedUpdate);
 						Physics.Simulate();
 					} finally {
 						Time.m_InFixedUpdate = false;
@@ -194,14 +186,12 @@ namespace UnityEngine
 
 			Phase(m => m.Update);
 			RunInvokes();
-			RunCoroutines(Coroutine.Wait.Frame);
+			RunCoroutines();
 			foreach (Component c in components.ToArray()) {
 				if (c is Animator && c.m_Started && Live(c)) ((Animator)c).Animate(Time.deltaTime);
 			}
 			Phase(m => m.LateUpdate);
 			Phase(m => m.OnGUI);
-
-			RunCoroutines(Coroutine.Wait.EndOfFrame);
 
 			FlushDestroys();
 			if (pendingScene != null) {
@@ -474,9 +464,8 @@ namespace UnityEngine
 			if (co.m_Wait == Coroutine.Wait.Routine && co.m_WaitFor != null && co.m_WaitFor.m_Nested) Stop(co.m_WaitFor);
 		}
 
-		// The coroutines due at this point of the frame: after Update those waiting for a frame, seconds or
-		// another coroutine; after FixedUpdate and at the end of the frame those waiting for it.
-		static void RunCoroutines(Coroutine.Wait point)
+		// The coroutines due after Update: those waiting for a frame, seconds or another coroutine.
+		static void RunCoroutines()
 		{
 			foreach (Coroutine co in coroutines.ToArray()) {
 				if (co.m_Done) continue;
@@ -484,22 +473,20 @@ namespace UnityEngine
 					co.m_Done = true;
 					continue;
 				}
-				if (Due(co, point)) Step(co);
+				if (Due(co)) Step(co);
 			}
 			coroutines.RemoveAll(co => co.m_Done);
 		}
 
-		static bool Due(Coroutine co, Coroutine.Wait point)
+		static bool Due(Coroutine co)
 		{
 			switch (co.m_Wait) {
-			case Coroutine.Wait.Frame:
-				return point == Coroutine.Wait.Frame && Time.frameCount >= co.m_ResumeFrame;
 			case Coroutine.Wait.Seconds:
-				return point == Coroutine.Wait.Frame && Time.frameCount >= co.m_ResumeFrame && Time.m_Time >= co.m_ResumeTime - 1e-5;
+				return Time.frameCount >= co.m_ResumeFrame && Time.m_Time >= co.m_ResumeTime - 1e-5;
 			case Coroutine.Wait.Routine:
-				return point == Coroutine.Wait.Frame && co.m_WaitFor.m_Done;
+				return co.m_WaitFor.m_Done;
 			default:
-				return point == co.m_Wait;
+				return Time.frameCount >= co.m_ResumeFrame;
 			}
 		}
 
@@ -527,10 +514,6 @@ namespace UnityEngine
 			if (y is WaitForSeconds) {
 				co.m_Wait = Coroutine.Wait.Seconds;
 				co.m_ResumeTime = Time.m_Time + ((WaitForSeconds)y).m_Seconds;
-			} else if (y is WaitForFixedUpdate) {
-				co.m_Wait = Coroutine.Wait.FixedUpdate;
-			} else if (y is WaitForEndOfFrame) {
-				co.m_Wait = Coroutine.Wait.EndOfFrame;
 			} else if (y is Coroutine) {
 				co.m_Wait = Coroutine.Wait.Routine;
 				co.m_WaitFor = (Coroutine)y;

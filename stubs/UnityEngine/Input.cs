@@ -1,5 +1,4 @@
 // Stand-in for UnityEngine.Input: keys, the pointer (mouse button 0, one touch), tilt; state fed by the host through Engine.
-using System;
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -47,7 +46,7 @@ namespace UnityEngine
 			return touch;
 		}
 
-		// Engine: a key (by Input.GetKey's name or a KeyCode name) goes down or up; seen from the next frame.
+		// Engine: a key (by Input.GetKey's name) goes down or up; seen from the next frame.
 		internal static void SetKeyState(string name, bool down)
 		{
 			string key = Normalize(name);
@@ -58,11 +57,6 @@ namespace UnityEngine
 			}
 			else if (pendingDown.Remove(key))
 				releasedSinceFrame.Add(key);
-		}
-
-		internal static void SetKeyState(KeyCode key, bool down)
-		{
-			SetKeyState(NameOf(key), down);
 		}
 
 		// Engine: mouse button 0, KeyCode.Mouse0 and the one touch are the same pointer.
@@ -102,41 +96,16 @@ namespace UnityEngine
 			gyro = new Gyroscope();
 		}
 
-		// Unity's key names: "space", "left", "a", "1", "mouse 0".
-		internal static string NameOf(KeyCode key)
+		// Unity's key names: "space", "mouse 0".
+		static string NameOf(KeyCode key)
 		{
-			switch (key)
-			{
-				case KeyCode.Space: return "space";
-				case KeyCode.Return: return "return";
-				case KeyCode.Escape: return "escape";
-				case KeyCode.Backspace: return "backspace";
-				case KeyCode.Tab: return "tab";
-				case KeyCode.UpArrow: return "up";
-				case KeyCode.DownArrow: return "down";
-				case KeyCode.LeftArrow: return "left";
-				case KeyCode.RightArrow: return "right";
-				case KeyCode.Mouse0: return "mouse 0";
-				case KeyCode.Mouse1: return "mouse 1";
-				case KeyCode.Mouse2: return "mouse 2";
-			}
-			if (key >= KeyCode.Alpha0 && key <= KeyCode.Alpha9)
-				return ((int)(key - KeyCode.Alpha0)).ToString();
-			if (key >= KeyCode.A && key <= KeyCode.Z)
-				return ((char)key).ToString();
-			return key.ToString().ToLowerInvariant();
+			return key == KeyCode.Mouse0 ? PointerKey : key.ToString().ToLowerInvariant();
 		}
 
-		// Accepts Unity's names ("left") and KeyCode names ("LeftArrow", "Space").
+		// Unity's names, as typed: "left", "Space".
 		static string Normalize(string name)
 		{
-			if (string.IsNullOrEmpty(name))
-				return "";
-			string trimmed = name.Trim();
-			KeyCode code;
-			if (char.IsLetter(trimmed[0]) && trimmed.Length > 1 && Enum.TryParse(trimmed, true, out code) && Enum.IsDefined(typeof(KeyCode), code))
-				return NameOf(code);
-			return trimmed.ToLowerInvariant();
+			return name == null ? "" : name.Trim().ToLowerInvariant();
 		}
 	}
 }

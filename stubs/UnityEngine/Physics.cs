@@ -12,17 +12,8 @@ namespace UnityEngine
 		public Collider collider { get; set; }
 	}
 
-	public enum QueryTriggerInteraction
-	{
-		UseGlobal = 0,
-		Ignore = 1,
-		Collide = 2
-	}
-
 	public static class Physics
 	{
-		public static Vector3 gravity { get; set; } = new Vector3(0f, -9.81f, 0f);
-		public static bool queriesHitTriggers { get; set; } = true;
 
 		// Trigger pairs that overlapped at the last Simulate.
 		static readonly HashSet<Pair> touching = new HashSet<Pair>();
@@ -41,7 +32,7 @@ namespace UnityEngine
 			bool found = false;
 			foreach (Collider c in LiveColliders())
 			{
-				if ((layerMask & (1 << c.gameObject.layer)) == 0 || (c.isTrigger && !queriesHitTriggers))
+				if ((layerMask & (1 << c.gameObject.layer)) == 0)
 					continue;
 				RaycastHit hit;
 				if (RaycastCollider(c, ray, maxDistance, out hit) && (!found || hit.distance < hitInfo.distance))
@@ -191,8 +182,6 @@ namespace UnityEngine
 		{
 			touching.Clear();
 			Collider.all.Clear();
-			gravity = new Vector3(0f, -9.81f, 0f);
-			queriesHitTriggers = true;
 		}
 
 		struct Pair : IEquatable<Pair>

@@ -1,19 +1,10 @@
 // Stand-in for UnityEngine.Renderer, MeshRenderer, SkinnedMeshRenderer, Material and Shader: material values kept, nothing drawn.
-using System.Collections.Generic;
-
 namespace UnityEngine
 {
 	public class Material : Object
 	{
-		Color m_Color = Color.white;
-		Texture m_MainTexture;
-		readonly Dictionary<string, Vector2> m_Offsets = new Dictionary<string, Vector2>();
-		readonly Dictionary<string, Texture> m_Textures = new Dictionary<string, Texture>();
-		readonly Dictionary<string, Color> m_Colors = new Dictionary<string, Color>();
-
 		public Material(Shader shader)
 		{
-			this.shader = shader;
 			name = shader != null ? shader.name : "Material";
 		}
 
@@ -21,65 +12,14 @@ namespace UnityEngine
 		public Material(Material source)
 		{
 			name = source.name;
-			shader = source.shader;
-			m_Color = source.m_Color;
-			m_MainTexture = source.m_MainTexture;
-			foreach (KeyValuePair<string, Vector2> pair in source.m_Offsets)
-				m_Offsets[pair.Key] = pair.Value;
-			foreach (KeyValuePair<string, Texture> pair in source.m_Textures)
-				m_Textures[pair.Key] = pair.Value;
-			foreach (KeyValuePair<string, Color> pair in source.m_Colors)
-				m_Colors[pair.Key] = pair.Value;
+			color = source.color;
+			mainTexture = source.mainTexture;
+			mainTextureOffset = source.mainTextureOffset;
 		}
 
-		public Shader shader { get; set; }
-
-		public Color color { get { return GetColor("_Color"); } set { SetColor("_Color", value); } }
-		public Texture mainTexture { get { return GetTexture("_MainTex"); } set { SetTexture("_MainTex", value); } }
-		public Vector2 mainTextureOffset { get { return GetTextureOffset("_MainTex"); } set { SetTextureOffset("_MainTex", value); } }
-
-		public Color GetColor(string propertyName)
-		{
-			if (propertyName == "_Color")
-				return m_Color;
-			Color c;
-			return m_Colors.TryGetValue(propertyName, out c) ? c : Color.clear;
-		}
-
-		public void SetColor(string propertyName, Color value)
-		{
-			if (propertyName == "_Color")
-				m_Color = value;
-			else
-				m_Colors[propertyName] = value;
-		}
-
-		public Texture GetTexture(string propertyName)
-		{
-			if (propertyName == "_MainTex")
-				return m_MainTexture;
-			Texture t;
-			return m_Textures.TryGetValue(propertyName, out t) ? t : null;
-		}
-
-		public void SetTexture(string propertyName, Texture value)
-		{
-			if (propertyName == "_MainTex")
-				m_MainTexture = value;
-			else
-				m_Textures[propertyName] = value;
-		}
-
-		public Vector2 GetTextureOffset(string propertyName)
-		{
-			Vector2 v;
-			return m_Offsets.TryGetValue(propertyName, out v) ? v : Vector2.zero;
-		}
-
-		public void SetTextureOffset(string propertyName, Vector2 offset)
-		{
-			m_Offsets[propertyName] = offset;
-		}
+		public Color color { get; set; } = Color.white;
+		public Texture mainTexture { get; set; }
+		public Vector2 mainTextureOffset { get; set; }
 	}
 
 	public class Shader : Object

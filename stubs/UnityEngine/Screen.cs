@@ -4,13 +4,6 @@ namespace UnityEngine
 	public struct Resolution
 	{
 		public int width { get; set; }
-		public int height { get; set; }
-		public int refreshRate { get; set; }
-
-		public override string ToString()
-		{
-			return width + " x " + height + " @ " + refreshRate + "Hz";
-		}
 	}
 
 	public static class Screen
@@ -23,15 +16,13 @@ namespace UnityEngine
 		public static int height { get; set; } = DefaultHeight;
 		public static float dpi { get; set; } = DefaultDpi;
 
-		// The display's own mode: the window size at 60 Hz.
+		// The display's own mode: the window size.
 		public static Resolution currentResolution
 		{
 			get
 			{
 				Resolution r = new Resolution();
 				r.width = width;
-				r.height = height;
-				r.refreshRate = 60;
 				return r;
 			}
 		}

@@ -3,7 +3,7 @@ namespace UnityEngine
 {
 	internal static class StandInState
 	{
-		// Input, Screen, SystemInfo, layer names, physics contacts, the social platform, the audio listener, Random.
+		// Input, Screen, SystemInfo, layer names, physics contacts, the social platform, Random.
 		internal static void Reset()
 		{
 			Input.Reset();
@@ -12,7 +12,6 @@ namespace UnityEngine
 			LayerMask.Reset();
 			Physics.Reset();
 			Social.Reset();
-			AudioListener.Reset();
 			Random.Reset();
 		}
 	}

@@ -14,7 +14,6 @@ public class tk2dButton : MonoBehaviour
 	public float scaleTime = 0.05f;
 	public float pressedWaitTime = 0.3f;
 
-	public event ButtonHandlerDelegate ButtonPressedEvent;
 	public event ButtonHandlerDelegate ButtonAutoFireEvent;
 	public event ButtonHandlerDelegate ButtonDownEvent;
 	public event ButtonHandlerDelegate ButtonUpEvent;
@@ -38,9 +37,6 @@ public class tk2dButton : MonoBehaviour
 		held = false;
 		if (ButtonUpEvent != null) {
 			ButtonUpEvent(this);
-		}
-		if (ButtonPressedEvent != null) {
-			ButtonPressedEvent(this);
 		}
 		if (targetObject != null && messageName != null && messageName.Length > 0) {
 			targetObject.SendMessage(messageName);
