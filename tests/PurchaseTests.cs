@@ -43,14 +43,13 @@ namespace BeachFlags.Tests
 		}
 
 		[Fact]
-		public void BackFromAGame_RestoreButtonOpensWindow_OkAsksStore_CancelCloses()
+		public void BackFromARace_RestoreButtonOpensWindow_OkAsksStore_CancelCloses()
 		{
 			using (HostRun run = new HostRun()) {
-				Menu.EnterAndCloseNag(run);
-				Singleton<Game>.Instance.IsGameRetun = true;
-				Singleton<Game>.Instance.LoadNextSceneFlagAds("BeachMenu", true, true);
-				run.Type("wait 2.5");
-				// Back from a race: the roulette of the cup played, no nag.
+				Stage.ToStart(run, Mission.CupType.Standard, 0);
+				run.Type("tap GameGUI/MainGUI/PauseButton", "tap GameGUI/PauseGUI/RetireButton",
+					"tap GameGUI/PauseGUI/RetireWindow/YesButton", "wait 2.5");
+				// Back from a race: the roulette of the cup played, no nag; the main menu's restore button is left up.
 				Assert.True(HostRun.Shown("CourseSelect/StandardRoulette") && !HostRun.Shown("UpgradeWindow"));
 
 				run.Type("tap MainMenu/RestoreButton");

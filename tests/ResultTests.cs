@@ -48,7 +48,8 @@ namespace BeachFlags.Tests
 				Assert.True(game.GetCharaUseOpen(Player2.ModelNum.Model01));
 				Assert.Equal(3, game.StageInfoDataStandard[1].IsClearFlagNum);
 				Assert.True(run.Logged("PlayGames: score 2001 to LEADERBOARD_STANDARD_ID sent"));
-				Assert.True(HostRun.Shown("GameProduction/StageClearAlpha") || run.Logged("StageClearStart End"));
+				// The stage-clear banner has slid in and now bounces in scale.
+				Assert.True(HostRun.Shown("GameProduction/StageClearScale") && !HostRun.Shown("GameProduction/StageClearSlide"));
 
 				run.Type("tap GameGUI/ResultGUI/ExitResult");
 				Assert.True(HostRun.Shown("GameGUI/ResultGUI/NextCupOpenWindow"));

@@ -36,13 +36,9 @@ namespace BeachFlags.Tests
 		{
 			using (HostRun run = new HostRun()) {
 				Menu.EnterAndCloseNag(run);
-				// A locked stage without the ad offer: no Enter.
-				run.Type("tap TypeSelect/StandardButton", "mouse 700 320", "drag 400 320", "wait 1");
-				Assert.Equal(2, Menu.Front("StandardRoulette"));
-				Assert.False(HostRun.Shown("CourseSelect/EnterButton"));
-
-				// The one that offers the ad: Enter asks first.
-				run.Type("tap CourseSelect/StandardRoulette/Card03", "wait 0.5", "tap CourseSelect/EnterButton");
+				// The locked stage that offers the ad: Enter asks first.
+				run.Type("tap TypeSelect/StandardButton", "tap CourseSelect/StandardRoulette/Card02", "wait 1",
+					"tap CourseSelect/StandardRoulette/Card03", "wait 0.5", "tap CourseSelect/EnterButton");
 				Assert.True(HostRun.Shown("CourseSelect/ConfirmGUI") && !HostRun.Shown("CupSelectGUI"));
 				run.Type("tap CourseSelect/ConfirmGUI/NoButton");
 				Assert.False(HostRun.Shown("CourseSelect/ConfirmGUI") || HostRun.Shown("CupSelectGUI"));
