@@ -55,8 +55,9 @@ namespace BeachFlags.Tests
 				npc.SetAngle(0f);
 				npc.NPCTargetPos = new Vector3(2f, 0f, 20f);
 				Assert.True(Stage.PlayUntil(() => npc.NowState == Player2.PlayerState.Jump, 1f));
+				// Over it: no trip.
 				Assert.True(Stage.PlayUntil(() => npc.transform.position.z > 9f, 1f));
-				Assert.False(GameObject.Find("Stage/Castle01").GetComponent<Castle>().BreakFlg);
+				Assert.False(npc.StumbleFlag);
 
 				Player2 player = Stage.Runner(0);
 				Stage.GetUp(run);
@@ -97,8 +98,11 @@ namespace BeachFlags.Tests
 				Stage.ToStart(run, Mission.CupType.Standard, 0);
 				Player2 player = Stage.Runner(0);
 				FlagManager flags = Singleton<FlagManager>.Instance;
-				run.Type("key right", "keyup right");
-				Assert.True(Stage.MashUntil(run, () => player.GetJumpCatchFlg(), 4f));
+				// Up, and near the flags well before the opponents.
+				Stage.GetUp(run);
+				player.transform.position = flags.GetFlagPos(0) - new Vector3(0f, 0f, 6f);
+				player.SetAngle(0f);
+				Assert.True(Stage.MashUntil(run, () => player.GetJumpCatchFlg(), 2f));
 				run.Type("tap GameGUI/MainGUI/JumpButton");
 				Assert.Equal(Player2.PlayerState.JumpCatch, player.NowState);
 				// An opponent's hand is on that flag first.

@@ -52,12 +52,12 @@ namespace BeachFlags
 
 			AnimatorState stop = sm.AddState("stop");
 			On(stop, runs[0], "animWalkToStop", false);
-			// Off the ground at once (animJumpState 1 at 0.05 s: a runner jumps a castle just ahead), highest at
+			// Off the ground in its first frame (animJumpState 1: a runner jumps a castle just ahead), highest at
 			// 0.4 s, down at 0.8 s (back to 0).
 			AnimatorState jump = State(sm, "jump", Clip(false,
-				"animJumpState", Curve(0f, 0f, 0.05f, 1f, 0.7f, 1f, 0.8f, 0f, 0.9f, 0f),
-				"animJumpHeight", Curve(0.05f, 0f, 0.4f, 1f, 0.8f, 0f),
-				"animJumpSE", Curve(0f, 0f, 0.05f, 1f, 0.1f, 0f, 0.75f, 0f, 0.8f, -1f, 0.85f, 0f)));
+				"animJumpState", Curve(0f, 1f, 0.7f, 1f, 0.8f, 0f, 0.9f, 0f),
+				"animJumpHeight", Curve(0f, 0f, 0.4f, 1f, 0.8f, 0f),
+				"animJumpSE", Curve(0f, 1f, 0.05f, 0f, 0.75f, 0f, 0.8f, -1f, 0.85f, 0f)));
 			Exit(jump, runs[0]);
 			AnimatorState stagger = sm.AddState("stagger");
 			On(stagger, runs[0], "animStaggersFlg", false);

@@ -30,7 +30,6 @@ namespace UnityEngine
 
 		public float speed { get { return m_Speed; } set { m_Speed = value; } }
 
-		public void SetFloat(string name, float value) { Params.floats[name] = value; }
 		public float GetFloat(string name) { float v; return Params.floats.TryGetValue(name, out v) ? v : 0f; }
 		public void SetInteger(string name, int value) { Params.ints[name] = value; }
 		public int GetInteger(string name) { int v; return Params.ints.TryGetValue(name, out v) ? v : 0; }
