@@ -120,17 +120,22 @@ namespace UnityEditor.Animations
 
 		internal override AnimatorState DefaultState { get { return Machine.defaultState; } }
 
-		// The parameters that any state's clip drives.
+		// The parameters that any state's clip drives, gathered when an Animator first plays the controller
+		// (a laid-out asset does not change after that).
+		HashSet<string> m_Curves;
+
 		internal override IEnumerable<string> Curves
 		{
 			get
 			{
-				var names = new HashSet<string>();
-				foreach (AnimatorState state in Machine.states) {
-					AnimationClip clip = state.motion as AnimationClip;
-					if (clip != null) names.UnionWith(clip.curves.Keys);
+				if (m_Curves == null) {
+					m_Curves = new HashSet<string>();
+					foreach (AnimatorState state in Machine.states) {
+						AnimationClip clip = state.motion as AnimationClip;
+						if (clip != null) m_Curves.UnionWith(clip.curves.Keys);
+					}
 				}
-				return names;
+				return m_Curves;
 			}
 		}
 
