@@ -15,7 +15,12 @@ namespace BeachFlags.Tests
 				Assert.Equal((int)GameDemoCamera.DemoType.StageDemo, demo.NowDemoType);
 				Assert.True(HostRun.Shown("GameGUI/SkipButton"));
 
-				run.Type("wait 5");
+				// The camera flies along the course through the points laid out on the stage.
+				run.Type("wait 2.3");
+				AtPoint(demo, "Stage/DemoPoint01");
+				run.Type("wait 2.3");
+				AtPoint(demo, "Stage/DemoPoint02");
+				run.Type("wait 0.3");
 				Assert.Equal((int)GameDemoCamera.DemoType.GameStart, demo.NowDemoType);
 				run.Type("wait 2");
 				Assert.True(HostRun.Shown("GameProduction/TitleStr00"));
@@ -41,6 +46,12 @@ namespace BeachFlags.Tests
 				Assert.True(HostRun.Shown("GameGUI/MainGUI/StartSprite"));
 				Assert.True(run.Logged("Scene: Standard00"));
 			}
+		}
+
+		// The demo camera within a metre of that point.
+		static void AtPoint(GameDemoCamera demo, string point)
+		{
+			Assert.InRange(Vector3.Distance(demo.transform.position, GameObject.Find(point).transform.position), 0f, 1f);
 		}
 
 		[Fact]

@@ -106,7 +106,7 @@ namespace BeachFlags
 			GameObject demo = Layout.Object("GameDemoCamera");
 			Transform[] points = new Transform[3];
 			for (int i = 0; i < points.Length; i++) {
-				GameObject point = Layout.Object("DemoPoint" + i.ToString("D2"), demo);
+				GameObject point = Layout.Object("DemoPoint" + i.ToString("D2"), GameObject.Find("Stage"));
 				float z = course.FieldLength * i / (points.Length - 1);
 				point.transform.position = new Vector3(-10f, 6f, z - 5f);
 				point.transform.LookAt(new Vector3(0f, 0f, z));
