@@ -76,14 +76,17 @@ namespace BeachFlags.Tests
 				run.Type("wait 2");
 				Vector3 standard = Position("TypeSelect/StandardButton");
 				Vector3 hunt = Position("TypeSelect/FlagHuntButton");
+				Vector3 chara = Position("MainMenu/CharaSelectButton");
 				Assert.InRange(standard.x, -Screen.width / 2, Screen.width / 2);
 				Assert.InRange(hunt.x, -Screen.width / 2, Screen.width / 2);
-				for (int i = 0; i < 2; i++) {
+				// Each time, mode select is also closed before its panels settle: mid-fall, then just after landing.
+				foreach (string closeAfter in new[] { "wait 0.3", "wait 1" }) {
 					run.Type("tap TypeSelect/BackButton", "tap UpgradeWindow/NoButton", "wait 2");
 					Assert.InRange(Position("MainMenu/GameSelectButton").x, -Screen.width / 2, Screen.width / 2);
-					run.Type("tap MainMenu/GameSelectButton", "wait 2");
+					run.Type("tap MainMenu/GameSelectButton", closeAfter, "tap TypeSelect/BackButton", "tap MainMenu/GameSelectButton", "wait 2");
 					Assert.Equal(standard, Position("TypeSelect/StandardButton"));
 					Assert.Equal(hunt, Position("TypeSelect/FlagHuntButton"));
+					Assert.Equal(chara, Position("MainMenu/CharaSelectButton"));
 				}
 			}
 		}

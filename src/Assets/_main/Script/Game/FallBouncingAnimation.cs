@@ -22,6 +22,8 @@ public class FallBouncingAnimation : MonoBehaviour {
 	private Vector3 mEndPos;
 	private float mTime;
 	private bool mIsPlaying = false;
+	//落ちている間にこの演出が置いた位置（落ち終わったらnull）
+	private Vector3? mFallPos;
 
 	//今の位置から落ちる演出を始める
 	public void StartAnimation( Vector2 scale ) {
@@ -29,6 +31,7 @@ public class FallBouncingAnimation : MonoBehaviour {
 		mEndPos = mStartPos + new Vector3( fallDistance.x * scale.x, fallDistance.y * scale.y, 0.0f );
 		mTime = 0.0f;
 		mIsPlaying = true;
+		mFallPos = mStartPos;
 	}
 
 	void Update() {
@@ -38,13 +41,25 @@ public class FallBouncingAnimation : MonoBehaviour {
 
 		mTime += Time.deltaTime;
 		float rate = ( fallTime > 0.0f ) ? Mathf.Clamp( mTime / fallTime, 0.0f, 1.0f ) : 1.0f;
-		transform.localPosition = mStartPos + ( mEndPos - mStartPos ) * Bounce( rate );
+		//落ち終わった後や、ほかから動かされた後は動かさない
+		if( mFallPos == transform.localPosition ) {
+			transform.localPosition = mStartPos + ( mEndPos - mStartPos ) * Bounce( rate );
+			mFallPos = ( rate < 1.0f ) ? transform.localPosition : (Vector3?)null;
+		}
 
 		if( mTime >= fallTime + endWaitTime ) {
 			mIsPlaying = false;
 			if( targetObject != null && messageName != null && messageName.Length > 0 ) {
 				targetObject.SendMessage( messageName );
 			}
+		}
+	}
+
+	//落ちている途中で隠されたら落ちきった位置に置く
+	void OnDisable() {
+		if( mFallPos == transform.localPosition ) {
+			transform.localPosition = mEndPos;
+			mFallPos = null;
 		}
 	}
 
