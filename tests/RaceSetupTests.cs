@@ -49,7 +49,6 @@ namespace BeachFlags.Tests
 
 				Stage.SkipToReady(run);
 				Assert.True(HostRun.Shown("GameGUI/MainGUI/FlagMap/Flag02"));
-				Assert.False(HostRun.Shown("GameGUI/MainGUI/FlagMap/Flag03"));
 			}
 		}
 

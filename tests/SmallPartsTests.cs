@@ -53,10 +53,13 @@ namespace BeachFlags.Tests
 		}
 
 		[Fact]
-		public void AutoScaleUnityScrollGui_SizeBySmallerSide()
+		public void AutoScaleUnityScrollGui_MovesByTheScreen_SizeBySmallerSide()
 		{
 			using (new HostRun()) {
-				Assert.Equal(new Vector2(150f, 150f), Wide<AutoScaleUnityScrollGui>().sizeDelta);
+				RectTransform rect = Wide<AutoScaleUnityScrollGui>();
+				Assert.Equal(new Vector2(150f, 150f), rect.sizeDelta);
+				// x: its left edge, -40, at -80, plus half its width scaled by 2: 20; y by 1.5, z by 1.125.
+				Assert.Equal(new Vector3(20f, 15f, 5.625f), rect.localPosition);
 			}
 		}
 

@@ -111,7 +111,7 @@ namespace GooglePlayGames
 	// The player on this device: the sign-in succeeds (it is no licence or purchase).
 	public class PlayGamesLocalUser : ILocalUser
 	{
-		public bool authenticated { get; internal set; }
+		internal bool authenticated { get; set; }
 
 		public void Authenticate(Action<bool> callback)
 		{

@@ -104,10 +104,6 @@ namespace UnityEditor.Animations
 	{
 		If = 1,
 		IfNot = 2,
-		Greater = 3,
-		Less = 4,
-		Equals = 6,
-		NotEqual = 7,
 	}
 
 	public class AnimatorController : RuntimeAnimatorController
@@ -194,26 +190,18 @@ namespace UnityEditor.Animations
 		public AnimatorState destinationState;
 		public bool hasExitTime;
 		public float exitTime;
-		readonly List<KeyValuePair<string, Func<float, bool>>> conditions = new List<KeyValuePair<string, Func<float, bool>>>();
+		// Each parameter with whether it must be set (If) or not (IfNot); the threshold is for Unity's other modes.
+		readonly List<KeyValuePair<string, bool>> conditions = new List<KeyValuePair<string, bool>>();
 
 		public void AddCondition(AnimatorConditionMode mode, float threshold, string parameter)
 		{
-			Func<float, bool> test;
-			switch (mode) {
-			case AnimatorConditionMode.If: test = v => v != 0f; break;
-			case AnimatorConditionMode.IfNot: test = v => v == 0f; break;
-			case AnimatorConditionMode.Greater: test = v => v > threshold; break;
-			case AnimatorConditionMode.Less: test = v => v < threshold; break;
-			case AnimatorConditionMode.Equals: test = v => v == threshold; break;
-			default: test = v => v != threshold; break;
-			}
-			conditions.Add(new KeyValuePair<string, Func<float, bool>>(parameter, test));
+			conditions.Add(new KeyValuePair<string, bool>(parameter, mode == AnimatorConditionMode.If));
 		}
 
 		internal bool Holds(Parameters parameters)
 		{
 			foreach (var c in conditions) {
-				if (!c.Value(parameters.Value(c.Key))) return false;
+				if ((parameters.Value(c.Key) != 0f) != c.Value) return false;
 			}
 			return true;
 		}

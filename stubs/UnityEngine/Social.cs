@@ -1,4 +1,4 @@
-// Stand-in for UnityEngine.Social and UnityEngine.SocialPlatforms: a local player signs in; each request prints what was sent or shown.
+// Stand-in for UnityEngine.Social and UnityEngine.SocialPlatforms: each call goes to the platform a plug-in makes active.
 using System;
 using UnityEngine.SocialPlatforms;
 
@@ -6,7 +6,6 @@ namespace UnityEngine.SocialPlatforms
 {
 	public interface ILocalUser
 	{
-		bool authenticated { get; }
 		void Authenticate(Action<bool> callback);
 	}
 
@@ -18,74 +17,14 @@ namespace UnityEngine.SocialPlatforms
 		void ShowLeaderboardUI();
 		void ShowAchievementsUI();
 	}
-
-	// The platform in use when no other is made active: the player on this device, once signed in.
-	public class Local : ISocialPlatform
-	{
-		readonly LocalUser user = new LocalUser();
-
-		public ILocalUser localUser { get { return user; } }
-
-		public void ReportScore(long score, string board, Action<bool> callback)
-		{
-			Send("ReportScore " + score + " to " + board, callback);
-		}
-
-		public void ReportProgress(string achievementID, double progress, Action<bool> callback)
-		{
-			Send("ReportProgress " + achievementID + " " + progress, callback);
-		}
-
-		public void ShowLeaderboardUI()
-		{
-			Send("ShowLeaderboardUI", null);
-		}
-
-		public void ShowAchievementsUI()
-		{
-			Send("ShowAchievementsUI", null);
-		}
-
-		// Done only for a signed-in player; the callback hears whether it was.
-		void Send(string request, Action<bool> callback)
-		{
-			Debug.Log("Social: " + request + (user.authenticated ? "" : " refused (not signed in)"));
-			if (callback != null)
-				callback(user.authenticated);
-		}
-	}
-
-	public class LocalUser : ILocalUser
-	{
-		public bool authenticated { get; private set; }
-
-		public void Authenticate(Action<bool> callback)
-		{
-			authenticated = true;
-			Debug.Log("Social: Authenticate: signed in as the local player");
-			if (callback != null)
-				callback(true);
-		}
-	}
 }
 
 namespace UnityEngine
 {
 	public static class Social
 	{
-		static ISocialPlatform active;
-
-		// A plug-in platform may make itself active; the local one answers otherwise.
-		public static ISocialPlatform Active
-		{
-			get
-			{
-				if (active == null)
-					active = new Local();
-				return active;
-			}
-			set { active = value; }
-		}
+		// Set by the plug-in (PlayGamesPlatform.Activate) before the game's first call; none before that.
+		public static ISocialPlatform Active { get; set; }
 
 		public static ILocalUser localUser { get { return Active.localUser; } }
 
@@ -109,10 +48,10 @@ namespace UnityEngine
 			Active.ShowAchievementsUI();
 		}
 
-		// Engine.Reset: back to the local platform.
+		// Engine.Reset: no platform active until one is made so again.
 		internal static void Reset()
 		{
-			active = null;
+			Active = null;
 		}
 	}
 }
