@@ -38,6 +38,9 @@ namespace BeachFlags
 			case "drag":
 				if (Need(words, 3)) Drag(words);
 				break;
+			case "tilt":
+				if (Need(words, 2)) Tilt(Number(words[1]) * Mathf.Deg2Rad);
+				break;
 			case "wait":
 				if (Need(words, 2)) Engine.Run(Number(words[1]));
 				break;
@@ -89,6 +92,12 @@ namespace BeachFlags
 				Engine.Frame();
 			}
 			Engine.TouchUp();
+		}
+
+		// The phone held upright, rolled that far (to the right when positive): its gravity until the next tilt.
+		static void Tilt(float radians)
+		{
+			Input.gyro.gravity = new Vector3(Mathf.Sin(radians), -Mathf.Cos(radians), 0f);
 		}
 
 		// The frames that seconds take (at least one).

@@ -73,6 +73,32 @@ namespace BeachFlags.Tests
 			}
 		}
 
+		// BeachGameGUIManager GyroUpdate: once up, a tilt of 5 degrees or more steers the player that way.
+		[Fact]
+		public void Tilt_SteersTheRunningPlayer()
+		{
+			using (HostRun run = new HostRun()) {
+				Stage.ToStart(run, Mission.CupType.Standard, 0);
+				Player2 player = Stage.Runner(0);
+				// Up with a touch, as on a phone (the RunButton shows), then past the turn towards the flags.
+				run.Type("tap GameGUI/MainGUI/TouchScreen");
+				Assert.True(Stage.PlayUntil(() => player.NowState == Player2.PlayerState.Dush, 3f));
+				Stage.Play(2f);
+				// Four RunButton taps under that tilt, from x = 0 heading straight up the beach: the x reached.
+				System.Func<string, float> sideways = tilt => {
+					player.transform.position = new Vector3(0f, 0f, 2f);
+					player.SetAngle(0f);
+					string tap = "tap GameGUI/MainGUI/RunButton";
+					run.Type(tilt, tap, tap, tap, tap);
+					return player.transform.position.x;
+				};
+				float right = sideways("tilt 25");
+				float left = sideways("tilt -25");
+				float straight = sideways("tilt 3");
+				Assert.True(right > 0.1f && left < -0.1f && Mathf.Abs(straight) < 0.01f, right + " " + left + " " + straight);
+			}
+		}
+
 		[Fact]
 		public void CourseOut_PushedBack_WithWarning()
 		{
