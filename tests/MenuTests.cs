@@ -72,13 +72,19 @@ namespace BeachFlags.Tests
 		public void MenuPanels_SlideInToTheSameRestOnScreen_EveryTime()
 		{
 			using (HostRun run = new HostRun()) {
-				Menu.EnterAndCloseNag(run);
-				run.Type("wait 2");
+				Menu.Returning(run);
+				// Where the panels rest, read while the menu fades in, before they first slide.
+				run.Type("tap TitleGUI_En(Clone)/GameStartButton", "wait 1.5");
+				Assert.False(run.Logged("CompleteFadeIn"));
 				Vector3 standard = Position("TypeSelect/StandardButton");
 				Vector3 hunt = Position("TypeSelect/FlagHuntButton");
 				Vector3 chara = Position("MainMenu/CharaSelectButton");
 				Assert.InRange(standard.x, -Screen.width / 2, Screen.width / 2);
 				Assert.InRange(hunt.x, -Screen.width / 2, Screen.width / 2);
+				// Mode select opened as soon as the menu has faded in, while its panels still bounce in.
+				run.Type("wait 0.7", "tap UpgradeWindow/NoButton", "tap MainMenu/GameSelectButton", "wait 3");
+				Assert.Equal(standard, Position("TypeSelect/StandardButton"));
+				Assert.Equal(hunt, Position("TypeSelect/FlagHuntButton"));
 				// Each time, mode select is also closed before its panels settle: mid-fall, then just after landing.
 				foreach (string closeAfter in new[] { "wait 0.3", "wait 1" }) {
 					run.Type("tap TypeSelect/BackButton", "tap UpgradeWindow/NoButton", "wait 2");

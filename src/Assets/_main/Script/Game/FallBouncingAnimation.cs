@@ -27,8 +27,13 @@ public class FallBouncingAnimation : MonoBehaviour {
 
 	//今の位置から落ちる演出を始める
 	public void StartAnimation( Vector2 scale ) {
+		Vector3 fall = new Vector3( fallDistance.x * scale.x, fallDistance.y * scale.y, 0.0f );
+		//落ちている途中で止まった位置へ戻る落ち方なら、前の落ちきる位置へ落ちるようにずらす
+		if( transform.localPosition == mFallPos - fall ) {
+			transform.localPosition = mEndPos - fall;
+		}
 		mStartPos = transform.localPosition;
-		mEndPos = mStartPos + new Vector3( fallDistance.x * scale.x, fallDistance.y * scale.y, 0.0f );
+		mEndPos = mStartPos + fall;
 		mTime = 0.0f;
 		mIsPlaying = true;
 		mFallPos = mStartPos;
