@@ -63,6 +63,8 @@ namespace BeachFlags.Tests
 
 				run.Type("tap CourseSelect/BackButton", "tap MainMenu/LeaderboardButton", "tap MainMenu/AchievementButton");
 				Assert.True(run.Logged("Ad: banner smart hidden"));
+				// Leaving the cup shows an interstitial: a new one was loaded after the title's closed.
+				Assert.True(run.Logged("Ad: interstitial shown"));
 				Assert.True(HostRun.Shown("TypeSelect") && !HostRun.Shown("CourseSelect/FlagHuntRoulette"));
 				Assert.True(run.Logged("PlayGames: leaderboard UI shown") && run.Logged("PlayGames: achievements UI shown"));
 			}

@@ -45,6 +45,12 @@ namespace BeachFlags.Tests
 				run.Type("tap OnesCompanyRectangle/Display/CloseButton", "wait 1.5");
 				Assert.False(HostRun.Shown("OnesCompanyRectangle/Display"));
 				Assert.True(run.Logged("CompleteFadeIn") && HostRun.Shown("UpgradeWindow"));
+
+				// With ads to give again, the next scene change asks for a new interstitial, and it loads.
+				run.Log.Clear();
+				run.Type("tap UpgradeWindow/NoButton", "tap TypeSelect/StandardButton", "tap CourseSelect/EnterButton",
+					"tap CupSelectGUI/Window/EntryButton");
+				Assert.True(run.Logged("interstitialAd Lode Succes"));
 			}
 		}
 	}

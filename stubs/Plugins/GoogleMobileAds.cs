@@ -103,13 +103,19 @@ namespace GoogleMobileAds.Api
 		public event EventHandler<EventArgs> OnAdClosed;
 
 		private bool loaded;
+		private bool destroyed;
 
 		public InterstitialAd(string adUnitId)
 		{
 		}
 
+		// A destroyed ad loads no more: a new one is made for the next ad.
 		public void LoadAd(AdRequest request)
 		{
+			if (destroyed) {
+				Debug.Log("Ad: a destroyed interstitial can't load");
+				return;
+			}
 			loaded = AdNetworks.Load("interstitial", Failed);
 			if (loaded && OnAdLoaded != null) {
 				OnAdLoaded(this, EventArgs.Empty);
@@ -137,6 +143,7 @@ namespace GoogleMobileAds.Api
 		public void Destroy()
 		{
 			loaded = false;
+			destroyed = true;
 			Debug.Log("Ad: interstitial destroyed");
 		}
 

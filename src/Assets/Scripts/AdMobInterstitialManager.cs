@@ -51,6 +51,11 @@ public class AdMobInterstitialManager : MonoBehaviour {
 
 		if (Application.isEditor) return;
 		
+		Request();
+	}
+
+	public void Request()
+	{
 		admobInterstitial = new InterstitialAd(androidAdmobID);
 		
 		admobInterstitial.OnAdLoaded += delegate(object handler, EventArgs EventArgs) {
@@ -73,11 +78,6 @@ public class AdMobInterstitialManager : MonoBehaviour {
 			Debug.Log("interstitialAd Lode Failed");
 		};
 		
-		Request();
-	}
-
-	public void Request()
-	{
 		AdRequest request = new AdRequest.Builder().Build();
 		
 		admobInterstitial.LoadAd(request);

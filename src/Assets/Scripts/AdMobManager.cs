@@ -66,6 +66,8 @@ public class AdMobManager : MonoBehaviour {
 		if (Application.isEditor) return;
 		
 		if(Application.platform == RuntimePlatform.Android) {
+			if(bannerView != null)
+				bannerView.Destroy();
 			install(androidAdmobID, position);
 		}
 	}

@@ -67,6 +67,8 @@ public class AdmobRectangleManager : MonoBehaviour {
 	public void requestBanner(){
 		string unitid = AndroidBannerUnitId;
 		
+		if(bannerView != null)
+			bannerView.Destroy();
 		install(unitid);
 	}
 	
