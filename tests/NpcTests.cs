@@ -54,6 +54,29 @@ namespace BeachFlags.Tests
 			}
 		}
 
+		// Player2 FindCheckPoint: a flag within diving reach becomes the running opponent's target only when it lies ahead.
+		[Fact]
+		public void FlagHunt_CheckPointSearch_TakesOnlyAFlagAhead()
+		{
+			using (HostRun run = new HostRun()) {
+				Stage.ToStart(run, Mission.CupType.FlagHunt, 0);
+				Player2 npc = Stage.Runner(1);
+				Assert.True(Stage.PlayUntil(() => npc.NowState == Player2.PlayerState.Dush, 4f));
+				FlagManager flags = Singleton<FlagManager>.Instance;
+				// Just past flag 0, heading on up the beach, bound for a far point.
+				npc.transform.position = flags.GetFlagPos(0) + new Vector3(0f, 0f, 0.5f);
+				npc.NPCTargetPos = new Vector3(0f, 0f, 100f);
+				npc.TargetPointNum = -1;
+				npc.SetAngle(0f);
+				npc.FindCheckPoint();
+				Assert.Equal(-1, npc.TargetPointNum);
+				// Turned round: the flag is ahead.
+				npc.SetAngle(180f);
+				npc.FindCheckPoint();
+				Assert.Equal(flags.GetSelectFlagNum(0), npc.TargetPointNum);
+			}
+		}
+
 		static List<int> Targets(Player2 npc, Player2.NPCTargetAIType type)
 		{
 			Layout.Set(npc, "mNPCTargetAIType", type);

@@ -52,6 +52,22 @@ namespace BeachFlags.Tests
 			}
 		}
 
+		// FlagManager: flags made in one frame past the four it holds go, the first four register.
+		[Fact]
+		public void CreateFlag_PastFourInOneFrame_ExtraFlagGoes()
+		{
+			using (HostRun run = new HostRun()) {
+				Stage.Enter(run, Mission.CupType.Standard, 0);
+				FlagManager flags = Singleton<FlagManager>.Instance;
+				flags.CreateFlag(new Vector3(-6f, 0f, 10f));
+				flags.CreateFlag(new Vector3(6f, 0f, 10f));
+				Engine.Frames(2);
+				Assert.False(run.Logged("Exception"));
+				Assert.Equal(4, flags.FlagNowNum);
+				Assert.DoesNotContain(Engine.RootObjects(), o => o.name == "BeachFlag(Clone)");
+			}
+		}
+
 		static object Field(object target, string name)
 		{
 			return target.GetType().GetField(name, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(target);

@@ -152,6 +152,18 @@ namespace BeachFlags.Tests
 			}
 		}
 
+		// Player2 UpdateCollision: on sand that lies higher than 0, the runners stand on it.
+		[Fact]
+		public void RaisedSand_RunnersStandOnIt()
+		{
+			using (HostRun run = new HostRun()) {
+				Stage.Enter(run, Mission.CupType.Standard, 0);
+				GameObject.Find("Stage/Ground").transform.position = new Vector3(0f, 0.5f, 0f);
+				Stage.Play(0.1f);
+				Assert.Equal(0.5f, Stage.Runner(0).transform.position.y, 3);
+			}
+		}
+
 		// Player2 OnTriggerEnter: the push on bumping into a runner goes straight away from it.
 		[Fact]
 		public void Bump_PushesStraightAwayFromTheOtherRunner()

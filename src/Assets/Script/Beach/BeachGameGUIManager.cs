@@ -863,7 +863,7 @@ public class BeachGameGUIManager : Singleton<BeachGameGUIManager>
 					
 				}else
 				{
-					GameObject newObj = (GameObject)Instantiate(flag,flag.transform.position + new Vector3(56 * winPoint,0,0),Quaternion.identity);
+					GameObject newObj = (GameObject)Instantiate(flag,flag.transform.position + new Vector3(56 * winPoint * widthRate,0,0),Quaternion.identity);
 					newObj.transform.parent = charaWindow.transform;
 				}
 				
@@ -1154,7 +1154,7 @@ public class BeachGameGUIManager : Singleton<BeachGameGUIManager>
 			if(Singleton<Game>.Instance.GameNowStageNum == Singleton<BeachGameBase>.Instance .StageNum -1)
 			{
 				
-				if(Singleton<Game>.Instance .TournamentCharaPoint [0] > Singleton<Game>.Instance.RuleGetPoint)
+				if(Singleton<Game>.Instance .TournamentCharaPoint [0] >= Singleton<Game>.Instance.RuleGetPoint)
 				{
 					Singleton<GameProductionManager>.Instance.StageClearStart();
 					Singleton<CharacterModelManager>.Instance.GetCharaData(0).StartResult(true);

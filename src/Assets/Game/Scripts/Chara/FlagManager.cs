@@ -58,6 +58,13 @@ public class FlagManager : Singleton<FlagManager>
 
     public int SetFlagData(Flag flag)
     {
+        //最大数を超えて生成されたフラグは登録せずに消す
+        if (flagNowNum >= flagMaxNum)
+        {
+            Destroy(flag.gameObject);
+            return -1;
+        }
+
         flagData[flagNowNum] = flag;
         flagData[flagNowNum].transform.parent = this.transform;
         int ind = flagNowNum;

@@ -1343,17 +1343,17 @@ public class Player2 : MonoBehaviour
 				//角度を使ったタイミング認識
 				float angle = Mathf.Atan2(Input.gyro.gravity.y, Input.gyro.gravity.x) * 180 / Mathf.PI + 90;
 
-				if (angle >= 5.0f)
+				if (charIndex == 0 && angle >= 5.0f)
 				{
 					mAnimator.SetInteger("animStartAngleState", 1);
 					rotateSucces = true;
 				}
-				else if (angle <= -5.0f)
+				else if (charIndex == 0 && angle <= -5.0f)
 				{
 					mAnimator.SetInteger("animStartAngleState", 2);
 					rotateSucces = true;
 				}
-				else
+				else if (charIndex == 0)
 				{
 					mAnimator.SetInteger("animStartAngleState", Random.Range(1, 3));
 				}
@@ -1784,7 +1784,7 @@ public class Player2 : MonoBehaviour
 
 				float radResult = Mathf.Acos(newRad) * 180 / Mathf.PI;
 
-				if (radResult < 45 || radResult > -45)
+				if (radResult < 45 && radResult > -45)
 				{
 					Debug.Log("NPCSetTargetPoint change flagManager.GetSelectFlagNum(i) " + flagManager.GetSelectFlagNum(i));
 					CharacterModelManager.Instance.NPCSetTargetPoint(charIndex, flagManager.GetSelectFlagNum(i));
@@ -2609,6 +2609,8 @@ public class Player2 : MonoBehaviour
 		if (mController.isGrounded == false)
 		{
 			RaycastHit hit;
+			//障害物の判定で地面の高さを消さないように別に受ける
+			RaycastHit objectHit;
 
 			Vector3 checkPos = transform.Find(mStringPCNum).transform.Find("koshi1").gameObject.transform.position;
 
@@ -2616,7 +2618,7 @@ public class Player2 : MonoBehaviour
 
 			if (Physics.Raycast(checkPos, -Vector3.up, out hit, float.PositiveInfinity, 1 << LayerMask.NameToLayer("Ground")))
 			{
-				if (Physics.Raycast(checkPos, -Vector3.up, out hit, float.PositiveInfinity, 1 << LayerMask.NameToLayer("Object")) == false)
+				if (Physics.Raycast(checkPos, -Vector3.up, out objectHit, float.PositiveInfinity, 1 << LayerMask.NameToLayer("Object")) == false)
 				{
 					Vector3 pos = transform.position;
 					pos.y = hit.point.y;
@@ -3193,6 +3195,8 @@ public class Player2 : MonoBehaviour
 	public void ChangeFace(FaceType face)
 	{
 		Material hairMaterial = faceRenderer.materials[mFaceMaterialIndex];
+		//顔のテクスチャーはAwakeと同じく使用キャラの番号のフォルダから読む
+		string tmpString = "pc" + ((int)useCharaType).ToString("D2");
 
 		switch (face)
 		{
@@ -3201,15 +3205,15 @@ public class Player2 : MonoBehaviour
 			break;
 
 			case FaceType.Happy:
-				hairMaterial.mainTexture = Resources.Load("Texture/Character/" + mStringPCNum + "/" + mStringPCNum + "_face01", typeof(Texture)) as Texture;
+				hairMaterial.mainTexture = Resources.Load("Texture/Character/" + tmpString + "/" + tmpString + "_face01", typeof(Texture)) as Texture;
 			break;
 
 			case FaceType.Happier:
-				hairMaterial.mainTexture = Resources.Load("Texture/Character/" + mStringPCNum + "/" + mStringPCNum + "_face02", typeof(Texture)) as Texture;
+				hairMaterial.mainTexture = Resources.Load("Texture/Character/" + tmpString + "/" + tmpString + "_face02", typeof(Texture)) as Texture;
 			break;
 
 			case FaceType.Bad:
-				hairMaterial.mainTexture = Resources.Load("Texture/Character/" + mStringPCNum + "/" + mStringPCNum + "_face03", typeof(Texture)) as Texture;
+				hairMaterial.mainTexture = Resources.Load("Texture/Character/" + tmpString + "/" + tmpString + "_face03", typeof(Texture)) as Texture;
 			break;
 
 			default:
