@@ -25,6 +25,21 @@ namespace BeachFlags.Tests
 			}
 		}
 
+		// A fade-out with no one to tell when it ends, then a fade-in: the screen clears, the game runs on.
+		[Fact]
+		public void FadeOutWithoutCallback_ThenFadeIn_ClearsTheScreen()
+		{
+			using (HostRun run = new HostRun()) {
+				run.Start();
+				Singleton<Fade>.Instance.FadeOut(0.5f);
+				run.Type("wait 1");
+				Singleton<Fade>.Instance.FadeIn(0.5f);
+				run.Type("wait 1");
+				Assert.True(run.Logged("CompleteFadeIn") && !HostRun.Shown("Fade/Filter"));
+				Assert.False(Singleton<Game>.Instance.IsPause);
+			}
+		}
+
 		// No ad to give: the house ad shows instead of the interstitial; closing it lets the menu go on.
 		[Fact]
 		public void NoFill_TitleToMenu_ShowsHouseAd_CloseGoesOn()

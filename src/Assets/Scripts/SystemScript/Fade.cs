@@ -260,10 +260,8 @@ public class Fade : Singleton<Fade>
 	{
 		Debug.Log ("CompleteFadeOut");
 
-		if (mCallbackTarget == null || mCallbackMethodName == null || mCallbackMethodName.Length == 0)
-			return;
-		
-		mCallbackTarget.SendMessage(mCallbackMethodName);
+		if (mCallbackTarget != null && mCallbackMethodName != null && mCallbackMethodName.Length != 0)
+			mCallbackTarget.SendMessage(mCallbackMethodName);
 
 		if (!Game.Instance.IsRestartSkip) 
 		{
