@@ -34,5 +34,18 @@ namespace BeachFlags.Tests
 				Assert.Equal(0.25f, Singleton<Game>.Instance.SEVolume, 2);
 			}
 		}
+
+		// The title's BGM paused: the menu, asking for the same BGM, plays it on.
+		[Fact]
+		public void PausedBgm_PlaysOnWhenTheNextSceneAsksForIt()
+		{
+			using (HostRun run = new HostRun()) {
+				Menu.Returning(run);
+				Singleton<SoundManager>.Instance.PauseBGM(SoundManager.BGMType.Primary);
+				Assert.Empty(Playing("BGM_Menu"));
+				run.Type("tap TitleGUI_En(Clone)/GameStartButton", "wait 2.5");
+				Assert.Single(Playing("BGM_Menu"));
+			}
+		}
 	}
 }

@@ -34,6 +34,7 @@ namespace UnityEngine
 		bool m_Loop;
 
 		bool m_Playing;
+		bool m_Paused;
 		float m_StartTime;
 
 		public AudioClip clip { get { return m_Clip; } set { m_Clip = value; } }
@@ -57,18 +58,29 @@ namespace UnityEngine
 		public void Play()
 		{
 			m_Playing = true;
+			m_Paused = false;
 			m_StartTime = Now;
 		}
 
 		public void Stop()
 		{
 			m_Playing = false;
+			m_Paused = false;
 		}
 
-		// Nothing resumes a paused source here (no UnPause call), so a pause stops it.
 		public void Pause()
 		{
+			m_Paused = m_Playing;
 			m_Playing = false;
+		}
+
+		// A paused source plays again; a stopped one stays stopped.
+		public void UnPause()
+		{
+			if (!m_Paused)
+				return;
+			m_Paused = false;
+			m_Playing = true;
 		}
 	}
 }

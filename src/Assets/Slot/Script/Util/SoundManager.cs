@@ -76,6 +76,12 @@ public class SoundManager : Singleton<SoundManager>
 		
 		if(mBGMNames[(int)type] == bgmName)
 		{
+			// 一時停止中なら再開する
+			if(!mBGMSources[(int)type].isPlaying)
+			{
+				mBGMSources[(int)type].UnPause();
+				return true;
+			}
 			Debug.Log(bgmName + " is already playing.");
 			return false;
 		}
