@@ -34,6 +34,17 @@ namespace BeachFlags.Tests
 				run.Type("mouse 700 320", "drag 550 320 1", "wait 1");
 				Assert.Equal(4, Menu.Front("StandardRoulette"));
 				Assert.False(run.Logged("フリック扱い"));
+
+				// Two quick flicks (and clicks): the first one's reset doesn't cut the second short.
+				run.Log.Clear();
+				run.Type("mouse 700 320", "drag 400 320 0.05", "mouse 700 320", "drag 400 320 0.05");
+				Assert.Equal(2, run.Count("Flick : Left"));
+				TouchManager touch = Singleton<TouchManager>.Instance;
+				touch.ClickOn();
+				Engine.Run(0.1f);
+				touch.ClickOn();
+				Engine.Run(0.15f);
+				Assert.True(touch.IsClick());
 			}
 		}
 

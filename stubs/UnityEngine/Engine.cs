@@ -538,6 +538,11 @@ namespace UnityEngine
 			invokes.Add(t);
 		}
 
+		internal static void CancelInvoke(MonoBehaviour owner, string methodName)
+		{
+			invokes.RemoveAll(i => i.owner == owner && i.methodName == methodName);
+		}
+
 		static void RunInvokes()
 		{
 			foreach (InvokeTimer t in invokes.ToArray()) {

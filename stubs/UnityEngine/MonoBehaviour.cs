@@ -29,5 +29,10 @@ namespace UnityEngine
 		{
 			Engine.AddInvoke(this, methodName, time);
 		}
+
+		public void CancelInvoke(string methodName)
+		{
+			Engine.CancelInvoke(this, methodName);
+		}
 	}
 }

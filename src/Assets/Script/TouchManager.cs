@@ -51,6 +51,8 @@ public class TouchManager : Singleton<TouchManager>
 			mIsFlick		= true;
 			mIsPressed		= true;
 			mTouchStartPos	= Input.mousePosition;
+			// 前のタッチで予約した解除は取り消す
+			CancelInvoke("FlickOff");
 			Invoke("FlickOff",0.25f);
 		}
 
@@ -150,6 +152,7 @@ public class TouchManager : Singleton<TouchManager>
 	public void ClickOn()
 	{
 		mIsClick	= true;
+		CancelInvoke("ClickOff");
 		Invoke("ClickOff",0.2f);
 	}
 
