@@ -1,3 +1,4 @@
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -33,11 +34,11 @@ namespace BeachFlags.Tests
 		}
 
 		[Fact]
-		public void AutoScaleSpriteXY_MovesByTheScreen_ScalesItsSpriteBySmallerSide()
+		public void AutoScaleSpriteXY_MovesAndScalesItsSpriteByEachSide()
 		{
 			using (new HostRun()) {
 				Transform t = Wide<AutoScaleSpriteXY>("window");
-				Assert.True(t.position == new Vector3(20f, 15f, 5f) && t.GetComponent<tk2dSprite>().scale == new Vector3(1.5f, 1.5f, 1f));
+				Assert.True(t.position == new Vector3(20f, 15f, 5f) && t.GetComponent<tk2dSprite>().scale == new Vector3(2f, 1.5f, 1f));
 			}
 		}
 
@@ -58,8 +59,8 @@ namespace BeachFlags.Tests
 			using (new HostRun()) {
 				RectTransform rect = Wide<AutoScaleUnityScrollGui>();
 				Assert.Equal(new Vector2(150f, 150f), rect.sizeDelta);
-				// x: its left edge, -40, at -80, plus half its width scaled by 2: 20; y by 1.5, z by 1.125.
-				Assert.Equal(new Vector3(20f, 15f, 5.625f), rect.localPosition);
+				// x: its left edge, -40, at -80, plus half its new width: -5; y by 1.5, z by 1.125.
+				Assert.Equal(new Vector3(-5f, 15f, 5.625f), rect.localPosition);
 			}
 		}
 
@@ -68,6 +69,22 @@ namespace BeachFlags.Tests
 		{
 			using (new HostRun()) {
 				Assert.Equal(new Vector2(200f, 150f), Wide<ScrollVerticalAutoScaleWidth>().sizeDelta);
+			}
+		}
+
+		[Fact]
+		public void Utility_RandomDiffersCallToCall_MultipleRandomPicksFromMinToMax()
+		{
+			using (new HostRun()) {
+				// Utility finds the GUI camera once, at its first use.
+				Layout.GuiCamera();
+				int[] draws = new int[10];
+				for (int i = 0; i < draws.Length; i++) {
+					draws[i] = Utility.Random(0, int.MaxValue);
+				}
+				Assert.Equal(10, draws.Distinct().Count());
+				int[] picks = Utility.MultipleRandom(5, 10, 20);
+				Assert.True(picks.Distinct().Count() == 5 && picks.All(n => n >= 10 && n < 20));
 			}
 		}
 
@@ -170,12 +187,15 @@ namespace BeachFlags.Tests
 		[Fact]
 		public void Common_TouchOnAndroid_PathAnglesAndDistances()
 		{
-			using (new HostRun()) {
+			using (HostRun run = new HostRun()) {
+				Engine.Log = run.Log.Add;
 				Input.mousePosition = new Vector3(100f, 200f, 0f);
 				Assert.True(Common.GetTouchPosition() == Vector3.zero);
 				Engine.TouchDown(Layout.Object("Pad"));
 				Engine.Frames(1);
 				Assert.True(Common.GetTouchPosition() == Input.mousePosition);
+				// One finger: no second touch to read.
+				Assert.True(Common.GetTouchPosition(1) == Vector3.zero && !run.Logged("no such touch"));
 				Assert.Equal(Application.persistentDataPath + "/", Common.GetDocumentPath());
 				Assert.Equal(90f, Common.AxisAngleOnAxisPlane(Vector3.zero, Vector3.forward, new Vector3(1f, 1f, 0f), Vector3.up), 3);
 				Assert.Equal(350f, Common.NearAngle(10f, 350f, 40f));

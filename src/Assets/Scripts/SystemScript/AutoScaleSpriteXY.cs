@@ -53,15 +53,14 @@ public class AutoScaleSpriteXY : MonoBehaviour
 		sprite.transform.position = vec;
 			
 		Vector3 currentScale = sprite.scale;
-		float scale = Mathf.Min(resolution.x, resolution.y);
-		sprite.scale = new Vector3(currentScale.x*scale, currentScale.y*scale, currentScale.z);
+		sprite.scale = new Vector3(currentScale.x*resolution.x, currentScale.y*resolution.y, currentScale.z);
 
 		this.mIsScaling = true;
 		this.mScale = resolution;
 
 		for (int i = 0; i < transform.childCount; i++)
 		{
-			SetChildScale(transform.GetChild(i), scale, scale);
+			SetChildScale(transform.GetChild(i), resolution.x, resolution.y);
 		}
 	}
 

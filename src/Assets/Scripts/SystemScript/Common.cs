@@ -47,7 +47,7 @@ public class Common
 		if((Application.platform == RuntimePlatform.Android) ||
 		   (Application.platform == RuntimePlatform.IPhonePlayer) )
 		{
-			if( Input.touchCount > 0 )
+			if( Input.touchCount > num )
 			{
 				return Input.GetTouch(num).position;
 			}

@@ -123,6 +123,19 @@ public class AutoScaleUnityScrollGui : MonoBehaviour {
 		if (trans) {
 			Vector2 size = trans.sizeDelta;
 			trans.sizeDelta = new Vector2 (size.x * scaleX, size.y * scaleY);
+
+			// 左右基準は新しい幅の半分で端の位置を保つ
+			Vector3 scalingOffset = Vector3.zero;
+			if (scalingCenter == ScalingCenter.Left) {
+				scalingOffset.x = halfWidth * (scaleX - scaleRate.x);
+			} else if (scalingCenter == ScalingCenter.Right) {
+				scalingOffset.x = halfWidth * (scaleRate.x - scaleX);
+			}
+			if (positionScalingMode == PositionScalingMode.Global) {
+				transform.position += scalingOffset;
+			} else {
+				transform.localPosition += scalingOffset;
+			}
 		}
 	}
 }

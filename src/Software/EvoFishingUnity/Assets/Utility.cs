@@ -9,6 +9,8 @@ public static class Utility
     private static GameObject guiCamera = null;
     private static tk2dCamera   guiCamera_Tk2dCamera = null;
     private static Camera       guiCamera_Camera = null;
+    //乱数の初期化は最初の一回だけ(毎回だと同じミリ秒の呼び出しが同じ値になる)
+    private static bool seeded = false;
 
     static Utility()
     {
@@ -31,20 +33,26 @@ public static class Utility
 
 	public static float Random(float min = 0.0f, float max = 100.0f)
 	{
-		UnityEngine.Random.InitState(DateTime.Now.Hour*60*60*1000 + DateTime.Now.Minute*60*1000 + DateTime.Now.Second*1000 + DateTime.Now.Millisecond);
+		if (!seeded) {
+			seeded = true;
+			UnityEngine.Random.InitState(DateTime.Now.Hour*60*60*1000 + DateTime.Now.Minute*60*1000 + DateTime.Now.Second*1000 + DateTime.Now.Millisecond);
+		}
 		return UnityEngine.Random.Range(min, max);
 	}
 	public static int Random(int min = 0, int max = 100)
 	{
-		UnityEngine.Random.InitState(DateTime.Now.Hour*60*60*1000 + DateTime.Now.Minute*60*1000 + DateTime.Now.Second*1000 + DateTime.Now.Millisecond);
+		if (!seeded) {
+			seeded = true;
+			UnityEngine.Random.InitState(DateTime.Now.Hour*60*60*1000 + DateTime.Now.Minute*60*1000 + DateTime.Now.Second*1000 + DateTime.Now.Millisecond);
+		}
 		return UnityEngine.Random.Range(min, max);
 	}
 	public static int[] MultipleRandom(int num = 2, int min = 0, int max = 100)
 	{
-		int[] nums = new int[max];
-		for (int i = 0; i < max; i++)
+		int[] nums = new int[max - min];
+		for (int i = 0; i < nums.Length; i++)
 		{
-			nums[i] = i;
+			nums[i] = min + i;
 		}
 		
 		for (int i = nums.Length; 1 < i; i--)
