@@ -61,7 +61,7 @@ public class VolumeController : MonoBehaviour
 		posX -= Screen.width * 0.5f;
 		
 		float posLength = Mathf.Abs(MaxPosX - MinPosX);
-		float volume = (posX + MaxPosX) / posLength;
+		float volume = (posX - MinPosX) / posLength;
 		
 		if(posX > MaxPosX)
 			volume = 1.0f;

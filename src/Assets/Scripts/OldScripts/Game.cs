@@ -384,7 +384,7 @@ public class Game : Singleton <Game> {
 		}
 		
 		set {
-			saveData.systemData.BGMVolume = (int)(100.0f*value);
+			saveData.systemData.BGMVolume = (int)(100.0f*value + 0.5f);
 		}
 	}
 	
@@ -395,7 +395,7 @@ public class Game : Singleton <Game> {
 		}
 		
 		set {
-			saveData.systemData.SEVolume = (int)(100.0f*value);
+			saveData.systemData.SEVolume = (int)(100.0f*value + 0.5f);
 		}
 	}
 

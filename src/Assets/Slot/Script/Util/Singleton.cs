@@ -7,7 +7,8 @@ public class Singleton<T> : MonoBehaviour where T : MonoBehaviour
 	// 消えた時の処理
 	void OnDestroy()
 	{
-		Singleton<T>.mInstance = null;
+		if( Singleton<T>.mInstance == this )
+			Singleton<T>.mInstance = null;
 	}
 	
 	/// <summary>
