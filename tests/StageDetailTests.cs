@@ -32,6 +32,21 @@ namespace BeachFlags.Tests
 		}
 
 		[Fact]
+		public void Arrows_LeftHiddenAtTheFirstStageOnly_ShownAgainOnTheNext()
+		{
+			using (HostRun run = new HostRun()) {
+				Menu.EnterAndCloseNag(run);
+				Singleton<Game>.Instance.SetStageUnlockFlg(Mission.CupType.Standard, 1);
+				run.Type("tap TypeSelect/StandardButton", "tap CourseSelect/EnterButton");
+				Assert.True(!HostRun.Shown("CupSelectGUI/LeftButton") && HostRun.Shown("CupSelectGUI/RightButton"));
+
+				run.Type("tap CupSelectGUI/BackButton", "tap CourseSelect/StandardRoulette/Card01", "wait 0.5", "tap CourseSelect/EnterButton");
+				Assert.Equal("cosel_lv_2", HostRun.SpriteName("CupSelectGUI/Window/CupLvNum"));
+				Assert.True(HostRun.Shown("CupSelectGUI/LeftButton") && HostRun.Shown("CupSelectGUI/RightButton"));
+			}
+		}
+
+		[Fact]
 		public void LockedStage_EnterAsksForAnAd_NoKeepsItLocked()
 		{
 			using (HostRun run = new HostRun()) {

@@ -110,7 +110,7 @@ namespace BeachFlags
 				BeachMenuScene.Sprite("Name", chara, "cosel_name_pc_00");
 			}
 
-			// The arrows: hidden, as AddPage leaves them (the page follows the roulette).
+			// The arrows: hidden until a page is shown; AddPage hides the left one at the first stage, the right one at the last.
 			Layout.Inactive(BeachMenuScene.Button("LeftButton", cup, cup, "ArrowButtonLeft", "button_arrow_l"));
 			Layout.Inactive(BeachMenuScene.Button("RightButton", cup, cup, "ArrowButtonRight", "button_arrow_r"));
 			BeachMenuScene.Button("BackButton", cup, gui, "CloseCupMessenger", "button_back");

@@ -180,15 +180,9 @@ public class CupSelect : MonoBehaviour {
 		}
 
 		// 最初のステージなら左矢印を表示しない
-		if(mNowSelectLv == 0)
-		{
-			base.transform.Find ("LeftButton").gameObject.SetActive(false);
-		}
+		base.transform.Find ("LeftButton").gameObject.SetActive(mNowSelectLv != 0);
 		// 最後のステージなら右矢印を表示しない
-		if(mNowSelectLv == mOpenLvNum - 1)
-		{
-			base.transform.Find ("RightButton").gameObject.SetActive(false);
-		}
+		base.transform.Find ("RightButton").gameObject.SetActive(mNowSelectLv != mOpenLvNum - 1);
 		
 		// カメラ情報取得
 		GameObject cameraObj = GameObject.Find("GUICamera");
@@ -415,15 +409,9 @@ public class CupSelect : MonoBehaviour {
 		}
 		
 		// 最初のステージなら左矢印を表示しない
-		if(mNowSelectLv == 0)
-		{
-			base.transform.Find ("LeftButton").gameObject.SetActive(false);
-		}
+		base.transform.Find ("LeftButton").gameObject.SetActive(mNowSelectLv != 0);
 		// 最後のステージなら右矢印を表示しない
-		if(mNowSelectLv == mOpenLvNum - 1)
-		{
-			base.transform.Find ("RightButton").gameObject.SetActive(false);
-		}
+		base.transform.Find ("RightButton").gameObject.SetActive(mNowSelectLv != mOpenLvNum - 1);
 		
 		// カメラ情報取得
 		GameObject cameraObj = GameObject.Find("GUICamera");
@@ -444,7 +432,8 @@ public class CupSelect : MonoBehaviour {
 		{
 			// 鍵を非表示
 			base.transform.Find ("Window/Lock").gameObject.SetActive(false);
-			base.transform.Find ("Window/EntryButton").gameObject.SetActive(true);
+			// スタートボタンはチュートリアルのウィンドウを閉じるまで出さない
+			base.transform.Find ("Window/EntryButton").gameObject.SetActive(!base.transform.Find ("Tutorial").gameObject.activeSelf);
 		}
 		else 
 		{
@@ -531,8 +520,8 @@ public class CupSelect : MonoBehaviour {
 			base.transform.Find ("Window/Title_type").gameObject.SetActive (false);
 		}
 
-		// 戻るボタンを表示
-		base.transform.Find ("BackButton").gameObject.SetActive(true);
+		// チュートリアル中でなければ戻るボタンを表示
+		base.transform.Find ("BackButton").gameObject.SetActive(Singleton<Game>.Instance.IsTutorialPlayed);
 		// ステージルール
 		tk2dSprite ruleSprite = (tk2dSprite)base.transform.Find ("Window/Title_num").gameObject.GetComponent ("tk2dSprite");
 		if (mData.courseRule == Mission.CourseRule.Tournament) {
