@@ -7,7 +7,7 @@ namespace BeachFlags.Tests
 	public class CourseSelectTests
 	{
 		[Fact]
-		public void Roulette_TurnsBySideCardFlickAndSlowSwipe_CardsShowLocksStarsAndAdOffer()
+		public void Roulette_TurnsBySideCardFlickAndSlowSwipe_FlickAfterCancelledDrag_CardsShowLocksStarsAndAdOffer()
 		{
 			using (HostRun run = new HostRun()) {
 				Menu.EnterAndCloseNag(run);
@@ -34,6 +34,10 @@ namespace BeachFlags.Tests
 				run.Type("mouse 700 320", "drag 550 320 1", "wait 1");
 				Assert.Equal(4, Menu.Front("StandardRoulette"));
 				Assert.False(run.Logged("フリック扱い"));
+
+				// A flick right after a short drag that turned nothing is still a flick (two pages).
+				run.Type("mouse 700 320", "drag 690 320", "wait 1", "mouse 700 320", "drag 400 320", "wait 1");
+				Assert.Equal(6, Menu.Front("StandardRoulette"));
 			}
 		}
 

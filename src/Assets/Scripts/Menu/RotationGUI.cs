@@ -126,7 +126,6 @@ public class RotationGUI : MonoBehaviour
             vec.z = transform.position.z + Mathf.Cos((transform.eulerAngles.y + m_RotationInfo[i].Rotation + mAddRotation) * Mathf.Deg2Rad) * m_Range;
             m_RotationInfo[i].RotationGUI.transform.position = vec;
             m_RotationInfo[i].RotationGUI.SetActive(true);
-            m_RotationInfo[i].AdIcon = m_RotationInfo[i].RotationGUI.transform.Find("Ad");
         }
     }
 
@@ -146,6 +145,7 @@ public class RotationGUI : MonoBehaviour
 
         for (int i = 0; i < m_RotationInfo.Length; ++i)
         {
+            m_RotationInfo[i].AdIcon = m_RotationInfo[i].RotationGUI.transform.Find("Ad");
             int currentNum = 2;
             if (i < baseIndex)
             {
@@ -316,6 +316,8 @@ public class RotationGUI : MonoBehaviour
                     {
                         mIsPermit = false;
                     }
+                    // フリック判定の押下時間は押すたびに数えなおす
+                    mPressedTimer = 0f;
                     mIsInitPressed = true;
                 }
             }
