@@ -9,8 +9,8 @@ public class MoreGameView : MonoBehaviour {
 	private int arrayNum;
 	// Use this for initialization
 	void Start () {
-		if(arrayNum > 14) arrayNum -= 15; 
 		arrayNum = (int)targetNum;
+		if(arrayNum > Singleton<Game>.Instance.BannerMoreGames) arrayNum -= Singleton<Game>.Instance.BannerMoreGames + 1;
 		mNowBannerType = arrayNum;
 		if(mNowBannerType != Singleton<Game>.Instance.BannerMoreGames)
 		{

@@ -139,7 +139,7 @@ public class MenuProductionManager : Singleton<MenuProductionManager>
 
     // オートスケーラーによってアニメーションの位置もずらす
     var decPos = this.HuntDecAnimation.gameObject.transform.localPosition;
-    decPos.x = decPos.x + (525.0f * autoScaler.Scale.x);
+    decPos.x = decPos.x + (525.0f * decAutoScaler.Scale.x);
     this.HuntDecAnimation.gameObject.transform.localPosition = decPos;
 
     var sprite = this.HuntDecAnimation.gameObject.GetComponent<tk2dSprite> ();
