@@ -1343,17 +1343,21 @@ public class Player2 : MonoBehaviour
 				//角度を使ったタイミング認識
 				float angle = Mathf.Atan2(Input.gyro.gravity.y, Input.gyro.gravity.x) * 180 / Mathf.PI + 90;
 
-				if (charIndex == 0 && angle >= 5.0f)
+				if (charIndex != 0)
+				{
+					//NPCは固定した回転方向のまま
+				}
+				else if (angle >= 5.0f)
 				{
 					mAnimator.SetInteger("animStartAngleState", 1);
 					rotateSucces = true;
 				}
-				else if (charIndex == 0 && angle <= -5.0f)
+				else if (angle <= -5.0f)
 				{
 					mAnimator.SetInteger("animStartAngleState", 2);
 					rotateSucces = true;
 				}
-				else if (charIndex == 0)
+				else
 				{
 					mAnimator.SetInteger("animStartAngleState", Random.Range(1, 3));
 				}
