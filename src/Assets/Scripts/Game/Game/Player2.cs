@@ -12,7 +12,7 @@ public class Player2 : MonoBehaviour
 
 	private const float MaxSpeedBase = 6.0f;
 
-	private float MaxSpeed = 6.0f;
+	private float MaxSpeed = MaxSpeedBase;
 
 	// プレイヤー識別子
 	[SerializeField]
@@ -546,7 +546,7 @@ public class Player2 : MonoBehaviour
 		mat = rend.materials[0];
 		mat.mainTexture = Resources.Load("Texture/Character/" + tmpString + "/" + tmpString + "_body00", typeof(Texture)) as Texture;
 
-		float tmpWidth = ((float)Screen.width / (float)Screen.height) / 1.7777778f;
+		float tmpWidth = ((float)Screen.width / Screen.height) / 1.7777778f;
 		Vector3 localPos = transform.Find("PlayerMenuCamera").gameObject.transform.localPosition;
 		localPos.x *= tmpWidth;
 		transform.Find("PlayerMenuCamera").gameObject.transform.localPosition = localPos;
@@ -571,7 +571,7 @@ public class Player2 : MonoBehaviour
 			mStartWaitMin = mData.StartWaitMin;
 			mStartWaitMax = mData.StartWaitMax;
 		}
-		MaxSpeed = 6.0f * runMaxSpeed;
+		MaxSpeed = MaxSpeedBase * runMaxSpeed;
 
 		float tmpCourseRate = 1.0f;
 		if (Game.Instance.SelectCourseLength == Mission.CourseLength.Long)
