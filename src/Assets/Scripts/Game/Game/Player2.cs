@@ -919,13 +919,13 @@ public class Player2 : MonoBehaviour
 
 		if (flagLong != -1)
 		{
-			float[] num = { 0.7f, 0.4f, 0.0f };
+			float[] lengthRates = { 0.7f, 0.4f, 0.0f };
 			int progression = 0;
 			Vector3 v = (transform.localPosition - flagManager.GetFlagPos(flagLong));
 			float flagPlayerLength = Mathf.Sqrt(v.x * v.x + v.z * v.z);
 			for (int i = 0; i < 2; i++)
 			{
-				if ((flagPlayerLength / mTargetLength) >= num[i])
+				if ((flagPlayerLength / mTargetLength) >= lengthRates[i])
 				{
 					break;
 				}
@@ -1107,13 +1107,13 @@ public class Player2 : MonoBehaviour
 
 		float tmp = runSpeed;
 
-		float[] num = { 0.7f, 0.4f, 0.0f };
+		float[] lengthRates = { 0.7f, 0.4f, 0.0f };
 		int progression = 0;
 		Vector3 v = transform.localPosition - mNPCTargetPos;
 		float targetPlayerLength = Mathf.Sqrt(v.x * v.x + v.z * v.z);
 		for (int i = 0; i < 2; i++)
 		{
-			if ((targetPlayerLength / mTargetLength) >= num[i])
+			if ((targetPlayerLength / mTargetLength) >= lengthRates[i])
 			{
 				break;
 			}
@@ -1206,47 +1206,47 @@ public class Player2 : MonoBehaviour
 		}
 
 		//各種モードによる適正速度の違い
-		float[] testNum = {1, 1, 1};
-		float[] testNum2 = {1, 1, 1};
+		float[] acceleRates = {1, 1, 1};
+		float[] maxSpeedRates = {1, 1, 1};
 
 		if (Game.Instance.SelectCupType == Mission.CupType.Standard)
 		{
 			switch (mNPCAIType)
 			{
 				case NPCAIType.Default:
-					testNum[0] = 1.0f;
-					testNum[1] = 1.0f;
-					testNum[2] = 1.0f;
-					testNum2[0] = 1.0f;
-					testNum2[1] = 1.0f;
-					testNum2[2] = 1.0f;
+					acceleRates[0] = 1.0f;
+					acceleRates[1] = 1.0f;
+					acceleRates[2] = 1.0f;
+					maxSpeedRates[0] = 1.0f;
+					maxSpeedRates[1] = 1.0f;
+					maxSpeedRates[2] = 1.0f;
 					break;
 				case NPCAIType.FsatDush:
-					testNum[0] = 1.3f;
-					testNum[1] = 0.95f;
-					testNum[2] = 0.75f;
+					acceleRates[0] = 1.3f;
+					acceleRates[1] = 0.95f;
+					acceleRates[2] = 0.75f;
 
-					testNum2[0] = 1.3f;
-					testNum2[1] = 1.0f;
-					testNum2[2] = 0.9f;
+					maxSpeedRates[0] = 1.3f;
+					maxSpeedRates[1] = 1.0f;
+					maxSpeedRates[2] = 0.9f;
 					break;
 				case NPCAIType.FinalDush:
-					testNum[0] = 1.1f;
-					testNum[1] = 1.0f;
-					testNum[2] = 0.9f;
+					acceleRates[0] = 1.1f;
+					acceleRates[1] = 1.0f;
+					acceleRates[2] = 0.9f;
 
-					testNum2[0] = 0.85f;
-					testNum2[1] = 0.95f;
-					testNum2[2] = 1.15f;
+					maxSpeedRates[0] = 0.85f;
+					maxSpeedRates[1] = 0.95f;
+					maxSpeedRates[2] = 1.15f;
 					break;
 				case NPCAIType.MarkDush:
-					testNum[0] = 1.1f;
-					testNum[1] = 1.0f;
-					testNum[2] = 0.9f;
+					acceleRates[0] = 1.1f;
+					acceleRates[1] = 1.0f;
+					acceleRates[2] = 0.9f;
 
-					testNum2[0] = 1.0f;
-					testNum2[1] = 1.05f;
-					testNum2[2] = 0.95f;
+					maxSpeedRates[0] = 1.0f;
+					maxSpeedRates[1] = 1.05f;
+					maxSpeedRates[2] = 0.95f;
 					break;
 			}
 		}
@@ -1257,7 +1257,7 @@ public class Player2 : MonoBehaviour
 		}
 		else if (mStumbleFlag == false && NPCCoolTimeFlg == false && flagManager.GetCatchFlag(mTargetFlagNum) == false)
 		{
-			tmp += NPCRunAcceleBase * NPCRunAccele * testNum[Game.Instance.GameProgression] * 3 * 8 * Time.deltaTime;
+			tmp += NPCRunAcceleBase * NPCRunAccele * acceleRates[Game.Instance.GameProgression] * 3 * 8 * Time.deltaTime;
 		}
 		else
 		{
@@ -1265,9 +1265,9 @@ public class Player2 : MonoBehaviour
 		}
 
 
-		if (tmp >= testNum2[Game.Instance.GameProgression] * NPCConditionRate)
+		if (tmp >= maxSpeedRates[Game.Instance.GameProgression] * NPCConditionRate)
 		{
-			tmp = testNum2[Game.Instance.GameProgression] * NPCConditionRate;
+			tmp = maxSpeedRates[Game.Instance.GameProgression] * NPCConditionRate;
 		}
 		else if (tmp <= 0)
 		{
@@ -1277,7 +1277,7 @@ public class Player2 : MonoBehaviour
 		//スタート時点の速度
 		if (mNowState < PlayerState.Dush)
 		{
-			tmp = testNum2[0] * 0.3f;
+			tmp = maxSpeedRates[0] * 0.3f;
 		}
 
 		if (mStumbleFlag == true && runSpeed <= tmp)
@@ -2775,7 +2775,7 @@ public class Player2 : MonoBehaviour
 			mOldDemoPos = transform.Find(mStringPCNum).transform.Find("koshi1").gameObject.transform.position;
 
 			//障害物への衝突判定
-			float[] num = {45, -45, 0};
+			float[] checkAngles = {45, -45, 0};
 			int numA = 0;
 			mHitCheckRight = false;
 			mHitCheckLeft = false;
@@ -2786,7 +2786,7 @@ public class Player2 : MonoBehaviour
 
 				checkPos.y += mGroundCheckStartHeight;
 
-				float angle = transform.localEulerAngles.y + num[numA];
+				float angle = transform.localEulerAngles.y + checkAngles[numA];
 				angle %= 360;
 				if (angle > 180)
 				{
