@@ -724,7 +724,7 @@ public class Player2 : MonoBehaviour
 				mAngle = mGameCamera.transform.localEulerAngles.y;
 			}
 
-			mAngle = mAngle * 0.017453292f;
+			mAngle = mAngle * Mathf.Deg2Rad;
 			pos.x -= Mathf.Sin(mAngle) * mGameCameraLength.z;
 			pos.y = mGameCameraLength.y;
 			pos.z -= Mathf.Cos(mAngle) * mGameCameraLength.z;
@@ -833,7 +833,7 @@ public class Player2 : MonoBehaviour
 		{
 			angleRad = 180 + (angleRad + 180);
 		}
-		angleRad = angleRad * 0.017453292f;
+		angleRad = angleRad * Mathf.Deg2Rad;
 
 		float tmpJumpSpeed = (mNowState == PlayerState.Jump) ? jumpSpeedDownRate : 1.0f;
 
@@ -1473,7 +1473,7 @@ public class Player2 : MonoBehaviour
 			{
 				angle = 180 + (angle + 180);
 			}
-			angle = angle * 0.017453292f;
+			angle = angle * Mathf.Deg2Rad;
 			Vector3 vA = (flagManager.GetFlagPos(flag) - transform.position);
 
 			//基準点との角度の取得
@@ -1779,7 +1779,7 @@ public class Player2 : MonoBehaviour
 				{
 					angle = 180 + (angle + 180);
 				}
-				angle = angle * 0.017453292f;
+				angle = angle * Mathf.Deg2Rad;
 
 				//基準点との角度の取得
 				float newSin = Mathf.Sin(angle);
@@ -1903,7 +1903,7 @@ public class Player2 : MonoBehaviour
 				angle = 180 + (angle + 180);
 			}
 
-			angle = angle * 0.017453292f;
+			angle = angle * Mathf.Deg2Rad;
 
 			//基準点との角度の取得
 			float newSin = Mathf.Sin(angle);
@@ -1954,7 +1954,7 @@ public class Player2 : MonoBehaviour
 				angle = 180 + (angle + 180);
 			}
 
-			angle = angle * 0.017453292f;
+			angle = angle * Mathf.Deg2Rad;
 
 			//基準点との角度の取得
 			float newSin = Mathf.Sin(angle);
@@ -2111,7 +2111,7 @@ public class Player2 : MonoBehaviour
 				angle = 180 + (angle + 180);
 			}
 
-			angle = angle * 0.017453292f;
+			angle = angle * Mathf.Deg2Rad;
 
 			//基準点との角度の取得
 			float newSin = Mathf.Sin(angle);
@@ -2140,7 +2140,7 @@ public class Player2 : MonoBehaviour
 
 			radResult += 90;
 
-			radResult = radResult * 0.017453292f;
+			radResult = radResult * Mathf.Deg2Rad;
 
 			float tmp = 0.5f;
 			mTargetFlagPos.x += Mathf.Sin(radResult) * tmp;
@@ -2188,7 +2188,7 @@ public class Player2 : MonoBehaviour
 				angle = 180 + (angle + 180);
 			}
 
-			angle = angle * 0.017453292f;
+			angle = angle * Mathf.Deg2Rad;
 
 			//基準点との角度の取得
 			float newSin = Mathf.Sin(angle);
@@ -2216,7 +2216,7 @@ public class Player2 : MonoBehaviour
 
 			radResult += 90;
 
-			radResult = radResult * 0.017453292f;
+			radResult = radResult * Mathf.Deg2Rad;
 
 			float tmp = 0.5f;
 			mTargetFlagPos.x += Mathf.Sin(radResult) * tmp;
@@ -2326,7 +2326,7 @@ public class Player2 : MonoBehaviour
 				{
 					angle = 180 + (angle + 180);
 				}
-				angle *= 0.017453292f;
+				angle *= Mathf.Deg2Rad;
 				tmpPos.x -= Mathf.Sin(angle) * 4.1f;
 				tmpPos.z -= Mathf.Cos(angle) * 4.1f;
 
@@ -2429,7 +2429,7 @@ public class Player2 : MonoBehaviour
 				{
 					angle = 180 + (angle + 180);
 				}
-				angle *= 0.017453292f;
+				angle *= Mathf.Deg2Rad;
 				tmpPos.x -= Mathf.Sin(angle) * 3.3f;
 				tmpPos.z -= Mathf.Cos(angle) * 3.3f;
 
@@ -2658,7 +2658,7 @@ public class Player2 : MonoBehaviour
 				{
 					angleRad = 180 + (angleRad + 180);
 				}
-				angleRad = angleRad * 0.017453292f;
+				angleRad = angleRad * Mathf.Deg2Rad;
 
 				float tmpJumpSpeed = (mNowState == PlayerState.Jump) ? jumpSpeedDownRate : 1.0f;
 
@@ -2726,7 +2726,7 @@ public class Player2 : MonoBehaviour
 						{
 							angleRad = 180 + (angleRad + 180);
 						}
-						angleRad = angleRad * 0.017453292f;
+						angleRad = angleRad * Mathf.Deg2Rad;
 
 						///オブジェクトとの設置判定によりマイナス（後退）してしまったのを打開する処理（オブジェクトとの当たり判定を検知できない時がある）
 						if (mNowState == PlayerState.RunningCatchEnd && mAnimator.GetFloat("animRunnigCatchEndWait") < 1)
@@ -2796,7 +2796,7 @@ public class Player2 : MonoBehaviour
 				{
 					angle = 180 + (angle + 180);
 				}
-				angle *= 0.017453292f;
+				angle *= Mathf.Deg2Rad;
 				checkPos.x += Mathf.Sin(angle) * 0.5f;
 				checkPos.z += Mathf.Cos(angle) * 0.5f;
 
@@ -2860,7 +2860,7 @@ public class Player2 : MonoBehaviour
 		{
 			angle = 180 + (angle + 180);
 		}
-		angle *= 0.017453292f;
+		angle *= Mathf.Deg2Rad;
 		checkPos.x += Mathf.Sin(angle) * runSpeed;
 		checkPos.z += Mathf.Cos(angle) * runSpeed;
 
@@ -3021,7 +3021,7 @@ public class Player2 : MonoBehaviour
 				{
 					tmpAngle = 180 + (tmpAngle + 180);
 				}
-				tmpAngle *= 0.017453292f;
+				tmpAngle *= Mathf.Deg2Rad;
 
 				//基準点との角度の取得
 				float newSin = Mathf.Sin(tmpAngle);
@@ -3037,7 +3037,7 @@ public class Player2 : MonoBehaviour
 				}
 
 				Vector3 pos = transform.localPosition;
-				tmpAngle += radResult * 0.017453292f;
+				tmpAngle += radResult * Mathf.Deg2Rad;
 
 				float tmpLength = Mathf.Sqrt(test2.x * test2.x + test2.z * test2.z) * 3.5f;
 
@@ -3072,7 +3072,7 @@ public class Player2 : MonoBehaviour
 				{
 					tmpAngle = 180 + (tmpAngle + 180);
 				}
-				tmpAngle *= 0.017453292f;
+				tmpAngle *= Mathf.Deg2Rad;
 
 				//基準点との角度の取得
 				float newSin = Mathf.Sin(tmpAngle);
@@ -3097,7 +3097,7 @@ public class Player2 : MonoBehaviour
 				{
 					tmpAngle = 180 + (tmpAngle + 180);
 				}
-				tmpAngle *= 0.017453292f;
+				tmpAngle *= Mathf.Deg2Rad;
 
 				float tmpLength = Mathf.Sqrt(test2.x * test2.x + test2.z * test2.z);
 
