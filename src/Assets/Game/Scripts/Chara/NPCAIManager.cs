@@ -94,7 +94,7 @@ public class NPCAIManager : Singleton<NPCAIManager>
                 continue;           //NPC以外通さない
             }
 
-            if(charaManager.GetNowState(i) >= Player2.PlayerState.Throw)
+            if(charaManager.GetNowState(i) >= Player2.PlayerState.JumpCatch)
             {
                 continue;            //倒れてる場合以下を弾く
             }
@@ -118,12 +118,12 @@ public class NPCAIManager : Singleton<NPCAIManager>
                 continue;           //NPC以外通さない
             }
 
-            if (charaManager.GetNowState(i) < Player2.PlayerState.Run)
+            if (charaManager.GetNowState(i) < Player2.PlayerState.Dush)
             {
                 continue;            //通常状態以外弾く
             }
 
-            if (charaManager.GetNowState(i) >= Player2.PlayerState.Throw)
+            if (charaManager.GetNowState(i) >= Player2.PlayerState.JumpCatch)
             {
                 continue;            //倒れてる場合以下を弾く
             }
@@ -163,12 +163,12 @@ public class NPCAIManager : Singleton<NPCAIManager>
                 continue;           //ターゲット以外はじく
             }
 
-            if (charaManager.GetNowState(i) < Player2.PlayerState.Run)
+            if (charaManager.GetNowState(i) < Player2.PlayerState.Dush)
             {
                 continue;            //通常状態以外弾く
             }
 
-            if (charaManager.GetNowState(i) >= Player2.PlayerState.Throw)
+            if (charaManager.GetNowState(i) >= Player2.PlayerState.JumpCatch)
             {
                 continue;            //倒れてる場合以下を弾く
             }
@@ -618,7 +618,7 @@ public class NPCAIManager : Singleton<NPCAIManager>
                 continue;           //取得してたら処理を除外
             }
 
-            if (charaManager.GetNowState(i) >= Player2.PlayerState.Throw)
+            if (charaManager.GetNowState(i) >= Player2.PlayerState.JumpCatch)
             {
                 continue;            //倒れてる場合以下を弾く
             }
@@ -637,12 +637,12 @@ public class NPCAIManager : Singleton<NPCAIManager>
                 continue;           //NPC以外通さない
             }
 
-            if (charaManager.GetNowState(i) < Player2.PlayerState.Run)
+            if (charaManager.GetNowState(i) < Player2.PlayerState.Dush)
             {
                 continue;            //通常状態以外弾く
             }
 
-            if (charaManager.GetNowState(i) >= Player2.PlayerState.Throw)
+            if (charaManager.GetNowState(i) >= Player2.PlayerState.JumpCatch)
             {
                 continue;            //倒れてる場合以下を弾く
             }

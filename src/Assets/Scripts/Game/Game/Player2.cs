@@ -3514,8 +3514,6 @@ public class Player2 : MonoBehaviour
 		JumpCatchEnd = 7,
 		RunningCatchEnd = 8,
 		Result = 9,
-		Run = Dush,		//走っている
-		Throw = JumpCatch,	//倒れている（飛び込み）
 	}
 
 	public enum TexNum
