@@ -3198,30 +3198,30 @@ public class Player2 : MonoBehaviour
 
 	public void ChangeFace(FaceType face)
 	{
-		Material hairMaterial = faceRenderer.materials[mFaceMaterialIndex];
+		Material faceMaterial = faceRenderer.materials[mFaceMaterialIndex];
 		//顔のテクスチャーはAwakeと同じく使用キャラの番号のフォルダから読む
 		string tmpString = "pc" + ((int)useCharaType).ToString("D2");
 
 		switch (face)
 		{
 			case FaceType.Default:
-				hairMaterial.mainTexture = mDefaultFaceTexture;
+				faceMaterial.mainTexture = mDefaultFaceTexture;
 			break;
 
 			case FaceType.Happy:
-				hairMaterial.mainTexture = Resources.Load("Texture/Character/" + tmpString + "/" + tmpString + "_face01", typeof(Texture)) as Texture;
+				faceMaterial.mainTexture = Resources.Load("Texture/Character/" + tmpString + "/" + tmpString + "_face01", typeof(Texture)) as Texture;
 			break;
 
 			case FaceType.Happier:
-				hairMaterial.mainTexture = Resources.Load("Texture/Character/" + tmpString + "/" + tmpString + "_face02", typeof(Texture)) as Texture;
+				faceMaterial.mainTexture = Resources.Load("Texture/Character/" + tmpString + "/" + tmpString + "_face02", typeof(Texture)) as Texture;
 			break;
 
 			case FaceType.Bad:
-				hairMaterial.mainTexture = Resources.Load("Texture/Character/" + tmpString + "/" + tmpString + "_face03", typeof(Texture)) as Texture;
+				faceMaterial.mainTexture = Resources.Load("Texture/Character/" + tmpString + "/" + tmpString + "_face03", typeof(Texture)) as Texture;
 			break;
 
 			default:
-				hairMaterial.mainTexture = mDefaultFaceTexture;
+				faceMaterial.mainTexture = mDefaultFaceTexture;
 			break;
 		}
 	}
