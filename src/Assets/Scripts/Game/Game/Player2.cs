@@ -12,7 +12,7 @@ public class Player2 : MonoBehaviour
 
 	private const float MaxSpeedBase = 6.0f;
 
-	private float MaxSpeed = 6.0f;
+	private float MaxSpeed = MaxSpeedBase;
 
 	// プレイヤー識別子
 	[SerializeField]
@@ -546,7 +546,7 @@ public class Player2 : MonoBehaviour
 		mat = rend.materials[0];
 		mat.mainTexture = Resources.Load("Texture/Character/" + tmpString + "/" + tmpString + "_body00", typeof(Texture)) as Texture;
 
-		float tmpWidth = ((float)Screen.width / (float)Screen.height) / 1.7777778f;
+		float tmpWidth = ((float)Screen.width / Screen.height) / 1.7777778f;
 		Vector3 localPos = transform.Find("PlayerMenuCamera").gameObject.transform.localPosition;
 		localPos.x *= tmpWidth;
 		transform.Find("PlayerMenuCamera").gameObject.transform.localPosition = localPos;
@@ -571,7 +571,7 @@ public class Player2 : MonoBehaviour
 			mStartWaitMin = mData.StartWaitMin;
 			mStartWaitMax = mData.StartWaitMax;
 		}
-		MaxSpeed = 6.0f * runMaxSpeed;
+		MaxSpeed = MaxSpeedBase * runMaxSpeed;
 
 		float tmpCourseRate = 1.0f;
 		if (Game.Instance.SelectCourseLength == Mission.CourseLength.Long)
@@ -724,7 +724,7 @@ public class Player2 : MonoBehaviour
 				mAngle = mGameCamera.transform.localEulerAngles.y;
 			}
 
-			mAngle = mAngle * 0.017453292f;
+			mAngle = mAngle * Mathf.Deg2Rad;
 			pos.x -= Mathf.Sin(mAngle) * mGameCameraLength.z;
 			pos.y = mGameCameraLength.y;
 			pos.z -= Mathf.Cos(mAngle) * mGameCameraLength.z;
@@ -833,7 +833,7 @@ public class Player2 : MonoBehaviour
 		{
 			angleRad = 180 + (angleRad + 180);
 		}
-		angleRad = angleRad * 0.017453292f;
+		angleRad = angleRad * Mathf.Deg2Rad;
 
 		float tmpJumpSpeed = (mNowState == PlayerState.Jump) ? jumpSpeedDownRate : 1.0f;
 
@@ -919,13 +919,13 @@ public class Player2 : MonoBehaviour
 
 		if (flagLong != -1)
 		{
-			float[] num = { 0.7f, 0.4f, 0.0f };
+			float[] lengthRates = { 0.7f, 0.4f, 0.0f };
 			int progression = 0;
 			Vector3 v = (transform.localPosition - flagManager.GetFlagPos(flagLong));
 			float flagPlayerLength = Mathf.Sqrt(v.x * v.x + v.z * v.z);
 			for (int i = 0; i < 2; i++)
 			{
-				if ((flagPlayerLength / mTargetLength) >= num[i])
+				if ((flagPlayerLength / mTargetLength) >= lengthRates[i])
 				{
 					break;
 				}
@@ -1107,13 +1107,13 @@ public class Player2 : MonoBehaviour
 
 		float tmp = runSpeed;
 
-		float[] num = { 0.7f, 0.4f, 0.0f };
+		float[] lengthRates = { 0.7f, 0.4f, 0.0f };
 		int progression = 0;
 		Vector3 v = transform.localPosition - mNPCTargetPos;
 		float targetPlayerLength = Mathf.Sqrt(v.x * v.x + v.z * v.z);
 		for (int i = 0; i < 2; i++)
 		{
-			if ((targetPlayerLength / mTargetLength) >= num[i])
+			if ((targetPlayerLength / mTargetLength) >= lengthRates[i])
 			{
 				break;
 			}
@@ -1206,47 +1206,47 @@ public class Player2 : MonoBehaviour
 		}
 
 		//各種モードによる適正速度の違い
-		float[] testNum = {1, 1, 1};
-		float[] testNum2 = {1, 1, 1};
+		float[] acceleRates = {1, 1, 1};
+		float[] maxSpeedRates = {1, 1, 1};
 
 		if (Game.Instance.SelectCupType == Mission.CupType.Standard)
 		{
 			switch (mNPCAIType)
 			{
 				case NPCAIType.Default:
-					testNum[0] = 1.0f;
-					testNum[1] = 1.0f;
-					testNum[2] = 1.0f;
-					testNum2[0] = 1.0f;
-					testNum2[1] = 1.0f;
-					testNum2[2] = 1.0f;
+					acceleRates[0] = 1.0f;
+					acceleRates[1] = 1.0f;
+					acceleRates[2] = 1.0f;
+					maxSpeedRates[0] = 1.0f;
+					maxSpeedRates[1] = 1.0f;
+					maxSpeedRates[2] = 1.0f;
 					break;
 				case NPCAIType.FsatDush:
-					testNum[0] = 1.3f;
-					testNum[1] = 0.95f;
-					testNum[2] = 0.75f;
+					acceleRates[0] = 1.3f;
+					acceleRates[1] = 0.95f;
+					acceleRates[2] = 0.75f;
 
-					testNum2[0] = 1.3f;
-					testNum2[1] = 1.0f;
-					testNum2[2] = 0.9f;
+					maxSpeedRates[0] = 1.3f;
+					maxSpeedRates[1] = 1.0f;
+					maxSpeedRates[2] = 0.9f;
 					break;
 				case NPCAIType.FinalDush:
-					testNum[0] = 1.1f;
-					testNum[1] = 1.0f;
-					testNum[2] = 0.9f;
+					acceleRates[0] = 1.1f;
+					acceleRates[1] = 1.0f;
+					acceleRates[2] = 0.9f;
 
-					testNum2[0] = 0.85f;
-					testNum2[1] = 0.95f;
-					testNum2[2] = 1.15f;
+					maxSpeedRates[0] = 0.85f;
+					maxSpeedRates[1] = 0.95f;
+					maxSpeedRates[2] = 1.15f;
 					break;
 				case NPCAIType.MarkDush:
-					testNum[0] = 1.1f;
-					testNum[1] = 1.0f;
-					testNum[2] = 0.9f;
+					acceleRates[0] = 1.1f;
+					acceleRates[1] = 1.0f;
+					acceleRates[2] = 0.9f;
 
-					testNum2[0] = 1.0f;
-					testNum2[1] = 1.05f;
-					testNum2[2] = 0.95f;
+					maxSpeedRates[0] = 1.0f;
+					maxSpeedRates[1] = 1.05f;
+					maxSpeedRates[2] = 0.95f;
 					break;
 			}
 		}
@@ -1257,7 +1257,7 @@ public class Player2 : MonoBehaviour
 		}
 		else if (mStumbleFlag == false && NPCCoolTimeFlg == false && flagManager.GetCatchFlag(mTargetFlagNum) == false)
 		{
-			tmp += NPCRunAcceleBase * NPCRunAccele * testNum[Game.Instance.GameProgression] * 3 * 8 * Time.deltaTime;
+			tmp += NPCRunAcceleBase * NPCRunAccele * acceleRates[Game.Instance.GameProgression] * 3 * 8 * Time.deltaTime;
 		}
 		else
 		{
@@ -1265,9 +1265,9 @@ public class Player2 : MonoBehaviour
 		}
 
 
-		if (tmp >= testNum2[Game.Instance.GameProgression] * NPCConditionRate)
+		if (tmp >= maxSpeedRates[Game.Instance.GameProgression] * NPCConditionRate)
 		{
-			tmp = testNum2[Game.Instance.GameProgression] * NPCConditionRate;
+			tmp = maxSpeedRates[Game.Instance.GameProgression] * NPCConditionRate;
 		}
 		else if (tmp <= 0)
 		{
@@ -1277,7 +1277,7 @@ public class Player2 : MonoBehaviour
 		//スタート時点の速度
 		if (mNowState < PlayerState.Dush)
 		{
-			tmp = testNum2[0] * 0.3f;
+			tmp = maxSpeedRates[0] * 0.3f;
 		}
 
 		if (mStumbleFlag == true && runSpeed <= tmp)
@@ -1473,7 +1473,7 @@ public class Player2 : MonoBehaviour
 			{
 				angle = 180 + (angle + 180);
 			}
-			angle = angle * 0.017453292f;
+			angle = angle * Mathf.Deg2Rad;
 			Vector3 vA = (flagManager.GetFlagPos(flag) - transform.position);
 
 			//基準点との角度の取得
@@ -1779,7 +1779,7 @@ public class Player2 : MonoBehaviour
 				{
 					angle = 180 + (angle + 180);
 				}
-				angle = angle * 0.017453292f;
+				angle = angle * Mathf.Deg2Rad;
 
 				//基準点との角度の取得
 				float newSin = Mathf.Sin(angle);
@@ -1903,7 +1903,7 @@ public class Player2 : MonoBehaviour
 				angle = 180 + (angle + 180);
 			}
 
-			angle = angle * 0.017453292f;
+			angle = angle * Mathf.Deg2Rad;
 
 			//基準点との角度の取得
 			float newSin = Mathf.Sin(angle);
@@ -1954,7 +1954,7 @@ public class Player2 : MonoBehaviour
 				angle = 180 + (angle + 180);
 			}
 
-			angle = angle * 0.017453292f;
+			angle = angle * Mathf.Deg2Rad;
 
 			//基準点との角度の取得
 			float newSin = Mathf.Sin(angle);
@@ -2111,7 +2111,7 @@ public class Player2 : MonoBehaviour
 				angle = 180 + (angle + 180);
 			}
 
-			angle = angle * 0.017453292f;
+			angle = angle * Mathf.Deg2Rad;
 
 			//基準点との角度の取得
 			float newSin = Mathf.Sin(angle);
@@ -2140,7 +2140,7 @@ public class Player2 : MonoBehaviour
 
 			radResult += 90;
 
-			radResult = radResult * 0.017453292f;
+			radResult = radResult * Mathf.Deg2Rad;
 
 			float tmp = 0.5f;
 			mTargetFlagPos.x += Mathf.Sin(radResult) * tmp;
@@ -2188,7 +2188,7 @@ public class Player2 : MonoBehaviour
 				angle = 180 + (angle + 180);
 			}
 
-			angle = angle * 0.017453292f;
+			angle = angle * Mathf.Deg2Rad;
 
 			//基準点との角度の取得
 			float newSin = Mathf.Sin(angle);
@@ -2216,7 +2216,7 @@ public class Player2 : MonoBehaviour
 
 			radResult += 90;
 
-			radResult = radResult * 0.017453292f;
+			radResult = radResult * Mathf.Deg2Rad;
 
 			float tmp = 0.5f;
 			mTargetFlagPos.x += Mathf.Sin(radResult) * tmp;
@@ -2326,7 +2326,7 @@ public class Player2 : MonoBehaviour
 				{
 					angle = 180 + (angle + 180);
 				}
-				angle *= 0.017453292f;
+				angle *= Mathf.Deg2Rad;
 				tmpPos.x -= Mathf.Sin(angle) * 4.1f;
 				tmpPos.z -= Mathf.Cos(angle) * 4.1f;
 
@@ -2429,7 +2429,7 @@ public class Player2 : MonoBehaviour
 				{
 					angle = 180 + (angle + 180);
 				}
-				angle *= 0.017453292f;
+				angle *= Mathf.Deg2Rad;
 				tmpPos.x -= Mathf.Sin(angle) * 3.3f;
 				tmpPos.z -= Mathf.Cos(angle) * 3.3f;
 
@@ -2658,7 +2658,7 @@ public class Player2 : MonoBehaviour
 				{
 					angleRad = 180 + (angleRad + 180);
 				}
-				angleRad = angleRad * 0.017453292f;
+				angleRad = angleRad * Mathf.Deg2Rad;
 
 				float tmpJumpSpeed = (mNowState == PlayerState.Jump) ? jumpSpeedDownRate : 1.0f;
 
@@ -2726,7 +2726,7 @@ public class Player2 : MonoBehaviour
 						{
 							angleRad = 180 + (angleRad + 180);
 						}
-						angleRad = angleRad * 0.017453292f;
+						angleRad = angleRad * Mathf.Deg2Rad;
 
 						///オブジェクトとの設置判定によりマイナス（後退）してしまったのを打開する処理（オブジェクトとの当たり判定を検知できない時がある）
 						if (mNowState == PlayerState.RunningCatchEnd && mAnimator.GetFloat("animRunnigCatchEndWait") < 1)
@@ -2775,7 +2775,7 @@ public class Player2 : MonoBehaviour
 			mOldDemoPos = transform.Find(mStringPCNum).transform.Find("koshi1").gameObject.transform.position;
 
 			//障害物への衝突判定
-			float[] num = {45, -45, 0};
+			float[] checkAngles = {45, -45, 0};
 			int numA = 0;
 			mHitCheckRight = false;
 			mHitCheckLeft = false;
@@ -2786,7 +2786,7 @@ public class Player2 : MonoBehaviour
 
 				checkPos.y += mGroundCheckStartHeight;
 
-				float angle = transform.localEulerAngles.y + num[numA];
+				float angle = transform.localEulerAngles.y + checkAngles[numA];
 				angle %= 360;
 				if (angle > 180)
 				{
@@ -2796,7 +2796,7 @@ public class Player2 : MonoBehaviour
 				{
 					angle = 180 + (angle + 180);
 				}
-				angle *= 0.017453292f;
+				angle *= Mathf.Deg2Rad;
 				checkPos.x += Mathf.Sin(angle) * 0.5f;
 				checkPos.z += Mathf.Cos(angle) * 0.5f;
 
@@ -2860,7 +2860,7 @@ public class Player2 : MonoBehaviour
 		{
 			angle = 180 + (angle + 180);
 		}
-		angle *= 0.017453292f;
+		angle *= Mathf.Deg2Rad;
 		checkPos.x += Mathf.Sin(angle) * runSpeed;
 		checkPos.z += Mathf.Cos(angle) * runSpeed;
 
@@ -3021,7 +3021,7 @@ public class Player2 : MonoBehaviour
 				{
 					tmpAngle = 180 + (tmpAngle + 180);
 				}
-				tmpAngle *= 0.017453292f;
+				tmpAngle *= Mathf.Deg2Rad;
 
 				//基準点との角度の取得
 				float newSin = Mathf.Sin(tmpAngle);
@@ -3037,7 +3037,7 @@ public class Player2 : MonoBehaviour
 				}
 
 				Vector3 pos = transform.localPosition;
-				tmpAngle += radResult * 0.017453292f;
+				tmpAngle += radResult * Mathf.Deg2Rad;
 
 				float tmpLength = Mathf.Sqrt(test2.x * test2.x + test2.z * test2.z) * 3.5f;
 
@@ -3072,7 +3072,7 @@ public class Player2 : MonoBehaviour
 				{
 					tmpAngle = 180 + (tmpAngle + 180);
 				}
-				tmpAngle *= 0.017453292f;
+				tmpAngle *= Mathf.Deg2Rad;
 
 				//基準点との角度の取得
 				float newSin = Mathf.Sin(tmpAngle);
@@ -3097,7 +3097,7 @@ public class Player2 : MonoBehaviour
 				{
 					tmpAngle = 180 + (tmpAngle + 180);
 				}
-				tmpAngle *= 0.017453292f;
+				tmpAngle *= Mathf.Deg2Rad;
 
 				float tmpLength = Mathf.Sqrt(test2.x * test2.x + test2.z * test2.z);
 
@@ -3198,30 +3198,30 @@ public class Player2 : MonoBehaviour
 
 	public void ChangeFace(FaceType face)
 	{
-		Material hairMaterial = faceRenderer.materials[mFaceMaterialIndex];
+		Material faceMaterial = faceRenderer.materials[mFaceMaterialIndex];
 		//顔のテクスチャーはAwakeと同じく使用キャラの番号のフォルダから読む
 		string tmpString = "pc" + ((int)useCharaType).ToString("D2");
 
 		switch (face)
 		{
 			case FaceType.Default:
-				hairMaterial.mainTexture = mDefaultFaceTexture;
+				faceMaterial.mainTexture = mDefaultFaceTexture;
 			break;
 
 			case FaceType.Happy:
-				hairMaterial.mainTexture = Resources.Load("Texture/Character/" + tmpString + "/" + tmpString + "_face01", typeof(Texture)) as Texture;
+				faceMaterial.mainTexture = Resources.Load("Texture/Character/" + tmpString + "/" + tmpString + "_face01", typeof(Texture)) as Texture;
 			break;
 
 			case FaceType.Happier:
-				hairMaterial.mainTexture = Resources.Load("Texture/Character/" + tmpString + "/" + tmpString + "_face02", typeof(Texture)) as Texture;
+				faceMaterial.mainTexture = Resources.Load("Texture/Character/" + tmpString + "/" + tmpString + "_face02", typeof(Texture)) as Texture;
 			break;
 
 			case FaceType.Bad:
-				hairMaterial.mainTexture = Resources.Load("Texture/Character/" + tmpString + "/" + tmpString + "_face03", typeof(Texture)) as Texture;
+				faceMaterial.mainTexture = Resources.Load("Texture/Character/" + tmpString + "/" + tmpString + "_face03", typeof(Texture)) as Texture;
 			break;
 
 			default:
-				hairMaterial.mainTexture = mDefaultFaceTexture;
+				faceMaterial.mainTexture = mDefaultFaceTexture;
 			break;
 		}
 	}
@@ -3514,8 +3514,6 @@ public class Player2 : MonoBehaviour
 		JumpCatchEnd = 7,
 		RunningCatchEnd = 8,
 		Result = 9,
-		Run = Dush,		//走っている
-		Throw = JumpCatch,	//倒れている（飛び込み）
 	}
 
 	public enum TexNum
