@@ -567,8 +567,8 @@ public class BeachGameGUIManager : Singleton<BeachGameGUIManager>
 		
 }
 	void OnGUI(){
-		float width = ((float)Screen.width)/960.0f;
-		float height = ((float)Screen.height)/540.0f;
+		float width = Screen.width/960.0f;
+		float height = Screen.height/540.0f;
 		if(Debug.isDebugBuild)
 		{
 			if( GUI.Button( new Rect( 560*width,8 * height,128*width,64 *height ),"ReStart" ) )

@@ -41,7 +41,7 @@ public class AnalogKey : MonoBehaviour {
 		if(mIsPressed && Input.GetKey(KeyCode.Mouse0))
 		{
 			//押し始めた位置からの距離を半径で割り、半径の円の中に収める
-			float r = radius * ((float)Screen.width / 960.0f);
+			float r = radius * (Screen.width / 960.0f);
 			Vector3 diff = Input.mousePosition - mStartPos;
 			Vector2 pos = new Vector2(diff.x / r, diff.y / r);
 			float length = Mathf.Sqrt(pos.x * pos.x + pos.y * pos.y);
