@@ -380,7 +380,7 @@ public class BeachGameGUIManager : Singleton<BeachGameGUIManager>
 		
 		if(Singleton<BeachGameBase>.Instance .NowGameState != BeachGameBase.GameState.Result)
 		{
-			if(((int)charaManager.GetCharaData(0).NowState) >= 3 )
+			if(((int)charaManager.GetCharaData(0).NowState) >= (int)Player2.PlayerState.Dush )
 			{
 				if(analogFlag == false)
 				{
@@ -410,7 +410,7 @@ public class BeachGameGUIManager : Singleton<BeachGameGUIManager>
 			oldAcceleration = acceleration.y;
 		}
 		
-		if(((int)charaManager.GetCharaData(0).NowState) >= 3 )
+		if(((int)charaManager.GetCharaData(0).NowState) >= (int)Player2.PlayerState.Dush )
 		{
 			if(acceleLeft > 0.0f && notDownLeft == false)
 			{
