@@ -682,15 +682,15 @@ public class BeachGameGUIManager : Singleton<BeachGameGUIManager>
 	}
 	
 	float AnalogAngleMath(){
-		float tan = controlManager.WidthPercentage();
-		float angle = Mathf.Clamp (acceleRight-startCoefficient,0,1);
-		float minusValue =Mathf.Lerp (0,25,angle);
-		if(tan <0){
-			tan *=-1;
-			return Mathf.Lerp (0,-50+minusValue,tan);
+		float width = controlManager.WidthPercentage();
+		float speedRate = Mathf.Clamp (acceleRight-startCoefficient,0,1);
+		float minusValue =Mathf.Lerp (0,25,speedRate);
+		if(width <0){
+			width *=-1;
+			return Mathf.Lerp (0,-50+minusValue,width);
 		}
 		else{
-			return Mathf.Lerp (0,50 - minusValue,tan);
+			return Mathf.Lerp (0,50 - minusValue,width);
 		}
 	}
 	/// <summary>
