@@ -100,11 +100,11 @@ public class GameProductionManager : Singleton<GameProductionManager> {
 				if(Singleton<Game>.Instance.SelectCupType == Mission.CupType.FlagHunt)
 					continue;
 
-				tk2dSprite weatherSprite = (tk2dSprite)TitleStrAnimation[i].GetComponent("tk2dSprite");
+				tk2dSprite distanceSprite = (tk2dSprite)TitleStrAnimation[i].GetComponent("tk2dSprite");
 				if(mData.courseLength == Mission.CourseLength.Short) {
-					weatherSprite.spriteId = weatherSprite.GetSpriteIdByName("title_2");
+					distanceSprite.spriteId = distanceSprite.GetSpriteIdByName("title_2");
 				}else if(mData.courseLength == Mission.CourseLength.Long) {
-					weatherSprite.spriteId = weatherSprite.GetSpriteIdByName("title_5");
+					distanceSprite.spriteId = distanceSprite.GetSpriteIdByName("title_5");
 				}
 				break;
 				//気温情報初期化
