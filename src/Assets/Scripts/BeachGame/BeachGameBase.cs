@@ -306,7 +306,7 @@ public class BeachGameBase : Singleton<BeachGameBase> {
 			}
 			
 			//フラグが生成される候補地を設定しているのでそれを見てフラグを生成する
-			int[] selectFlagCount = new int[mFlagPointData.mSetFlagPointNum[mNowStage]];
+			int[] selectFlagNum = new int[mFlagPointData.mSetFlagPointNum[mNowStage]];
 			
 			mFlagCount = 0;
 			j = 0;
@@ -323,7 +323,7 @@ public class BeachGameBase : Singleton<BeachGameBase> {
 				
 				bool flag = false;
 				for(int i = 0;i<mFlagCount;i++){
-					if(selectFlagCount[i] == j){
+					if(selectFlagNum[i] == j){
 						flag = true;
 						break;
 					}
@@ -351,7 +351,7 @@ public class BeachGameBase : Singleton<BeachGameBase> {
 					}
 				}
 								
-				selectFlagCount[mFlagCount] = j;
+				selectFlagNum[mFlagCount] = j;
 				if(mFlagPointData.mFlagPointPos[tmpRandomData[j]].openFlag){
 					firstFlag = true;
 				}else {
@@ -363,8 +363,8 @@ public class BeachGameBase : Singleton<BeachGameBase> {
 						
 			Singleton<FlagManager>.Instance.InitializeSelectFlagNum(mFlagPointData.mSetFlagPointNum[mNowStage]);
 			for(int i = 0;i<mFlagPointData.mSetFlagPointNum[mNowStage];i++){
-				Instantiate(mFlagModel,mFlagPointData.mFlagPointPos[tmpRandomData[selectFlagCount[i]]].pos,Quaternion.identity);
-				Singleton<FlagManager>.Instance.SetSelectFlagNum(i,selectFlagCount[i]);
+				Instantiate(mFlagModel,mFlagPointData.mFlagPointPos[tmpRandomData[selectFlagNum[i]]].pos,Quaternion.identity);
+				Singleton<FlagManager>.Instance.SetSelectFlagNum(i,selectFlagNum[i]);
 			}
 			//フラグを生成できる候補地の数
 			Singleton<FlagManager>.Instance.InitializeCandidate(mFlagPointData.mSetCandidateNum[mNowStage]);
