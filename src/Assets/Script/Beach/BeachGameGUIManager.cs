@@ -380,7 +380,7 @@ public class BeachGameGUIManager : Singleton<BeachGameGUIManager>
 		
 		if(Singleton<BeachGameBase>.Instance .NowGameState != BeachGameBase.GameState.Result)
 		{
-			if(((int)charaManager.GetCharaData(0).NowState) >= 3 )
+			if(((int)charaManager.GetCharaData(0).NowState) >= (int)Player2.PlayerState.Dush )
 			{
 				if(analogFlag == false)
 				{
@@ -410,7 +410,7 @@ public class BeachGameGUIManager : Singleton<BeachGameGUIManager>
 			oldAcceleration = acceleration.y;
 		}
 		
-		if(((int)charaManager.GetCharaData(0).NowState) >= 3 )
+		if(((int)charaManager.GetCharaData(0).NowState) >= (int)Player2.PlayerState.Dush )
 		{
 			if(acceleLeft > 0.0f && notDownLeft == false)
 			{
@@ -567,8 +567,8 @@ public class BeachGameGUIManager : Singleton<BeachGameGUIManager>
 		
 }
 	void OnGUI(){
-		float width = ((float)Screen.width)/960.0f;
-		float height = ((float)Screen.height)/540.0f;
+		float width = Screen.width/960.0f;
+		float height = Screen.height/540.0f;
 		if(Debug.isDebugBuild)
 		{
 			if( GUI.Button( new Rect( 560*width,8 * height,128*width,64 *height ),"ReStart" ) )
@@ -682,15 +682,15 @@ public class BeachGameGUIManager : Singleton<BeachGameGUIManager>
 	}
 	
 	float AnalogAngleMath(){
-		float tan = controlManager.WidthPercentage();
-		float angle = Mathf.Clamp (acceleRight-startCoefficient,0,1);
-		float minusValue =Mathf.Lerp (0,25,angle);
-		if(tan <0){
-			tan *=-1;
-			return Mathf.Lerp (0,-50+minusValue,tan);
+		float width = controlManager.WidthPercentage();
+		float speedRate = Mathf.Clamp (acceleRight-startCoefficient,0,1);
+		float minusValue =Mathf.Lerp (0,25,speedRate);
+		if(width <0){
+			width *=-1;
+			return Mathf.Lerp (0,-50+minusValue,width);
 		}
 		else{
-			return Mathf.Lerp (0,50 - minusValue,tan);
+			return Mathf.Lerp (0,50 - minusValue,width);
 		}
 	}
 	/// <summary>
