@@ -27,7 +27,6 @@ public class Mission : MonoBehaviour{
     public enum CourseLength
     {
         Short,      // 短い
-        Middle = Short, // Shortの別名(20m)
         Long        // 長い
     }
 

@@ -193,7 +193,7 @@ public class CourseSelectSub : MonoBehaviour {
 			tk2dSprite mTk2dSpriteTitle = (tk2dSprite) parentObject.transform.Find ("Title_meter").gameObject.GetComponent("tk2dSprite");
 			string mPlusMeter =string.Empty;
 			//コース距離の表示変更(MissionExcelData側できめていたのを直接設定)
-			if (mMissionExcelData.courseLength == Mission.CourseLength.Middle)
+			if (mMissionExcelData.courseLength == Mission.CourseLength.Short)
 			{
 				mPlusMeter = "cosel_title_20m";
 			} else if (mMissionExcelData.courseLength == Mission.CourseLength.Long)
