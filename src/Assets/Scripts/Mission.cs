@@ -34,8 +34,6 @@ public class Mission : MonoBehaviour{
     public enum CourseRule
     {
         Tournament,
-        Normal = Tournament,        // Tournamentの別名
-        ThreeMatch = Tournament,    // Tournamentの別名(勝ち抜き戦)
         PointMatch,         // ポイント制
         Num,
     }

@@ -731,7 +731,7 @@ public class BeachGameGUIManager : Singleton<BeachGameGUIManager>
 		resultGUI.SetActive(active);
 		if(active)
 		{
-			if(Singleton<Game>.Instance .SelectCourseRule == Mission.CourseRule.Normal)
+			if(Singleton<Game>.Instance .SelectCourseRule == Mission.CourseRule.Tournament)
 			{
 				resultGUI.transform.Find("Window").gameObject.SetActive(false);
 				if(Singleton<Game>.Instance.GameNowStageNum >= Singleton<BeachGameBase>.Instance .StageNum -1 || Singleton<Game>.Instance .FlyingNum >= 2 || Singleton<Game>.Instance .NotGet)

@@ -121,7 +121,7 @@ public class GameProductionManager : Singleton<GameProductionManager> {
 				break;
 				//ルール情報初期化
 				case 2:
-				if(Singleton<Game>.Instance.SelectCourseRule == Mission.CourseRule.ThreeMatch)
+				if(Singleton<Game>.Instance.SelectCourseRule == Mission.CourseRule.Tournament)
 					continue;
 
 				if(Singleton<Game>.Instance.SelectCourseRule == Mission.CourseRule.PointMatch) {
@@ -134,7 +134,7 @@ public class GameProductionManager : Singleton<GameProductionManager> {
 				tk2dSprite timeSprite = (tk2dSprite)TitleStrAnimation[i].GetComponent("tk2dSprite");
 
 				string str2 = string.Empty;
-				if(mData.courseRule == Mission.CourseRule.ThreeMatch) {
+				if(mData.courseRule == Mission.CourseRule.Tournament) {
 					str2 = "title_tm";
 				}else if(mData.courseRule == Mission.CourseRule.PointMatch) {
 					str2 = "title_3p";
@@ -201,7 +201,7 @@ public class GameProductionManager : Singleton<GameProductionManager> {
 		float widthRate = viewCamera.TargetResolution.x / viewCamera.NativeResolution.x;
 		float heightRate = viewCamera.TargetResolution.y / viewCamera.NativeResolution.y;
 
-		if(Singleton<Game>.Instance.SelectCourseRule == Mission.CourseRule.ThreeMatch) {
+		if(Singleton<Game>.Instance.SelectCourseRule == Mission.CourseRule.Tournament) {
 			TitleStageNumAnimation[1].spriteId = TitleStageNumAnimation[1].GetSpriteIdByName("title_r" + (Singleton<Game>.Instance.GameNowStageNum + 1));
 			//左詰めに
 			if( Application.systemLanguage != SystemLanguage.Japanese ) {
@@ -538,7 +538,7 @@ public class GameProductionManager : Singleton<GameProductionManager> {
 	private IEnumerator StageLoseAnimWait() {
 		yield return  new WaitForSeconds( finishTime );
 
-		if(Singleton<Game>.Instance.SelectCourseRule == Mission.CourseRule.ThreeMatch) {
+		if(Singleton<Game>.Instance.SelectCourseRule == Mission.CourseRule.Tournament) {
 			Singleton<Fade>.Instance.FadeOutLose(0.5f, gameObject, "LoseCompleteFadeOut");
 		//ポイントマッチの場合、
 		}else if(Singleton<Game>.Instance.SelectCourseRule == Mission.CourseRule.PointMatch) {
