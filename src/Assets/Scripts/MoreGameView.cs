@@ -97,7 +97,7 @@ public class MoreGameView : MonoBehaviour {
 		}
 		//配列章
 		const int GOLF2 = 2;
-		const int GOLF = 0;
+		const int BASS2 = 0;
 
 		string[] url = {"bass2",
 			"_bowling",
@@ -134,7 +134,7 @@ public class MoreGameView : MonoBehaviour {
 					break;
 				}
 			}
-			else if(arrayNum == GOLF)
+			else if(arrayNum == BASS2)
 			{
 				switch(Application.systemLanguage){
 				case SystemLanguage.Japanese:
