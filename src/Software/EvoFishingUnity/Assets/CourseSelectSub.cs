@@ -128,7 +128,7 @@ public class CourseSelectSub : MonoBehaviour {
 				{
 					secondUIObject[i].transform.Find("Lock").gameObject.SetActive(false);
 					secondUIObject[i].transform.Find("Ad").gameObject.SetActive(false);
-					originObject[1].getRotationInfo()[i].locks = false;
+					originObject[(int)Mission.CupType.FlagHunt].getRotationInfo()[i].locks = false;
 				}
 			}
 		}
@@ -175,7 +175,7 @@ public class CourseSelectSub : MonoBehaviour {
 		}
 
 		//エクセル情報送っておく
-		MissionExcelData mMissionExcelData = Resources.Load<MissionExcelData>("Data/Mission/" + mCupType.ToString() + m.ToString("D2")) as MissionExcelData;
+		MissionExcelData mMissionExcelData = Resources.Load<MissionExcelData>("Data/Mission/" + mCupType.ToString() + m.ToString("D2"));
 
 		//レベル表示
 		tk2dSprite	mTk2dSprite;	
@@ -304,7 +304,7 @@ public class CourseSelectSub : MonoBehaviour {
 		starArray [2].gameObject.SetActive (true);
 
 		//読み込み初期化
-		int mTotalTime = 0;
+		int mClearFlagNum = 0;
 		//最初チェックし直す
 		for (int i = 0; i < starArray.Length; ++i)
 		{
@@ -317,13 +317,13 @@ public class CourseSelectSub : MonoBehaviour {
 			if (mCupType == Mission.CupType.Standard)
 			{
 				//リザルト結果受け取る
-				mTotalTime =  Game.Instance.StageInfoDataStandard[nowNum].IsClearFlagNum;
+				mClearFlagNum =  Game.Instance.StageInfoDataStandard[nowNum].IsClearFlagNum;
 			}else
 			{
-				mTotalTime =  Game.Instance.StageInfoDataFlagHunt[nowNum].IsClearFlagNum;
+				mClearFlagNum =  Game.Instance.StageInfoDataFlagHunt[nowNum].IsClearFlagNum;
 			}
-			mTotalTime = Mathf.Clamp(mTotalTime , 0 , 3);
-			for (int i = 0; i < mTotalTime; ++i)
+			mClearFlagNum = Mathf.Clamp(mClearFlagNum , 0 , 3);
+			for (int i = 0; i < mClearFlagNum; ++i)
 			{
 				//つけっぱにしとく
 				starArray[i].GetComponent<tk2dSprite>().SetSprite("e_star_on");
@@ -332,50 +332,50 @@ public class CourseSelectSub : MonoBehaviour {
 		//勝ち星ランキングの場合
 		else if(mMissionExcelData.courseRule == Mission.CourseRule.PointMatch)
 		{
-			int mRealt = 0;
+			int mStarNum = 0;
 			if (mCupType == Mission.CupType.Standard)
 			{
-				mTotalTime =  Game.Instance.StageInfoDataStandard[nowNum].IsClearFlagNum;
+				mClearFlagNum =  Game.Instance.StageInfoDataStandard[nowNum].IsClearFlagNum;
 			}else
 			{
-				mTotalTime =  Game.Instance.StageInfoDataFlagHunt[nowNum].IsClearFlagNum;
+				mClearFlagNum =  Game.Instance.StageInfoDataFlagHunt[nowNum].IsClearFlagNum;
 			}
-			mRealt = mTotalTime;
+			mStarNum = mClearFlagNum;
 
 			switch(mMissionExcelData.pointRule)
 			{
 			case 3:
 				break;
 			case 4:
-				if (mTotalTime >= 2 && mTotalTime <= 3)
+				if (mClearFlagNum >= 2 && mClearFlagNum <= 3)
 				{
-					mRealt = 2;
+					mStarNum = 2;
 				}
-				else if (mTotalTime >= 4)
+				else if (mClearFlagNum >= 4)
 				{
-					mRealt = 3;
+					mStarNum = 3;
 				}
 				break;
 			case 5:
-				if (mTotalTime >= 1 && mTotalTime <= 2)
+				if (mClearFlagNum >= 1 && mClearFlagNum <= 2)
 				{
-					mRealt = 1;
+					mStarNum = 1;
 				}
-				else if (mTotalTime >= 3 && mTotalTime <= 4)
+				else if (mClearFlagNum >= 3 && mClearFlagNum <= 4)
 				{
-					mRealt = 2;
+					mStarNum = 2;
 				}
-				else if (mTotalTime >= 5)
+				else if (mClearFlagNum >= 5)
 				{
-					mRealt = 3;
+					mStarNum = 3;
 				}
 				break;
 			default:
 				break;
 				
 			}
-			mRealt = Mathf.Clamp(mRealt , 0 , 3);
-			for (int i = 0; i < mRealt; ++i)
+			mStarNum = Mathf.Clamp(mStarNum , 0 , 3);
+			for (int i = 0; i < mStarNum; ++i)
 			{
 				//つけっぱにしとく
 				starArray[i].GetComponent<tk2dSprite>().SetSprite("e_star_on");
