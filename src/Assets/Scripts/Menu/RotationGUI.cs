@@ -354,7 +354,7 @@ public class RotationGUI : MonoBehaviour
 
     void SwipMoveUpdate(bool isReset = false)
     {
-        float num = (float)Screen.width / 540f;
+        float screenWidthRate = Screen.width / 540f;
 
         if (Singleton<TouchManager>.Instance.CurrentDiffX > 0)
         {
@@ -369,14 +369,14 @@ public class RotationGUI : MonoBehaviour
                     float speed = dist / mPressedTimer;
                     Debug.Log("フリック扱い:" + Singleton<TouchManager>.Instance.CurrentDiffX);
                     Debug.Log("フリック速度:" + speed);
-                    if (FlickSpeedTypeA * num <= speed && speed <= FlickSpeedTypeB * num)
+                    if (FlickSpeedTypeA * screenWidthRate <= speed && speed <= FlickSpeedTypeB * screenWidthRate)
                     {
                         mIsFlickCheck = true;
                         mIsLeftOnePage = true;
 
                         mMoveFlg = true;
                     }
-                    else if (FlickSpeedTypeB * num < speed)
+                    else if (FlickSpeedTypeB * screenWidthRate < speed)
                     {
                         mIsFlickCheck = true;
                         mIsLeftTwoPage = true;
@@ -407,7 +407,7 @@ public class RotationGUI : MonoBehaviour
                     mTargetResolution = FlickMoveResolution;
                     mIsSiwpStartInit = true;
                 }
-                mSwipeDamping = Singleton<TouchManager>.Instance.CurrentDiffX / (mTargetResolution * num);
+                mSwipeDamping = Singleton<TouchManager>.Instance.CurrentDiffX / (mTargetResolution * screenWidthRate);
                 mSwipeDamping = Mathf.Abs(mSwipeDamping);
             }
             mAddRotation = Mathf.Lerp(0f, -30f, mSwipeDamping);
@@ -509,14 +509,14 @@ public class RotationGUI : MonoBehaviour
                     float speed = dist / mPressedTimer;
                     Debug.Log("フリック扱い:" + Singleton<TouchManager>.Instance.CurrentDiffX);
                     Debug.Log("フリック速度:" + speed);
-                    if (FlickSpeedTypeA * num <= speed && speed <= FlickSpeedTypeB * num)
+                    if (FlickSpeedTypeA * screenWidthRate <= speed && speed <= FlickSpeedTypeB * screenWidthRate)
                     {
                         mIsFlickCheck = true;
                         mIsRightOnePage = true;
 
                         mMoveFlg = true;
                     }
-                    else if (FlickSpeedTypeB * num < speed)
+                    else if (FlickSpeedTypeB * screenWidthRate < speed)
                     {
                         mIsFlickCheck = true;
                         mIsRightTwoPage = true;
@@ -547,7 +547,7 @@ public class RotationGUI : MonoBehaviour
                     mTargetResolution = FlickMoveResolution;
                     mIsSiwpStartInit = true;
                 }
-                mSwipeDamping = Singleton<TouchManager>.Instance.CurrentDiffX / (mTargetResolution * num);
+                mSwipeDamping = Singleton<TouchManager>.Instance.CurrentDiffX / (mTargetResolution * screenWidthRate);
                 mSwipeDamping = Mathf.Abs(mSwipeDamping);
             }
             mAddRotation = Mathf.Lerp(0f, 30f, mSwipeDamping);
@@ -751,11 +751,11 @@ public class RotationGUI : MonoBehaviour
                         }
                         mIsDummyIndex = true;
                     }
-                    mRotationDamping += (AddDamping / (float)mTargetPage) * mDampingRate * Time.deltaTime;
+                    mRotationDamping += (AddDamping / mTargetPage) * mDampingRate * Time.deltaTime;
                 }
                 else
                 {
-                    mRotationDamping += (AddDamping / (float)mTargetPage) * Time.deltaTime;
+                    mRotationDamping += (AddDamping / mTargetPage) * Time.deltaTime;
                 }
                 break;
             case RotationPhase.End:
@@ -913,11 +913,11 @@ public class RotationGUI : MonoBehaviour
                         }
                         mIsDummyIndex = true;
                     }
-                    mRotationDamping += (AddDamping / (float)mTargetPage) * mDampingRate * Time.deltaTime;
+                    mRotationDamping += (AddDamping / mTargetPage) * mDampingRate * Time.deltaTime;
                 }
                 else
                 {
-                    mRotationDamping += (AddDamping / (float)mTargetPage) * Time.deltaTime;
+                    mRotationDamping += (AddDamping / mTargetPage) * Time.deltaTime;
                 }
                 break;
             case RotationPhase.End:
