@@ -3,7 +3,7 @@ using Xunit;
 
 namespace BeachFlags.Tests
 {
-	// Job 7: character select.
+	// Character select.
 	public class CharaSelectTests
 	{
 		[Fact]

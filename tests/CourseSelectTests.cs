@@ -3,7 +3,7 @@ using Xunit;
 
 namespace BeachFlags.Tests
 {
-	// Job 5: the course roulette, its cards and the more-games banners.
+	// The course roulette, its cards and the more-games banners.
 	public class CourseSelectTests
 	{
 		[Fact]

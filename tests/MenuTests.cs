@@ -40,7 +40,7 @@ namespace BeachFlags.Tests
 		}
 	}
 
-	// Job 4: main menu and mode select, the upgrade nag, help, leaderboard and achievements.
+	// Main menu and mode select, the upgrade nag, help, leaderboard and achievements.
 	public class MenuTests
 	{
 		[Fact]

@@ -5,7 +5,7 @@ using Xunit;
 
 namespace BeachFlags.Tests
 {
-	// Job 11: NPC opponents.
+	// NPC opponents.
 	public class NpcTests
 	{
 		[Fact]

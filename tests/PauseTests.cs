@@ -3,7 +3,7 @@ using Xunit;
 
 namespace BeachFlags.Tests
 {
-	// Job 13: pause and retire windows in the race.
+	// Pause and retire windows in the race.
 	public class PauseTests
 	{
 		[Fact]

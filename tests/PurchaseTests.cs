@@ -4,7 +4,7 @@ using Xunit;
 
 namespace BeachFlags.Tests
 {
-	// Job 15: the upgrade window's purchase and the restore window.
+	// The upgrade window's purchase and the restore window.
 	public class PurchaseTests
 	{
 		[Fact]

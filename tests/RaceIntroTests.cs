@@ -3,7 +3,7 @@ using Xunit;
 
 namespace BeachFlags.Tests
 {
-	// Job 9: race intro.
+	// Race intro.
 	public class RaceIntroTests
 	{
 		[Fact]

@@ -4,7 +4,7 @@ using Xunit;
 
 namespace BeachFlags.Tests
 {
-	// Job 8: race setup.
+	// Race setup.
 	public class RaceSetupTests
 	{
 		[Fact]

@@ -3,7 +3,7 @@ using Xunit;
 
 namespace BeachFlags.Tests
 {
-	// Job 10: racing.
+	// Racing.
 	public class RaceTests
 	{
 		[Fact]
@@ -19,7 +19,7 @@ namespace BeachFlags.Tests
 				Stage.Mash(run, 1.5f);
 				float z = player.transform.position.z;
 				Assert.True(z > 3f, "ran " + z);
-				// Vibration is on by default (job 17): the steps vibrate.
+				// Vibration is on by default: the steps vibrate.
 				Assert.True(run.Count("Vibrate") >= 2);
 				// A jump: off the ground, then down and running again.
 				run.Type("key down", "keyup down");

@@ -4,7 +4,7 @@ using Xunit;
 
 namespace BeachFlags.Tests
 {
-	// Job 12: result.
+	// Result.
 	public class ResultTests
 	{
 		// The player takes a flag: the runner left without one is out, the next round runs with three.

@@ -3,7 +3,7 @@ using Xunit;
 
 namespace BeachFlags.Tests
 {
-	// Job 14: a lost race offers a rewarded ad to run it again, or gives up.
+	// A lost race offers a rewarded ad to run it again, or gives up.
 	public class RetryAdTests
 	{
 		static void LoseTheRace(HostRun run)

@@ -3,7 +3,7 @@ using Xunit;
 
 namespace BeachFlags.Tests
 {
-	// Job 14: a rewarded ad unlocks a locked stage from the roulette.
+	// A rewarded ad unlocks a locked stage from the roulette.
 	public class RewardAdTests
 	{
 		[Fact]

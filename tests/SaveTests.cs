@@ -4,7 +4,7 @@ using Xunit;
 
 namespace BeachFlags.Tests
 {
-	// Job 3: progress saved and loaded.
+	// Progress saved and loaded.
 	public class SaveTests
 	{
 		static readonly string[] Files = {

@@ -3,7 +3,7 @@ using Xunit;
 
 namespace BeachFlags.Tests
 {
-	// Job 2: scene change with fade, and the ad between scenes.
+	// Scene change with fade, and the ad between scenes.
 	public class SceneChangeTests
 	{
 		[Fact]

@@ -4,7 +4,7 @@ using Xunit;
 
 namespace BeachFlags.Tests
 {
-	// Job 18's parts that the game's code places in no scene: each on an object as a scene holds it, or called.
+	// The small parts that the game's code places in no scene: each on an object as a scene holds it, or called.
 	public class SmallPartsTests
 	{
 		// On a screen 2x as wide and 1.5x as high as the native 960x640 (its GUI camera laid out): a 100x100 panel

@@ -3,7 +3,7 @@ using Xunit;
 
 namespace BeachFlags.Tests
 {
-	// Job 6: the stage detail (CupSelect), its Start, the locked stage, the first run's tutorial path.
+	// The stage detail (CupSelect), its Start, the locked stage, the first run's tutorial path.
 	public class StageDetailTests
 	{
 		[Fact]

@@ -3,7 +3,7 @@ using Xunit;
 
 namespace BeachFlags.Tests
 {
-	// Job 18, the stage's small parts: the screen touch that gets the player up, the blinking prompt,
+	// The stage's small parts: the screen touch that gets the player up, the blinking prompt,
 	// the analog pad that runs, the scrolling sea.
 	public class StageHudTests
 	{

@@ -3,7 +3,7 @@ using Xunit;
 
 namespace BeachFlags.Tests
 {
-	// Job 1: boot and title.
+	// Boot and title.
 	public class TitleTests
 	{
 		[Fact]

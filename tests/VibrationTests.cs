@@ -3,7 +3,7 @@ using Xunit;
 
 namespace BeachFlags.Tests
 {
-	// Job 17: the vibration switch in the race's intro (running and sliding vibrate when it is on: RaceTests).
+	// The vibration switch in the race's intro (running and sliding vibrate when it is on: RaceTests).
 	public class VibrationTests
 	{
 		[Fact]

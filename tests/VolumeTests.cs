@@ -4,7 +4,7 @@ using Xunit;
 
 namespace BeachFlags.Tests
 {
-	// Job 16: the help screen's BGM and SE sliders; closing help saves them. Buttons click (job 18).
+	// The help screen's BGM and SE sliders; closing help saves them. Buttons click.
 	public class VolumeTests
 	{
 		// The volumes of the sources playing clip now.
