@@ -19,11 +19,6 @@ namespace UnityEngine
 		{
 			return m_Origin + m_Direction * distance;
 		}
-
-		public override string ToString()
-		{
-			return "Origin: " + m_Origin + ", Dir: " + m_Direction;
-		}
 	}
 
 	public struct Bounds
@@ -39,10 +34,5 @@ namespace UnityEngine
 
 		public Vector3 min { get { return m_Center - m_Extents; } }
 		public Vector3 max { get { return m_Center + m_Extents; } }
-
-		public override string ToString()
-		{
-			return "Center: " + m_Center + ", Extents: " + m_Extents;
-		}
 	}
 }
