@@ -110,15 +110,15 @@ public class Game : Singleton <Game> {
 	public static float AxisAngleOnAxisPlane(Vector3 origin,Vector3 fromDirection,
 				                             Vector3 toDirection,Vector3 axis)
 	{
-		Vector3 toDirectionProjVerted = toDirection - axis * Vector3.Dot (axis , toDirection);
+		Vector3 toDirectionProjected = toDirection - axis * Vector3.Dot (axis , toDirection);
 
 
 
 		toDirection.Normalize ();
-		toDirectionProjVerted.Normalize ();
+		toDirectionProjected.Normalize ();
 
-		float angle = Mathf.Acos (Mathf.Clamp (Vector3.Dot (fromDirection, toDirectionProjVerted), -1, 1));
-		float sign = Vector3.Dot (Vector3.Cross (axis, fromDirection), toDirectionProjVerted) < 0 ? -180 / Mathf.PI : 180 / Mathf.PI;
+		float angle = Mathf.Acos (Mathf.Clamp (Vector3.Dot (fromDirection, toDirectionProjected), -1, 1));
+		float sign = Vector3.Dot (Vector3.Cross (axis, fromDirection), toDirectionProjected) < 0 ? -180 / Mathf.PI : 180 / Mathf.PI;
 		return angle * sign;
 	}
 	
@@ -966,8 +966,7 @@ public class Game : Singleton <Game> {
     //カップ：Standardスターのセット
     public void SetStarStandard(int addNum)
     {
-        int wAdd = saveData.starData.GetStarStandard + addNum;
-        saveData.starData.GetStarStandard = wAdd;
+        saveData.starData.GetStarStandard += addNum;
     }
 
     //カップ：Standardスターのゲット
@@ -979,8 +978,7 @@ public class Game : Singleton <Game> {
     //カップ：FlagHuntスターのセット
     public void SetStarHunt(int addNum)
     {
-        int wAdd = saveData.starData.GetStarHunt + addNum;
-        saveData.starData.GetStarHunt = wAdd;
+        saveData.starData.GetStarHunt += addNum;
     }
 
     //カップ：FlagHuntスターのゲット
