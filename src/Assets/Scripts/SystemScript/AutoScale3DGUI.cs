@@ -42,8 +42,8 @@ public class AutoScale3DGUI : MonoBehaviour
 		}
 		
 		Vector2 resolution;
-		resolution.x = (float)viewCamera.TargetResolution.x/(float)viewCamera.NativeResolution.x;
-		resolution.y = (float)viewCamera.TargetResolution.y/(float)viewCamera.NativeResolution.y;
+		resolution.x = viewCamera.TargetResolution.x/viewCamera.NativeResolution.x;
+		resolution.y = viewCamera.TargetResolution.y/viewCamera.NativeResolution.y;
 		
 		Vector2 positionResolution;
 		if(positioningMode == PositioningMode.UseMin){

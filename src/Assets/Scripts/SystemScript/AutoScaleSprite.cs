@@ -47,8 +47,8 @@ public class AutoScaleSprite : MonoBehaviour
 		}
 
 		Vector2 resolution;
-		resolution.x = (float)viewCamera.TargetResolution.x / (float)viewCamera.NativeResolution.x;
-		resolution.y = (float)viewCamera.TargetResolution.y / (float)viewCamera.NativeResolution.y;
+		resolution.x = viewCamera.TargetResolution.x / viewCamera.NativeResolution.x;
+		resolution.y = viewCamera.TargetResolution.y / viewCamera.NativeResolution.y;
 		
 		Vector3 vec = sprite.transform.position;
 		vec.x *= resolution.x;
@@ -90,8 +90,8 @@ public class AutoScaleSprite : MonoBehaviour
 				currentScale.z);
 
 			Vector2 resolution;
-			resolution.x = (float)viewCamera.TargetResolution.x / (float)viewCamera.NativeResolution.x;
-			resolution.y = (float)viewCamera.TargetResolution.y / (float)viewCamera.NativeResolution.y;
+			resolution.x = viewCamera.TargetResolution.x / viewCamera.NativeResolution.x;
+			resolution.y = viewCamera.TargetResolution.y / viewCamera.NativeResolution.y;
 			
 			childAutoScaleSprite.mIsScaling = true;
 			childAutoScaleSprite.mScale = new Vector2(resolution.x, resolution.y);

@@ -44,8 +44,8 @@ public class AutoScaleSpriteXY : MonoBehaviour
 		}
 
 		Vector2 resolution;
-		resolution.x = (float)viewCamera.TargetResolution.x / (float)viewCamera.NativeResolution.x;
-		resolution.y = (float)viewCamera.TargetResolution.y / (float)viewCamera.NativeResolution.y;
+		resolution.x = viewCamera.TargetResolution.x / viewCamera.NativeResolution.x;
+		resolution.y = viewCamera.TargetResolution.y / viewCamera.NativeResolution.y;
 		
 		Vector3 vec = sprite.transform.position;
 		vec.x *= resolution.x;
