@@ -47,10 +47,10 @@ public static class SpriteLocalization
 		{
 			if (Application.systemLanguage != SystemLanguage.Japanese)
 			{
-				string spriteNameJp = spriteName.Remove(spriteName.Length - JAPANESE_SUFFIX.Length);
-				spriteNameJp += ENGLISH_SUFFIX;
+				string spriteNameEn = spriteName.Remove(spriteName.Length - JAPANESE_SUFFIX.Length);
+				spriteNameEn += ENGLISH_SUFFIX;
 
-				localizedSpriteName = spriteNameJp;
+				localizedSpriteName = spriteNameEn;
 				return true;
 			}
 		}
@@ -58,10 +58,10 @@ public static class SpriteLocalization
 		{
 			if (Application.systemLanguage == SystemLanguage.Japanese)
 			{
-				string spriteNameEn = spriteName.Remove(spriteName.Length - ENGLISH_SUFFIX.Length);
-				spriteNameEn += JAPANESE_SUFFIX;
+				string spriteNameJp = spriteName.Remove(spriteName.Length - ENGLISH_SUFFIX.Length);
+				spriteNameJp += JAPANESE_SUFFIX;
 
-				localizedSpriteName = spriteNameEn;
+				localizedSpriteName = spriteNameJp;
 				return true;
 			}
 		}
