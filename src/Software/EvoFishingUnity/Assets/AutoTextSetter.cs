@@ -35,9 +35,9 @@ public class AutoTextSetter : MonoBehaviour
 
 	private void Awake()
 	{
-		mTextMesh = base.gameObject.GetComponent<tk2dTextMesh>();
+		mTextMesh = gameObject.GetComponent<tk2dTextMesh>();
 		if (!mTextMesh) {
-			mText = base.gameObject.GetComponent<Text>();
+			mText = gameObject.GetComponent<Text>();
 		}
 		LoadText(0);
 	}
