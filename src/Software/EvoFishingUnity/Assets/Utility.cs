@@ -31,20 +31,22 @@ public static class Utility
 	}
 
 
-	public static float Random(float min = 0.0f, float max = 100.0f)
+	private static void SeedOnce()
 	{
 		if (!seeded) {
 			seeded = true;
 			UnityEngine.Random.InitState(DateTime.Now.Hour*60*60*1000 + DateTime.Now.Minute*60*1000 + DateTime.Now.Second*1000 + DateTime.Now.Millisecond);
 		}
+	}
+
+	public static float Random(float min = 0.0f, float max = 100.0f)
+	{
+		SeedOnce();
 		return UnityEngine.Random.Range(min, max);
 	}
 	public static int Random(int min = 0, int max = 100)
 	{
-		if (!seeded) {
-			seeded = true;
-			UnityEngine.Random.InitState(DateTime.Now.Hour*60*60*1000 + DateTime.Now.Minute*60*1000 + DateTime.Now.Second*1000 + DateTime.Now.Millisecond);
-		}
+		SeedOnce();
 		return UnityEngine.Random.Range(min, max);
 	}
 	public static int[] MultipleRandom(int num = 2, int min = 0, int max = 100)
